@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+
+namespace CallaLio.Client.Views.StoreManager
+{
+    /// <summary>
+    /// StoreInfoControl.xaml 的交互逻辑
+    /// </summary>
+    public partial class StoreInfoControl : UserControl
+    {
+        /// <summary>
+        /// Has no code-behind logic; all content comes from the XAML.
+        /// </summary>
+        public StoreInfoControl()
+        {
+            InitializeComponent();
+        }
+    }
+}
