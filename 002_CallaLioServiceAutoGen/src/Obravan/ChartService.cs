@@ -1,6 +1,9 @@
 namespace CallaLio.Service.AutoGen.Obravan {
 
   public partial class ChartService {
+    public interface Iface : ISync {
+    }
+
     /// <summary>
     /// A null return is never written, so the client throws MissingResult. Other non-transport
     /// exceptions reach the client only as InternalError.

@@ -1,6 +1,9 @@
 namespace CallaLio.Service.AutoGen.Obravan
 {
   public partial class CusPayPwdService {
+    public interface Iface : ISync {
+    }
+
     /// <summary>
     /// Server-side contract. Processor calls these methods once per incoming request, and each
     /// return value is sent back as the reply.

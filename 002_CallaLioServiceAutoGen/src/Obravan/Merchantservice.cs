@@ -231,6 +231,12 @@ namespace CallaLio.Service.AutoGen.Obravan
 namespace CallaLio.Service.AutoGen.Obravan 
 {
   public partial class NotifyService {
+    public interface Iface : ISync {
+    }
+
+    public interface ISync {
+    }
+
     public class Client : IDisposable, Iface, ISync {
       /// <summary>
       /// Uses one protocol for both reading and writing.

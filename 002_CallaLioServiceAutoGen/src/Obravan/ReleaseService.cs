@@ -1,5 +1,8 @@
 namespace CallaLio.Service.AutoGen.Obravan {
   public partial class ReleaseService {
+    public interface Iface : ISync {
+    }
+
     /// <summary>
     /// Client proxy. Each service method is split into a send step and a recv step that share the
     /// same protocol pair.

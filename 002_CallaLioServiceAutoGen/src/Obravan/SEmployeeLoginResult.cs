@@ -3,7 +3,6 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using Thrift;
-using Thrift.Collections;
 using Thrift.Protocol;
 using Thrift.Transport;
 using System.Xml.Serialization;

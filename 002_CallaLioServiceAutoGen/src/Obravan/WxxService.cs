@@ -4,6 +4,9 @@ namespace CallaLio.Service.AutoGen.Obravan
 {
 
   public partial class WxxService {
+    public interface Iface : ISync {
+    }
+
     /// <summary>
     /// Blocking stub. Each public call writes one request, then reads one reply from the same
     /// connection. There is no locking, so calls made from several threads at once would interleave

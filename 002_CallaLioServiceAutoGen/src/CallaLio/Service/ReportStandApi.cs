@@ -60,9 +60,9 @@ namespace CallaLio.Service
 				throw internalError(rsp);
 			case 10091:
 				throw new Exception("10091:接口凭据错误");
-			case 10092:
-				throw new Exception("10093:接口未定义");
 			case 10093:
+				throw new Exception("10093:接口未定义");
+			case 10092:
 				throw new Exception("10092:缺少接口参数");
 			case 10096:
 				throw new Exception("10096:与服务器通信失败");
