@@ -11,6 +11,8 @@ using CallaLio.Client.Models.StoreManager;
 
 namespace CallaLio.Client.Views
 {
+    using Service = CallaLio.Client.Models.StoreManager.Service;
+
     /// <summary>
     /// SGControl.xaml 的交互逻辑
     /// </summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using CallaLio.Client.Controls.ListViews;
 using CallaLio.Client.Models.VipManager;
 
 namespace CallaLio.Client.Views

@@ -13,9 +13,8 @@ namespace CallaLio.Client.Commons.Utils
         {
             if (string.IsNullOrWhiteSpace(phone))
                 return false;
-            // Needs exactly 11 digits with no spaces or +86. The '|' inside the brackets is taken
-            // as a literal character, so "14|" also matches.
-            return Regex.IsMatch(phone, "^(13[0-9]|14[5|6|7]|15[0-9]|16[6|8]|18[0-9]|17[0|1|2|3|4|5|6|7|8]|19[9|8])(\\d{8})$");
+            // Needs exactly 11 digits with no spaces or +86.
+            return Regex.IsMatch(phone, "^(13[0-9]|14[567]|15[0-9]|16[68]|18[0-9]|17[0-8]|19[98])(\\d{8})$");
         }
     }
 }

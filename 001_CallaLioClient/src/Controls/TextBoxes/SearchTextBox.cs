@@ -1,4 +1,3 @@
-using CallaLio.Client.Controls.Utils.Texting;
 using System;
 using System.Windows;
 using System.Windows.Controls;

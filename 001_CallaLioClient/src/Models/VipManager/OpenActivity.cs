@@ -1,7 +1,5 @@
 using System;
 using System.Windows;
-using CallaLio.Client.Commons.Cache;
-using CallaLio.Client.Commons.Events;
 using CallaLio.Client.Models.StoreManager;
 using CallaLio.Client.Bases;
 using System.Collections.ObjectModel;

@@ -5,7 +5,6 @@ namespace CallaLio.Client.ViewModels.Common
     using System.Linq;
     using Microsoft.Practices.Prism;
     using Microsoft.Practices.Prism.Commands;
-    using Microsoft.Practices.Prism.Regions;
     using CallaLio.Client.Models.Common;
     using System.Collections.ObjectModel;
     using System.Windows;

@@ -14,6 +14,7 @@ using CallaLio.Client.Models.VipManager;
 using CallaLio.Client.Models.Stock;
 using CallaLio.Client.ViewModels.StoreManager;
 using CallaLio.Service;
+using Com.Line.Api.Sdk;
 using CallaLio.Service.AutoGen.Obravan;
 using SGoods = CallaLio.Client.Models.Stock.SGoods;
 using Supplier = CallaLio.Client.Models.Stock.Supplier;

@@ -7,13 +7,11 @@ namespace CallaLio.Client.ViewModels.Common
     using System.Windows.Controls;
     using Microsoft.Practices.Prism;
     using Microsoft.Practices.Prism.Commands;
-    using Microsoft.Practices.Prism.Regions;
     using Com.Line.Api.Sdk;
     using CallaLio.Service;
     using CallaLio.Client.Models.Common;
     using System.Collections.ObjectModel;
     using System.Threading.Tasks;
-    using CallaLio.Client.Helpers;
     using CallaLio.Client.Commons.Settings;
     using CallaLio.Service.AutoGen.Prod;
     using CallaLio.Client.Controls.Windows;

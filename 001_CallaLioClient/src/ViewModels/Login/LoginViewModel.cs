@@ -703,7 +703,7 @@ namespace CallaLio.Client.ViewModels.Login
         {
             StopTimer();
             SaveAllAccounts();
-            var mainWindow = new MainWindow();
+            var mainWindow = new Views.MainWindow.MainWindow();
             Application.Current.MainWindow = mainWindow;
             mainWindow.Show();
             if (_loginWindow != null)

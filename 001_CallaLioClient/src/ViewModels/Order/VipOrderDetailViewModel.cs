@@ -13,24 +13,16 @@ using ThoughtWorks.QRCode.Codec;
 using CallaLio.Client.Controls.Windows;
 using CallaLio.Client.Models.Common;
 using CallaLio.Client.Models.Cashier;
-using CallaLio.Client.Models.Service;
 using CallaLio.Client.Models.StoreManager;
 using CallaLio.Client.Models.Order;
-using CallaLio.Client.Models.StoreReport;
-using CallaLio.Client.Models.VersionManager;
-using CallaLio.Client.Models.VipCoupon;
 using CallaLio.Client.ViewModels.Common;
-using CallaLio.Client.ViewModels.StoreManage.Birthday;
-using CallaLio.Client.ViewModels.StoreReport;
 using Microsoft.Practices.Prism.Commands;
 using CallaLio.Client.Views.Cashier;
 using CallaLio.Client.Views.Common;
-using CallaLio.Client.Commons.Utils.Network;
 using CallaLio.Client.Views.MainWindow;
 using CallaLio.Client.ViewModels.MainWindow;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
-using CallaLio.Client.ViewModels.VipCoupon;
 using CallaLio.Client.Models.VipManager;
 
 namespace CallaLio.Client.ViewModels.Order

@@ -1,5 +1,4 @@
 using CallaLio.Client.Bases;
-using CallaLio.Client.Commons.Maths;
 using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils.Date;
 using CallaLio.Client.Models.Report;
@@ -8,7 +7,6 @@ using CallaLio.Client.Views.Report;
 using CallaLio.Service;
 using CallaLio.Service.Utils;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Prism.Regions;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,5 +1,4 @@
 using CallaLio.Client.Bases;
-using CallaLio.Client.Commons.Maths;
 using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils.Date;
 using CallaLio.Client.Models.Report;

@@ -3,7 +3,6 @@ using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils.Date;
 using CallaLio.Client.Commons.Utils.Serializer;
 using CallaLio.Client.Models.Stock;
-using CallaLio.Client.Models.Store;
 using CallaLio.Client.ViewModels.Common;
 using CallaLio.Client.Views.Stock;
 using CallaLio.Service;

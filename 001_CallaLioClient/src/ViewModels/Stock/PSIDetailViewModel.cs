@@ -1,5 +1,4 @@
 using Com.Line.Api.Sdk;
-using CallaLio.Client.Commons.Enums;
 using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils;
 using CallaLio.Client.Commons.Utils.Date;

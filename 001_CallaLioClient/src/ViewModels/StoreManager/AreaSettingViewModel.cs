@@ -7,7 +7,6 @@ using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils.Serializer;
 using CallaLio.Client.Controls.Windows;
 using CallaLio.Client.Models.StoreManager;
-using CallaLio.Client.Models.StoreManager.Enums;
 using CallaLio.Client.Views.StoreManager;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;

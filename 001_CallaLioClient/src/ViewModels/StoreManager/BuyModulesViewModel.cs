@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using CallaLio.Client.Bases;
 using CallaLio.Client.Commons.Settings;
+using Settings = CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Controls.Windows;
 using System.Windows.Threading;
 using CallaLio.Client.ViewModels.Common;

@@ -1,5 +1,5 @@
 using Com.Line.Api.Sdk;
-using CallaLio.Client.Commons;
+using Settings = CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils;
 using CallaLio.Client.Commons.Utils.Serializer;
 using CallaLio.Client.Controls.Windows;

@@ -9,6 +9,7 @@ using Com.Line.Api.Sdk;
 using CallaLio.Client.Bases;
 using CallaLio.Client.Views.StoreManager;
 using CallaLio.Client.Commons.Settings;
+using Settings = CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Controls.Windows;
 using CallaLio.Client.Commons.Utils.Serializer;
 

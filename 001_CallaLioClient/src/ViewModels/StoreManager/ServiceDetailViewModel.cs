@@ -1,6 +1,4 @@
 using CallaLio.Client.Bases;
-using CallaLio.Client.Commons.Utils.Egnite;
-using CallaLio.Client.Commons.Utils.Net;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
 using System;

@@ -6,7 +6,6 @@ using CallaLio.Client.Bases;
 using CallaLio.Client.Commons.Utils.Serializer;
 using CallaLio.Client.Controls;
 using CallaLio.Client.Controls.Windows;
-using CallaLio.Client.Commons.Utils.Wpf;
 using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils.Date;
 using CallaLio.Client.Models.StoreManager;

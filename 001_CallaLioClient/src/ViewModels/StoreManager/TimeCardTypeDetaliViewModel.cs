@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
-using CallaLio.Client.Services;
 using Microsoft.Practices.Prism.Commands;
 using CallaLio.Client.Bases;
 using CallaLio.Client.Commons.Utils;
@@ -12,7 +11,6 @@ using CallaLio.Client.Models.Common;
 using CallaLio.Client.Models.StoreManager;
 using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Controls.Windows;
-using CallaLio.Client.Services.StoreManager;
 using CallaLio.Client.ViewModels.Common;
 using Result = CallaLio.Service.AutoGen.Obravan.Result;
 

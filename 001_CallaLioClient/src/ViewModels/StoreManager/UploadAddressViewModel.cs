@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using Com.Line.Api.Sdk;
 using CallaLio.Client.Bases;
 using CallaLio.Client.Commons.Settings;
+using Settings = CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Controls.Windows;
 using CallaLio.Client.Commons.Utils;
 

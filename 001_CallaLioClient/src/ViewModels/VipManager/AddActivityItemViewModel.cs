@@ -15,6 +15,8 @@ using CallaLio.Client.ViewModels.Common;
 
 namespace CallaLio.Client.ViewModels.VipManager
 {
+    using Service = CallaLio.Client.Models.StoreManager.Service;
+
     /// <summary>
     /// Picks the services and goods given with a card or promotion; at most six distinct entries,
     /// and picking an existing one only raises its amount.

@@ -9,7 +9,6 @@ using CallaLio.Client.ViewModels.Common;
 using CallaLio.Client.Bases;
 using CallaLio.Client.Commons.Utils.Date;
 using CallaLio.Client.Commons.Utils.Serializer;
-using CallaLio.Client.Commons.Utils.Translator;
 using CallaLio.Client.Controls.Windows;
 using CallaLio.Client.Models.Common;
 using CallaLio.Client.Models.StoreManager;

@@ -5,6 +5,8 @@ using CallaLio.Client.ViewModels.StoreManager;
 
 namespace CallaLio.Client.Views.StoreManager
 {
+    using Service = CallaLio.Client.Models.StoreManager.Service;
+
     /// <summary>
     /// ServiceDetailWindow.xaml 的交互逻辑
     /// </summary>

@@ -4,6 +4,8 @@ using CallaLio.Client.ViewModels.StoreManager;
 
 namespace CallaLio.Client.Views.StoreManager
 {
+    using Service = CallaLio.Client.Models.StoreManager.Service;
+
     /// <summary>
     /// TimeCardTypeDetailWindow.xaml 的交互逻辑
     /// </summary>

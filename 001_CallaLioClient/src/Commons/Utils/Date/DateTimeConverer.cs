@@ -2,19 +2,19 @@ using System;
 
 namespace CallaLio.Client.Commons.Utils.Date
 {
-    public class DateTimeConverer
+    public static class DateTimeConverer
     {
-        public static string DateTimeToString(DateTime dateTime)
+        public static string DateTimeToString(this DateTime dateTime)
         {
             return dateTime.ToString("yyyy-MM-dd");
         }
 
-        public static string DateTimeToLongString(DateTime dateTime)
+        public static string DateTimeToLongString(this DateTime dateTime)
         {
             return dateTime.ToString("yyyy-MM-dd HH:mm:ss");
         }
 
-        public static DateTime? StringToDateTime(string timeStr)
+        public static DateTime? StringToDateTime(this string timeStr)
         {
             DateTime result;
             // Parsing follows the current culture.
@@ -25,7 +25,7 @@ namespace CallaLio.Client.Commons.Utils.Date
             return null;
         }
 
-        public static DateTime UnixTimeStampToDateTime(int unixTimeStamp)
+        public static DateTime UnixTimeStampToDateTime(this int unixTimeStamp)
         {
             // The epoch is taken as UTC and then converted, so a timestamp of 0 in UTC+8 gives
             // 1970-01-01 08:00 local time.
@@ -35,7 +35,7 @@ namespace CallaLio.Client.Commons.Utils.Date
         }
 
 
-        public static int UnixTimeStampToDays(int unixTimeStamp)
+        public static int UnixTimeStampToDays(this int unixTimeStamp)
         {
             // Rounds to the nearest day, so 129600 seconds (1.5 days) gives 2.
             return (int)Math.Round(((double)unixTimeStamp) / (60 * 60 * 24), 0);
@@ -47,14 +47,14 @@ namespace CallaLio.Client.Commons.Utils.Date
         /// </summary>
         /// <param name="dateTime"></param>
         /// <returns></returns>
-        public static int DateTimeToUnixTimestamp(DateTime dateTime)
+        public static int DateTimeToUnixTimestamp(this DateTime dateTime)
         {
            // Any DateTimeKind is treated as local. Note that
            // DateTimeToUnixTimestamp(UnixTimeStampToDateTime(x)) returns x.
            return  (int)(dateTime - new DateTime(1970, 1, 1).ToLocalTime()).TotalSeconds;
         }
 
-        public static int DateTimeToZero(DateTime dateTime)
+        public static int DateTimeToZero(this DateTime dateTime)
         {
             // Text round trip through "yyyy-MM-dd". If the parse fails, the original moment is
             // kept.
@@ -72,7 +72,7 @@ namespace CallaLio.Client.Commons.Utils.Date
              
         }
 
-        public static int DateTimeToMidnight(DateTime dateTime)
+        public static int DateTimeToMidnight(this DateTime dateTime)
         {
             var tempString = DateTimeToString(dateTime);
             // 23:59:59, so the end of each range is inclusive to the second.

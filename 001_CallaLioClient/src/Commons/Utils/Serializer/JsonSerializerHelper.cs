@@ -2,10 +2,10 @@ using System;
 
 namespace CallaLio.Client.Commons.Utils.Serializer
 {
-    public class JsonSerializerHelper
+    public static class JsonSerializerHelper
     {
 
-        public static T DeserializeFromJson<T>(string json) where T : new()
+        public static T DeserializeFromJson<T>(this string json) where T : new()
         {
             try
             {
@@ -21,7 +21,7 @@ namespace CallaLio.Client.Commons.Utils.Serializer
             
         }
 
-        public static string SerializerToJson<T>(T t)
+        public static string SerializerToJson<T>(this T t)
         {
             try
             {

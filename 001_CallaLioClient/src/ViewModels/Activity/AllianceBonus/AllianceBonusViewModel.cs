@@ -1,5 +1,4 @@
 using CallaLio.Client.Bases;
-using CallaLio.Client.Commons.Constants;
 using CallaLio.Client.Controls.Windows;
 using CallaLio.Client.Models.Activity.AllianceBonus;
 using CallaLio.Client.Models.Common;

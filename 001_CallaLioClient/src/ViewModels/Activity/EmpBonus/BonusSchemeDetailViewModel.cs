@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using CallaLio.Client.Bases;
-using CallaLio.Client.Commons;
+using Settings = CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils.Serializer;
 using CallaLio.Client.Controls.Windows;
 using CallaLio.Client.Models.Activity.EmpBonus;

@@ -1,10 +1,9 @@
 using System;
 using System.Windows;
 using CallaLio.Client.Bases;
-using CallaLio.Client.Commons;
+using Settings = CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils;
 using CallaLio.Client.Commons.Utils.Date;
-using CallaLio.Client.Commons.Utils.Formatters.Elements;
 using CallaLio.Client.Commons.Utils.Serializer;
 using CallaLio.Client.Controls.Windows;
 using CallaLio.Client.Models.Activity.EmpBonus;

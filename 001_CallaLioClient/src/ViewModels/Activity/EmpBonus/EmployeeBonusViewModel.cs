@@ -18,7 +18,6 @@ using System.Text.RegularExpressions;
 using CallaLio.Client.ViewModels.Common;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen;
-using CallaLio.Client.ViewModels.OpenDeskManager;
 using System.Windows.Input;
 using CallaLio.Client.Models.StoreManager;
 using CallaLio.Client.Views.Common;

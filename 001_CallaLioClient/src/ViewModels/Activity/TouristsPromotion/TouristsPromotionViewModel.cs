@@ -1,12 +1,9 @@
-using Aliyun.OSS;
-using ChnCharInfo;
 using CallaLio.Client.Bases;
 using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils.Date;
 using CallaLio.Client.Controls.Windows;
 using CallaLio.Client.Models.Activity.EmpBonus;
 using CallaLio.Client.Models.Activity.TouristsPromotion;
-using CallaLio.Client.Services;
 using CallaLio.Client.Views.Activity.EmpBonus;
 using CallaLio.Client.Views.Activity.MsgPromotion;
 using CallaLio.Client.Views.Activity.TouristsPromotion;

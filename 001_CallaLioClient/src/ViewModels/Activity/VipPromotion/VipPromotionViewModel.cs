@@ -16,15 +16,12 @@ using Com.Line.Api.Sdk;
 using CallaLio.Client.Commons.Utils.Serializer;
 using CallaLio.Client.Commons.Settings;
 using CallaLio.Service.AutoGen.Report;
-using CallaLio.Client.Commons.Helpers;
 using CallaLio.Client.Commons.Utils.Date;
 using CallaLio.Service.AutoGen.Obravan;
-using CallaLio.Client.Commons.CallaLioThirdParty.Wechat;
 using System.Threading.Tasks;
 using CallaLio.Client.ViewModels.Common;
 using System.Windows.Media.Animation;
 using CallaLio.Client.Controls.Windows;
-using CallaLio.Client.Views.BestShow;
 
 namespace CallaLio.Client.ViewModels.Activity.VipPromotion
 {
