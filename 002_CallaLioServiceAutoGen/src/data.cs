@@ -67,6 +67,9 @@ namespace CallaLio.Service.AutoGen {
         StoreReset = 4,
         StoreReqDisPerm = 5,
         MchBindBankCard = 6,
+        // Client names: the code for granting the discount permission, and the one for resetting the store.
+        ACCREDIT = 5,
+        SetSystem = 4,
     }
 
     public enum EItemType
@@ -113,7 +116,9 @@ namespace CallaLio.Service.AutoGen.Obravan {
         InWarehouse = 1,
         ShelveDown = 2,
         ShelveOn = 3,
-        ShelvesIncorrect = 4
+        ShelvesIncorrect = 4,
+        // The client's default filter (on and off the shelf); no number for it appears in the code.
+        OnLineAndOutLine
     }
 
     public enum EAmountBasis
@@ -163,6 +168,9 @@ namespace CallaLio.Service.AutoGen.Obravan {
     {
         Normal = 1,
         Virtual = 2,
+        // Client names: goods are product type 1, services type 2 (ServiceDetailViewModel saves ProductType = 2).
+        Prod = 1,
+        Service = 2,
     }
 
     /// <summary>
@@ -172,7 +180,11 @@ namespace CallaLio.Service.AutoGen.Obravan {
     {
         StoredValue = 1,
         Discount = 2,
-        Charge = 4
+        Charge = 4,
+        // Client names: a stored-value card, the same with the opening discount, and a non-stored discount card.
+        StoreCard_StoreUsed = 1,
+        StoreCard_Open = 3,
+        CashCard_CashUsed = 2
     }
 }
 

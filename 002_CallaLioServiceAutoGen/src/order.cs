@@ -115,6 +115,17 @@ namespace CallaLio.Service.AutoGen.Obravan {
         Stopped = 3,
         Cancelled = 4,
         BindOver= 5,
+        // Names the client's coupon filters and labels use for the states above.
+        Ing = 1,
+        Publishing = 1,
+        Overtime = 2,
+        Disabled = 3,
+        Stop = 3,
+        Delete = 4,
+        NoAmount = 5,
+        SoldOut = 5,
+        // The "all states" filter; no number for it appears in the code, so it takes the next one.
+        All,
     }
 
     public enum EUserCouponState
@@ -139,6 +150,10 @@ namespace CallaLio.Service.AutoGen.Obravan {
         Available = 2,
         NoAvailable = 3,
         Clean = 4,
+        // Client names: a paid or cleaned place becomes free (Available), a used one waits for cleaning (Clean).
+        FREE = 2,
+        Open = 2,
+        BUSY = 4,
     }
 
     public enum ECustomerFrom
@@ -167,7 +182,13 @@ namespace CallaLio.Service.AutoGen.Obravan {
         OutSP = 128,
         SellerPay = 256,
         SystemPay = 512,
-        TimeCard = 1024
+        TimeCard = 1024,
+        // Client names: member card (8), cash (32), scan payments through the outside provider (128), time card (1024).
+        EASYPASS = 8,
+        CASH = 32,
+        ALIPAY = 128,
+        WECHAT = 128,
+        TIMECARD = 1024
     }
 
     /// <summary>
@@ -307,6 +328,9 @@ namespace CallaLio.Service.AutoGen.Obravan {
         SmsChargeOrder = 6,
         ManualCardOrder = 7,
         ManualTimeCardOrder = 8,
+        // Client names: an ordinary order and a suspended (hung) one.
+        ORDINARY = 1,
+        HANG = 2,
     }
 
     public enum ESpecType
@@ -315,6 +339,9 @@ namespace CallaLio.Service.AutoGen.Obravan {
         SpecType = 2,
         Supplier = 3,
         CollarState = 4,
+        // Client names: units are the spec types; 供应商类别 is the supplier category.
+        Unit = 2,
+        供应商类别 = 3,
     }
 
     public enum EOrderKind
@@ -353,6 +380,17 @@ namespace CallaLio.Service.AutoGen.Obravan {
         TimeCard = 2,
         PresentCard = 3,
         ChargePresent = 4,
+        // Client names for the member (stored-value) card kind whose types DomainDataHelper.GetVipTypes lists.
+        Store = 1,
+        StoreCard = 1,
+        Vip = 1,
+        VipCard = 1,
+        Gold = 1,
+        Member = 1,
+        Audit = 1,
+        CashValueCard = 1,
+        Entity = 1,
+        YhqCell = 1,
     }
 }
 
