@@ -191,7 +191,7 @@ namespace CallaLio.Client.ViewModels.Cashier
                 {
                     if (value)
                     {
-                        var win = new SendVerificationCodeWindow(ECheckSense.ACCREDIT).ShowDialog();
+                        var win = new SendVerificationCodeWindow(CallaLio.Service.AutoGen.ECheckSense.ACCREDIT).ShowDialog();
                         if (win.HasValue && win.Value)
                         {
                             var parameters = new Dictionary<string, string>

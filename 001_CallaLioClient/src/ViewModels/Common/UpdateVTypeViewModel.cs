@@ -20,6 +20,7 @@ namespace CallaLio.Client.ViewModels.Common
     using CallaLio.Client.Models.VipManager;
     using CallaLio.Service.AutoGen.Obravan;
     using CallaLio.Client.Models.StoreManager;
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
 
     /// <summary>
     /// View model for the dialog that changes a member's card type; it sets DialogResult to true
@@ -132,7 +133,7 @@ namespace CallaLio.Client.ViewModels.Common
             // back on the UI dispatcher, because WPF bindings must be updated from that thread.
             Task.Factory.StartNew(() =>
                 {
-                    ObservableCollection<VipType> types = DomainDataHelper.GetVipTypes(ECardKind.YhqCell);
+                    ObservableCollection<VipType> types = DomainDataHelper.GetVipTypes(CallaLio.Service.AutoGen.Obravan.ECardKind.YhqCell);
                     //储值卡会员只可选择储值卡类型
                     if (_vipMember.IsStoreCard)
                     {

@@ -208,7 +208,7 @@ namespace CallaLio.Client.ViewModels.MainWindow
             if (conDialogResult.HasValue && conDialogResult.Value)
             {
                 //验证
-                var codeDialogResut = new SendVerificationCodeWindow(ECheckSense.SetSystem).ShowDialog();
+                var codeDialogResut = new SendVerificationCodeWindow(CallaLio.Service.AutoGen.ECheckSense.SetSystem).ShowDialog();
                 if (codeDialogResut.HasValue && codeDialogResut.Value)
                 {
                     SystemInit();

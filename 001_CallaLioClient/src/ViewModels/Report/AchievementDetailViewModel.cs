@@ -9,7 +9,6 @@ using CallaLio.Client.Models.Report;
 using CallaLio.Client.Views.Comon;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
-using CallaLio.Service.Utils;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;

@@ -6,7 +6,6 @@ using CallaLio.Client.Models.Report;
 using CallaLio.Client.ViewModels.Common;
 using CallaLio.Client.Views.Report;
 using CallaLio.Service;
-using CallaLio.Service.Utils;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
 using System;

@@ -13,6 +13,8 @@ using CallaLio.Client.Commons.Settings;
 
 namespace CallaLio.Client.ViewModels.Stock
 {
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     /// <summary>
     /// View model for the add-category dialog; the same dialog serves goods, supplier and unit
     /// categories, chosen by the ESpecType passed in.

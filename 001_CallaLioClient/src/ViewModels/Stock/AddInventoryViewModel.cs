@@ -17,6 +17,10 @@ using System.Windows;
 
 namespace CallaLio.Client.ViewModels.Stock
 {
+    using SPagingParams = CallaLio.Service.AutoGen.Obravan.SPagingParams;
+    using SPagingResult = CallaLio.Service.AutoGen.Obravan.SPagingResult;
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     /// <summary>
     /// Stocktake dialog: lists stock rows filtered by goods category and sample share, lets the
     /// counted amounts be edited, then saves them.

@@ -20,6 +20,8 @@ using CallaLio.Client.Models;
 
 namespace CallaLio.Client.ViewModels.Stock
 {
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     /// <summary>
     /// Stock-in dialog for one goods item: amount and unit cost give the total, the paid sum gives
     /// the debt, and a supplier must be chosen from a supplier category.

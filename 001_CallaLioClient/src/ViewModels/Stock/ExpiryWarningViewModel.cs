@@ -17,6 +17,10 @@ using System.Windows;
 
 namespace CallaLio.Client.ViewModels.Stock
 {
+    using SPagingParams = CallaLio.Service.AutoGen.Obravan.SPagingParams;
+    using SPagingResult = CallaLio.Service.AutoGen.Obravan.SPagingResult;
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     /// <summary>
     /// Backs the expiry-warning screen: one tab lists goods by expiry interval and can book
     /// selected expired goods as losses, the other tab lists past loss records.

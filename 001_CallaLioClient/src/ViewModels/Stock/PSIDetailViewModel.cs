@@ -18,6 +18,9 @@ using System.Windows;
 
 namespace CallaLio.Client.ViewModels.Stock
 {
+    using SPagingParams = CallaLio.Service.AutoGen.Obravan.SPagingParams;
+    using SPagingResult = CallaLio.Service.AutoGen.Obravan.SPagingResult;
+
     public class PSIDetailViewModel : Bases.BindableBase
     {
         private PSI _searchPSI;

@@ -19,6 +19,8 @@ using Microsoft.Practices.Prism.Commands;
 
 namespace CallaLio.Client.ViewModels.Stock
 {
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     /// <summary>
     /// View model for one product's purchase records; each record toggles between a read-only view
     /// and an edit view, and only one backup is held, so editing a second row before cancelling the

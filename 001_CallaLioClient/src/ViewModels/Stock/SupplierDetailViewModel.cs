@@ -17,6 +17,8 @@ using System.Linq;
 using CallaLio.Service.AutoGen.Obravan;
 namespace CallaLio.Client.ViewModels.Stock
 {
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     /// <summary>
     /// Add/edit form for one supplier; a null supplier means add mode, which saves with id 0 and
     /// defaults the category to the "未分类" entry.

@@ -15,6 +15,8 @@ using System.Threading.Tasks;
 using System.Windows;
 namespace CallaLio.Client.ViewModels.Stock
 {
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     /// <summary>
     /// Supplier list screen: filter by category, search by text, and open the add, edit, delete and
     /// delivery-detail dialogs.

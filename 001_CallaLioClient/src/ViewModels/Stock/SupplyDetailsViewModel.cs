@@ -15,6 +15,8 @@ using System.Threading.Tasks;
 using System.Windows;
 namespace CallaLio.Client.ViewModels.Stock
 {
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     /// <summary>
     /// Delivery records for one supplier, with the option to settle the debt on a single record.
     /// </summary>

@@ -18,6 +18,8 @@ using Microsoft.Practices.Prism.Commands;
 
 namespace CallaLio.Client.ViewModels.StoreManager
 {
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     public class AuthorizeViewModel : BindableBase
     {
         public AuthorizeViewModel()

@@ -20,6 +20,8 @@ using System;
 
 namespace CallaLio.Client.ViewModels.StoreManager
 {
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     /// <summary>
     /// View model for the store profile page. Editable fields are paired with S-prefixed read-only
     /// copies; EditVisibility and ShowVisibility switch between the two modes.

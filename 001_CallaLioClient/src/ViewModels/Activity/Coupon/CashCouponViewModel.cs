@@ -20,6 +20,8 @@ using System.Windows;
 
 namespace CallaLio.Client.ViewModels.Activity.Coupon
 {
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     public class CashCouponViewModel : BindableBase
     {
         private CashCoupon _editCoupon;

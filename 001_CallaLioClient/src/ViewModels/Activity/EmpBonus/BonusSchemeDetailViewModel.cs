@@ -19,6 +19,8 @@ using System.Windows;
 
 namespace CallaLio.Client.ViewModels.Activity.EmpBonus
 {
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     /// <summary>
     /// View model for the add or edit scheme dialog; a null scheme passed in means a new scheme is
     /// being created.

@@ -658,7 +658,7 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
                     { "storeCode" ,StoreInfoSetting.StoreCode},
                     { "unit" , summary.Unit.ToString()},
                     { "value", summary.SearchKey},
-                    { "params",new SPagingParams{Begin=0,Over=int.MaxValue}.SerializerToJson()}
+                    { "params",new CallaLio.Service.AutoGen.Obravan.SPagingParams{Begin=0,Over=int.MaxValue}.SerializerToJson()}
                 };
                 Response<CallaLio.Service.AutoGen.Obravan.SPagingResult> response = StandApi.SinglePost<CallaLio.Service.AutoGen.Obravan.SPagingResult>("mod-eb-store.empBonusSummaryChart", reqDic);
                 if (response.Data != null)

@@ -22,6 +22,8 @@ using CallaLio.Service.AutoGen;
 
 namespace CallaLio.Client.ViewModels.Activity.EmpBonus
 {
+    using Result = CallaLio.Service.AutoGen.Obravan.Result;
+
     /// <summary>
     /// Dialog that hands the selected customers over to another employee who earns bonuses.
     /// </summary>

@@ -21,6 +21,7 @@ using Prize = CallaLio.Client.Models.Activity.PrizeDraw.Prize;
 using Microsoft;
 using Com.Line.Api.Sdk;
 using System.Threading.Tasks;
+using EPrizeType = CallaLio.Client.Models.Activity.PrizeDraw.EPrizeType;
 
 namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
 {
