@@ -6,7 +6,6 @@ using CallaLio.Client.Commons.Utils.Serializer;
 using CallaLio.Client.Models.Report;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
-using CallaLio.Service.Utils;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Commands;
 using System;
