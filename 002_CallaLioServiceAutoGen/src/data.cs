@@ -186,6 +186,15 @@ namespace CallaLio.Service.AutoGen.Obravan {
         StoreCard_Open = 3,
         CashCard_CashUsed = 2
     }
+
+    /// <summary>
+    /// The card flags of the stored-value cards that the app shows: StoredValue, and StoredValue with Discount.
+    /// </summary>
+    public enum ECardViewFlag
+    {
+        EntityNotBind = 1,
+        EntityBound = 3
+    }
 }
 
 namespace CallaLio.Service.AutoGen.Prod {

@@ -10,7 +10,7 @@ namespace CallaLio.Client.Controls.Windows
     /// </summary>
     public class ModalWindow : Window
     {
-        public static readonly new DependencyProperty DialogResultProperty =
+        public static readonly DependencyProperty DialogResultProperty =
             DependencyProperty.Register("DialogResult", typeof(bool?), typeof(ModalWindow), new PropertyMetadata(null, OnDialogResultChanged));
 
         public static readonly RoutedEvent CloseButtonClickEvent =
