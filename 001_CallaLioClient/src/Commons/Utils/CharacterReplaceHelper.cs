@@ -2,14 +2,14 @@ using System;
 
 namespace CallaLio.Client.Commons.Utils
 {
-    public class CharacterReplaceHelper
+    public static class CharacterReplaceHelper
     {
         /// <summary>
         /// 替换禁用字符
         /// </summary>
         /// <param name="oldStr"></param>
         /// <returns></returns>
-        public static string ReplaceServerSplit(string oldStr)
+        public static string ReplaceServerSplit(this string oldStr)
         {
             if (!string.IsNullOrWhiteSpace(oldStr))
             {

@@ -83,9 +83,8 @@ namespace CallaLio.Client.ViewModels.Common {
                     TimeCardTypes = _originalTimeCardTypes;
                     // Stays null when no type has the given id, so nothing is preselected.
                     SelectedTimeCard = TimeCardTypes.FirstOrDefault(c => c.Id == selectedId);
-                    // Letters is built after loading, and as an auto-property it raises no change
-                    // notification, so a view bound earlier keeps its old value.
                     InitAllLetters();
+                    OnPropertyChanged("Letters");
                     LoadingVisibility = Visibility.Collapsed;
                 }));
             });
