@@ -4,7 +4,6 @@ using CallaLio.Client.Commons.Utils.Date;
 using CallaLio.Client.Controls.Windows;
 using CallaLio.Client.Models.Activity.EmpBonus;
 using CallaLio.Client.Models.Activity.TouristsPromotion;
-using CallaLio.Client.Views.Activity.EmpBonus;
 using CallaLio.Client.Views.Activity.MsgPromotion;
 using CallaLio.Client.Views.Activity.TouristsPromotion;
 using CallaLio.Service;
