@@ -330,8 +330,8 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
         private ObservableCollection<MsgUseRecord> _useRecords;
 
         /// <summary>
-        /// Set once a send-record page comes back empty. After that, SearchUseRecords does nothing,
-        /// because nothing here resets the flag, so even a reload from index 0 is skipped.
+        /// Set once a send-record page comes back empty. After that, SearchUseRecords does nothing
+        /// until a reload from index 0.
         /// </summary>
         private bool _isUseLast;
 
@@ -489,7 +489,11 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
                         if (RemainMessageCount == 0 && !StoreInfoSetting.MsgAmountNoTip && StoreInfoSetting.StoreState != 0)
                         {
                             var buyMsgTipWindow = new BuyMsgTipWindow();
-                            buyMsgTipWindow.ShowDialog();
+                            var dialogResult = buyMsgTipWindow.ShowDialog();
+                            if (dialogResult.HasValue && dialogResult.Value)
+                            {
+                                OnBuyMessage();
+                            }
                         }
                     }
                 }));
@@ -622,8 +626,7 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
         private void LoadBirthdayTempDatas()
         {
             LoadingVisibility = Visibility.Visible;
-            // This sets the backing field directly, so no change notification is raised here.
-            _vipTypeTipVisibility = Visibility.Collapsed;
+            VipTypeTipVisibility = Visibility.Collapsed;
             IsEnableChecked = true;
             _maxLength = 210;
             // A default greeting is shown first. If the server has a template with content,
@@ -785,6 +788,10 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
         /// </summary>
         public void SearchUseRecords(int startIndex = 0)
         {
+            if (startIndex == 0)
+            {
+                _isUseLast = false;
+            }
             if (!_isUseLast)
             {
                 LoadingVisibility = Visibility.Collapsed;

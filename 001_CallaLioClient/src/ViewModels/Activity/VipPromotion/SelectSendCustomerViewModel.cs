@@ -183,8 +183,7 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
             _isSexChecked = selectedSex == 0;
             _isManChecked = selectedSex == 1;
             _isWomanChecked = selectedSex == 2;
-            // This first search always sends sex 0, whatever selectedSex is.
-            SearchCustomers(0);//搜索卡类型信息
+            SearchCustomers(selectedSex);//搜索卡类型信息
             SubmitCommand = new DelegateCommand(OnSubmit);
             SearchCommand = new DelegateCommand(OnSearch);
             RemoveCustomerCommand = new DelegateCommand<SendCustomer>(OnRemoveCustomer);
