@@ -1167,9 +1167,9 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
                         SortNumber = (i + 1),
                         EmpName = model.EmpName,
                         EmpId = model.EmpId,
-                        ShouldAmount = model.NotCount,
+                        ShouldAmount = model.StayCount,
                         FactAmount = model.AlreadyCount,
-                        NotAmount = model.StayCount,
+                        NotAmount = model.NotCount,
                         VType = type,
                         VisitTime = model.VisitTime
                     });
