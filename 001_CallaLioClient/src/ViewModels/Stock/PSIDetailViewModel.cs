@@ -153,11 +153,9 @@ namespace CallaLio.Client.ViewModels.Stock
                             {
                                 for (int i = 0; i < list.Count; i++)
                                 {
-                                    // SortNumber counts within this page only, so every appended
-                                    // page numbers its rows from 1 again.
                                     details.Add(new PSIDetail
                                     {
-                                        SortNumber = i + 1,
+                                        SortNumber = startIndex + i + 1,
                                         CreateTime = DateTimeConverer.DateTimeToLongString(DateTimeConverer.UnixTimeStampToDateTime(list[i].Date)),
                                         Type = list[i].Type,
                                         Amount = list[i].GoodsNumber,

@@ -634,7 +634,7 @@ namespace CallaLio.Client.ViewModels.Stock
                             {
                                 resDatas.Add(new PSIDetail
                                 {
-                                    SortNumber = i + 1,
+                                    SortNumber = startIndex + i + 1,
                                     CreateTime = details[i].CreatedOn.UnixTimeStampToDateTime().DateTimeToLongString(),
                                     CategoryName = details[i].GoodsType,
                                     GoodsName = details[i].GoodsName,
