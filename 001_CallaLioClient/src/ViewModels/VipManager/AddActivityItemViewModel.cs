@@ -134,10 +134,7 @@ namespace CallaLio.Client.ViewModels.VipManager
                     }
                 }
             }
-            // Sets the field and not the property, so no change notification is raised and the
-            // view keeps showing the old collection; flagged entries sort to the front of the new
-            // one.
-            _projects = new ObservableCollection<TimeCardTypeProject>(_projects.OrderByDescending(p => p.IsDeleted));
+            Projects = new ObservableCollection<TimeCardTypeProject>(_projects.OrderByDescending(p => p.IsDeleted));
         }
 
     
