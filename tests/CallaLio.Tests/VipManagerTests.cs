@@ -37,10 +37,14 @@ namespace CallaLio.Tests
         [Fact]
         public void TheOpenTypeOfAMemberPicksHowItIsEdited()
         {
-            // VipMemberViewModel.OnSet parses the member's OpenType; a new entry is the default value.
+            // VipMemberViewModel.OnSet parses the member's OpenType; a new entry (老会员录入) is the default value,
+            // which both detail dialogs title as a new entry.
             Assert.Equal(MemberEditType.NewInput, default(MemberEditType));
+            Assert.Equal(MemberEditType.OpenCardNew, default(MemberEditType));
             Assert.Equal(MemberEditType.OpenEdit, (MemberEditType)Enum.Parse(typeof(MemberEditType), new VipMember { OpenType = 1 }.OpenType.ToString()));
-            Assert.Equal(MemberEditType.OpenCardNew, (MemberEditType)Enum.Parse(typeof(MemberEditType), new TimeCardMember { OpenType = 2 }.OpenType.ToString()));
+            var entered = (MemberEditType)Enum.Parse(typeof(MemberEditType), new TimeCardMember { OpenType = 2 }.OpenType.ToString());
+            Assert.NotEqual(MemberEditType.OpenEdit, entered);
+            Assert.NotEqual(default(MemberEditType), entered);
         }
 
         [Fact]

@@ -1,12 +1,12 @@
 namespace CallaLio.Client.ViewModels.VipManager
 {
     /// <summary>
-    /// 会员的编辑方式。除新录入外，值与会员的 OpenType 相同：收银开卡的会员为 1，老会员录入的为 2
+    /// 会员的编辑方式：新录入（老会员录入）为默认值 0；编辑时值为会员的 OpenType，收银开卡的会员为 1
     /// </summary>
     public enum MemberEditType
     {
         NewInput = 0,
-        OpenEdit = 1,
-        OpenCardNew = 2
+        OpenCardNew = 0,
+        OpenEdit = 1
     }
 }
