@@ -110,7 +110,7 @@ namespace CallaLio.Client.ViewModels.StoreManager
                                     Id = seatvo.PlaceId,
                                     Name = seatvo.PlaceName,
                                     Capacity = seatvo.Max_person,
-                                    IsDisabled = (seatvo.Status == AreaStatusEnum.Disabled),
+                                    IsDisabled = (seatvo.Status == (int)AreaStatusEnum.Disabled),
                                     AreaId = item.AreaId
                                 });
                             }

@@ -345,8 +345,6 @@ namespace CallaLio.Client.ViewModels.StoreManager
 
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
-                        // These properties raise no change notification, so the view only sees the
-                        // new collections if it reads them again after this assignment.
                         VipPrices = vTypes;
                         PostCmses = cmses;
                         if (EditedService != null && result != null)
@@ -411,6 +409,8 @@ namespace CallaLio.Client.ViewModels.StoreManager
                             }
                         }
 
+                        OnPropertyChanged("VipPrices");
+                        OnPropertyChanged("PostCmses");
                         LoadingVisibility = Visibility.Collapsed;
                     }), null);
             });

@@ -412,6 +412,7 @@ namespace CallaLio.Client.ViewModels.StoreManager
         {
             EditVisibility = Visibility.Visible;
             ShowVisibility = Visibility.Collapsed;
+            CancelVisibility = Visibility.Visible;
         }
 
         /// <summary>
