@@ -1589,6 +1589,7 @@ namespace CallaLio.Client.ViewModels.Cashier
                         _isTCardAdded = true;
                         existedProject.Amount += 1;
                         _isTCardAdded = false;
+                        UpdateProjectDatas(existedProject);
                     }
                     else
                     {
@@ -1601,8 +1602,6 @@ namespace CallaLio.Client.ViewModels.Cashier
                     VipOrderProjects.Add(orderModel);
                     project.Amount -= 1;
                 }
-                // When the line was merged into an existing one, this runs on the unused new
-                // model, so the merged line's SumPrice is not refreshed here.
                 UpdateProjectDatas(orderModel);
             }
             SetWarnVisibility();

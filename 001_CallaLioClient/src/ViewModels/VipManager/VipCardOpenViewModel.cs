@@ -827,9 +827,7 @@ namespace CallaLio.Client.ViewModels.VipManager
                 SexWarnVisibility = System.Windows.Visibility.Visible;
                 return false;
             }
-            // The open-type field is checked instead of SelectedVipCategory because
-            // ClearProperties sets the category to null but does not reset this field.
-            if (_selectedOpenType == SelectedOpenType.None)
+            if (SelectedVipCategory == null)
             {
                 VipTypeTip = "请选择会员类型";
                 VipTypeTipVisibility = System.Windows.Visibility.Visible;

@@ -31,6 +31,32 @@ namespace CallaLio.Client.Views.Cashier
             }
         }
 
+        /// <summary>
+        /// A service or goods clicked in the walk-in list is added to the walk-in order.
+        /// </summary>
+        private void SGControl_OnItemClick(object sender, RoutedEventArgs e)
+        {
+            CashierViewModel viewModel = this.DataContext as CashierViewModel;
+
+            if (viewModel != null)
+            {
+                viewModel.OnTouristAddProject();
+            }
+        }
+
+        /// <summary>
+        /// The member list scrolled to its end asks for the next page.
+        /// </summary>
+        private void VMembers_OnScrollChanged(object sender, RoutedEventArgs e)
+        {
+            CashierViewModel viewModel = this.DataContext as CashierViewModel;
+
+            if (viewModel != null)
+            {
+                viewModel.VMemberScrollChangedCommand.Execute(null);
+            }
+        }
+
         #endregion
     }
 }

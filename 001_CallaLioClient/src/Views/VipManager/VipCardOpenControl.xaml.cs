@@ -1,4 +1,6 @@
+using System.Windows;
 using System.Windows.Controls;
+using CallaLio.Client.ViewModels.VipManager;
 
 namespace CallaLio.Client.Views.VipManager
 {
@@ -13,6 +15,19 @@ namespace CallaLio.Client.Views.VipManager
         public VipCardOpenControl()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// The member list scrolled to its end asks for the next page.
+        /// </summary>
+        private void VMembers_OnScrollChanged(object sender, RoutedEventArgs e)
+        {
+            VipCardOpenViewModel viewModel = this.DataContext as VipCardOpenViewModel;
+
+            if (viewModel != null)
+            {
+                viewModel.VMemberScrollChangedCommand.Execute(null);
+            }
         }
     }
 }
