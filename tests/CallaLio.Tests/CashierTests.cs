@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Reflection;
+using CallaLio.Client.Commons.Settings;
+using CallaLio.Client.Models.Cashier;
+using CallaLio.Client.Models.Common;
+using CallaLio.Client.Models.MainWindow;
+using CallaLio.Client.ViewModels.Common;
+using CallaLio.Service;
+using CallaLio.Service.AutoGen.Obravan;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace CallaLio.Tests
+{
+    /// <summary>
+    /// The money and commission rules the cashier, card opening and recharge rest on: order lines, time-card
+    /// projects and what DomainDataHelper makes of the server's answers.
+    /// </summary>
+    public class CashierTests
+    {
+        [Fact]
+        public void OrderLineNamesItsCommissionStaffWithAmountsToTwoPlaces()
+        {
+            var project = new OrderProject();
+            Assert.Equal(string.Empty, project.CombineCmsDes());
+
+            project.CommissionEmps.Add(new CommissionEmp { Name = "张三", Commission = 12.346m });
+            Assert.Equal("张三(12.35)", project.CombineCmsDes());
+
+            project.CommissionEmps.Add(new CommissionEmp { Name = "李四", Commission = 5m });
+            project.CommissionEmps.Add(new CommissionEmp { Name = "王五", Commission = 0.004m });
+            Assert.Equal("张三(12.35),李四(5),王五(0.00)", project.CombineCmsDes());
+        }
+
+        [Fact]
+        public void TimeCardProjectTotalIsUsesTimesOriginalPrice()
+        {
+            var project = new TimeCardTypeProject { Price = 19.99m, TimeCardPrice = 10m, Amount = 3 };
+            Assert.Equal(59.97m, project.SumPrice);
+
+            project.Amount = 0;
+            Assert.Equal(0m, project.SumPrice);
+        }
+
+        [Fact]
+        public void OnlyEntityCardsAreStoreCards()
+        {
+            Assert.True(DomainDataHelper.IsStoreCard((int)ECardViewFlag.EntityNotBind));
+            Assert.True(DomainDataHelper.IsStoreCard((int)ECardViewFlag.EntityBound));
+            foreach (var flag in new[] { 0, 2, 4 })
+            {
+                Assert.False(DomainDataHelper.IsStoreCard(flag));
+            }
+        }
+
+        [Fact]
+        public void ModuleCombinationsAreEveryNonEmptySetOfMenusOnceInMenuOrder()
+        {
+            var saved = GlobalSetting.AllMenus.ToList();
+            try
+            {
+                GlobalSetting.AllMenus.Clear();
+                Assert.Empty(DomainDataHelper.InitModCombinations());
+
+                foreach (var flag in new[] { 1, 2, 4 })
+                {
+                    GlobalSetting.AllMenus.Add(new MenuItem { Name = "m" + flag, ModuleFlag = flag });
+                }
+                var combinations = DomainDataHelper.InitModCombinations();
+
+                Assert.Equal(7, combinations.Count);
+                var sums = combinations.Select(c => c.Sum(m => m.Flag)).OrderBy(s => s);
+                Assert.Equal(Enumerable.Range(1, 7), sums);
+                Assert.All(combinations, c => Assert.Equal(c.OrderBy(m => m.Flag).Select(m => m.Name), c.Select(m => m.Name)));
+            }
+            finally
+            {
+                GlobalSetting.AllMenus.Clear();
+                foreach (var menu in saved)
+                {
+                    GlobalSetting.AllMenus.Add(menu);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// DomainDataHelper's lookups answered by a fake back end.
+    /// </summary>
+    [Collection("StandApi")]
+    public class CashierLookupTests : IDisposable
+    {
+        private readonly FakeBackEnd _server = new FakeBackEnd();
+
+        public CashierLookupTests()
+        {
+            var defaults = (IDictionary<string, string>)typeof(StandApi)
+                .GetField("_extraData", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            StandApi.Configure(_server.Url, "key", "secret", "sha1", defaults);
+            StoreInfoSetting.StoreCode = "S001";
+        }
+
+        public void Dispose()
+        {
+            _server.Dispose();
+        }
+
+        private void Answer(object data)
+        {
+            _server.Reply = JsonConvert.SerializeObject(new { code = 0, message = "", data });
+        }
+
+        private void AnswerPage(object rows, int errCode = 0)
+        {
+            Answer(new { ErrCode = errCode, ErrMsg = "", Data = JsonConvert.SerializeObject(rows) });
+        }
+
+        [Fact]
+        public void MemberLookupReadsDiscountBalanceAndPayPassword()
+        {
+            Answer(new SCardEntityModel
+            {
+                Cusid = 7, RealName = "张三", Phone = "13812345678", Sex = 2, CardFlag = 3, CardTypeId = 4,
+                CusType = 1, Balance = 12345, Discount = 850, CusPayPwd = "1234", CusPayState = 1
+            });
+            var member = DomainDataHelper.SearchVipInfo("13812345678");
+
+            Assert.Equal("card.getMembership", _server.LastForm["api"]);
+            Assert.Equal("13812345678", _server.LastForm["phone"]);
+            Assert.Equal(7, member.CusId);
+            Assert.Equal(8.5m, member.Disocunt);
+            Assert.Equal(123.45m, member.Balance);
+            Assert.True(member.IsStoreCard);
+            Assert.True(member.IsPasswordEnabled);
+            Assert.Equal("1234", member.Password);
+            Assert.Equal("女", member.SexDes);
+
+            // No discount on the card means full price (10 折); a time card's balance is a count, kept as sent.
+            Answer(new SCardEntityModel { CusType = 2, Balance = 7, Discount = 0, CardFlag = 2, CusPayState = 0 });
+            member = DomainDataHelper.SearchCardBaseInfo("13812345678");
+
+            Assert.Equal("card.findPhone", _server.LastForm["api"]);
+            Assert.Equal(10m, member.Disocunt);
+            Assert.Equal(7m, member.Balance);
+            Assert.False(member.IsStoreCard);
+            Assert.False(member.IsPasswordEnabled);
+
+            Answer(null);
+            Assert.Null(DomainDataHelper.SearchVipInfo("13812345678"));
+        }
+
+        [Fact]
+        public void CardTypesTakeTheirDiscountOrGiftFromThePromotion()
+        {
+            AnswerPage(new[]
+            {
+                new SMchCard { Id = 1, CardName = "金卡", SalePrice = 100000, CardFlag = 1, Rate = new SMchCardRate { PromBy = 2, PromDiscount = 850, PromBonus = 5000 } },
+                new SMchCard { Id = 2, CardName = "礼卡", SalePrice = 50000, CardFlag = 3, Rate = new SMchCardRate { PromBy = 3, PromDiscount = 900, PromBonus = 20000 } },
+                new SMchCard { Id = 3, CardName = "储值卡", SalePrice = 0, Rate = new SMchCardRate { PromBy = 1, PromDiscount = 900, PromBonus = 100 } },
+                new SMchCard { Id = 4, CardName = "无优惠" }
+            });
+            var types = DomainDataHelper.GetVipTypes(ECardKind.Store);
+
+            Assert.Equal("merchant.queryMchCardList", _server.LastForm["api"]);
+            Assert.Equal("1", _server.LastForm["kind"]);
+            Assert.Equal(new[] { 1, 2, 3, 4 }, types.Select(t => t.OrderNumber));
+            Assert.Equal(1000m, types[0].Price);
+            Assert.Equal(8.5m, types[0].Discount);
+            Assert.Equal("开卡享折扣8.5折", types[0].DiscountDes);
+            Assert.Equal(200m, types[1].Discount);
+            Assert.Equal("开卡送礼金200元", types[1].DiscountDes);
+            Assert.True(types[1].IsStoreCard);
+            Assert.Equal(0m, types[2].Discount);
+            Assert.Equal(string.Empty, types[2].DiscountDes);
+            Assert.Equal(0, types[3].Type);
+
+            AnswerPage(new[] { new SMchCard { Id = 1 } }, 5);
+            Assert.Empty(DomainDataHelper.GetVipTypes(ECardKind.Store));
+        }
+
+        [Fact]
+        public void MemberTimeCardsCarryTheirRemainingUsesAndExpiry()
+        {
+            Answer(new[]
+            {
+                new SCardEntityModel
+                {
+                    Id = 11, Cusid = 7, CardName = "洗护10次", CardNo = "C1", ExpiresTime = 0,
+                    Act = new List<SActivityItemView>
+                    {
+                        new SActivityItemView { Id = 21, ItemId = 31, ItemKind = 2, ItemTitle = "洗发", UnitPrice = 5000, FinalPrice = 3000, QuotaCount = 4 }
+                    }
+                },
+                new SCardEntityModel { Id = 12, CardName = "过期卡", ExpiresTime = 1700000000, ExpiresDay = 0 },
+                new SCardEntityModel { Id = 13, CardName = "年卡", ExpiresTime = 1700000000, ExpiresDay = 30 }
+            });
+            var cards = DomainDataHelper.GetTimeCardItems("13812345678");
+
+            Assert.Equal("card.getCard", _server.LastForm["api"]);
+            Assert.Equal("永久有效", cards[0].EndDate);
+            Assert.False(cards[0].IsExpired);
+            Assert.True(cards[1].IsExpired);
+            Assert.False(cards[2].IsExpired);
+            Assert.Equal(DateTime.Now.AddDays(30).ToString("yyyy-MM-dd"), cards[2].EndDate);
+
+            var project = cards[0].PresentProjects.Single();
+            Assert.Equal(11, project.CardId);
+            Assert.Equal(21, project.CardItemId);
+            Assert.Equal(31, project.TypeId);
+            Assert.Equal(2, project.Type);
+            Assert.Equal(4, project.Amount);
+            Assert.Equal(4, project.LoadedAmount);
+            Assert.Equal(30m, project.TimeCardPrice);
+            Assert.Equal(120m, project.SumMoney);
+            Assert.Equal(200m, project.SumPrice);
+            Assert.Empty(cards[1].PresentProjects);
+        }
+
+        [Fact]
+        public void TimeCardTypeItemsArePricedByTheirQuota()
+        {
+            Answer(new SMchCard
+            {
+                Id = 5,
+                Items = new List<SMchCardItem>
+                {
+                    new SMchCardItem { CardItemId = 8, ItemId = 9, ItemKind = 1, ItemTitle = "护发素", Quota = 3, UnitPrice = 1999, FinalPrice = 1500, TotalAmount = 4500 }
+                }
+            });
+            var project = DomainDataHelper.SearchTimeCardItems(5).Single();
+
+            Assert.Equal("merchant.getMchCard", _server.LastForm["api"]);
+            Assert.Equal("5", _server.LastForm["id"]);
+            Assert.Equal(3, project.Amount);
+            Assert.Equal(19.99m, project.Price);
+            Assert.Equal(59.97m, project.SumPrice);
+            Assert.Equal(15m, project.TimeCardPrice);
+            Assert.Equal(45m, project.SumMoney);
+
+            Answer(null);
+            Assert.Empty(DomainDataHelper.SearchTimeCardItems(5));
+        }
+
+        [Fact]
+        public void CommissionStaffAreTheEmployeesOnTheJob()
+        {
+            AnswerPage(new[]
+            {
+                new SEmployee { ID = 1, RealName = "张三", Name = "发型师", JobRole = 3, WorkState = 1, ShortLetter = "ZS" },
+                new SEmployee { ID = 2, RealName = "李四", Name = "助理", JobRole = 4, WorkState = 2 },
+                new SEmployee { ID = 3, RealName = "王五", Name = "助理", JobRole = 4, WorkState = 1 }
+            });
+            var onJob = DomainDataHelper.GetEmployees(true);
+
+            Assert.Equal("merchant.getEmployeeList", _server.LastForm["api"]);
+            Assert.Equal(new[] { 1, 3 }, onJob.Select(e => e.Id));
+            Assert.Equal(new[] { 1, 2 }, onJob.Select(e => e.OrderNumber));
+            Assert.Equal(3, onJob[0].PostId);
+            Assert.Equal("发型师", onJob[0].Post);
+            Assert.Equal("ZS", onJob[0].FirstLetters);
+
+            Assert.Equal(3, DomainDataHelper.GetEmployees(false).Count);
+        }
+    }
+}
