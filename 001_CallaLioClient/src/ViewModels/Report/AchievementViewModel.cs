@@ -337,9 +337,10 @@ namespace CallaLio.Client.ViewModels.Report
 
         private void OnSearch()
         {
-            // A custom range overrides any month preset. _dateDes then becomes the "start至end"
-            // label passed to the detail window.
+            // A custom range overrides any month or common preset. _dateDes then becomes the
+            // "start至end" label passed to the detail window.
             SelectedMonth = null;
+            SelectedComInterval = null;
             _dateDes = string.Format("{0}至{1}", DateTimeConverer.DateTimeToString(StartTime),
                 DateTimeConverer.DateTimeToString(EndTime));
             SearchDatas(true);

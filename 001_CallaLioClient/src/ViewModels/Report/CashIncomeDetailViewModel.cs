@@ -210,7 +210,7 @@ namespace CallaLio.Client.ViewModels.Report
                 };
                 var response = StandApi.SinglePost<SPagingResult>("chart.findMembershipDetails", requestParam);
                 var details = new ObservableCollection<CashIncomeDetail>();
-                var sumMoney = default(decimal);
+                var sumMoney = SumMoney;
                 if (response.Data != null && response.Data.ErrCode == 0)
                 {
                     var cardDetails = JsonSerializerHelper.DeserializeFromJson<List<SCashIncomeModel>>(response.Data.Data);
@@ -251,8 +251,6 @@ namespace CallaLio.Client.ViewModels.Report
                     {
                         CardCashIncomeDetails[i].SortNumber = i + 1;
                     }
-                    // An empty or failed page sets the total to zero even when earlier pages are
-                    // still listed.
                     SumMoney = sumMoney;
                     NoDataWarnVisibility = CardCashIncomeDetails.Any() ? Visibility.Collapsed : Visibility.Visible;
                     LoadingVisibility = Visibility.Collapsed;
@@ -292,7 +290,7 @@ namespace CallaLio.Client.ViewModels.Report
                     }
                 };
                 var details = new ObservableCollection<CashIncomeDetail>();
-                var sumMoney = default(decimal);
+                var sumMoney = SumMoney;
                 var response = StandApi.SinglePost<SPagingResult>("chart.findCommodityServiceDetails", requestParam);
                 if (response.Data != null && response.Data.ErrCode == 0)
                 {
@@ -333,8 +331,6 @@ namespace CallaLio.Client.ViewModels.Report
                     {
                         ProductCashIncomeDetails[i].SortNumber = i + 1;
                     }
-                    // The total is overwritten by each page's value. An empty final page therefore
-                    // leaves it at zero.
                     SumMoney = sumMoney;
                     NoDataWarnVisibility = ProductCashIncomeDetails.Any() ? Visibility.Collapsed : Visibility.Visible;
                     LoadingVisibility = Visibility.Collapsed;
