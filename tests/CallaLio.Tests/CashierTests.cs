@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Reflection;
 using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Models.Cashier;
 using CallaLio.Client.Models.Common;
@@ -97,9 +96,6 @@ namespace CallaLio.Tests
 
         public CashierLookupTests()
         {
-            var defaults = (IDictionary<string, string>)typeof(StandApi)
-                .GetField("_extraData", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            StandApi.Configure(_server.Url, "key", "secret", "sha1", defaults);
             StoreInfoSetting.StoreCode = "S001";
         }
 

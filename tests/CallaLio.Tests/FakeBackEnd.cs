@@ -3,14 +3,17 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using CallaLio.Service;
 
 namespace CallaLio.Tests
 {
     /// <summary>
     /// A listener on 127.0.0.1 that answers API posts as the back end would: it keeps the last form it was sent
-    /// and replies with the JSON text the test sets.
+    /// and replies with the JSON text the test sets. StandApi is pointed at it, with the program's own default
+    /// fields.
     /// </summary>
     public sealed class FakeBackEnd : IDisposable
     {
@@ -26,6 +29,10 @@ namespace CallaLio.Tests
             _listener.Prefixes.Add(Url);
             _listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
+
+            var defaults = (IDictionary<string, string>)typeof(StandApi)
+                .GetField("_extraData", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            StandApi.Configure(Url, "key", "secret", "sha1", defaults);
         }
 
         public string Url { get; private set; }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using CallaLio.Client.Commons.Utils.Date;
 using CallaLio.Client.Models.Finance;
 using CallaLio.Client.Models.Order;
@@ -110,9 +109,6 @@ namespace CallaLio.Tests
 
         public CardOrderDetailTests()
         {
-            var defaults = (IDictionary<string, string>)typeof(StandApi)
-                .GetField("_extraData", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            StandApi.Configure(_server.Url, "key", "secret", "sha1", defaults);
         }
 
         public void Dispose()

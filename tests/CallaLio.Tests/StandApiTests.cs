@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
 using Xunit;
@@ -11,14 +10,6 @@ namespace CallaLio.Tests
     public class StandApiTests : IDisposable
     {
         private readonly FakeBackEnd _server = new FakeBackEnd();
-
-        public StandApiTests()
-        {
-            // The program's own default fields, pointed at the listener instead of the back end.
-            var defaults = (IDictionary<string, string>)typeof(StandApi)
-                .GetField("_extraData", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            StandApi.Configure(_server.Url, "key", "secret", "sha1", defaults);
-        }
 
         public void Dispose()
         {

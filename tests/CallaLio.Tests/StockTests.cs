@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils.Serializer;
 using CallaLio.Client.Models.Stock;
@@ -23,9 +22,6 @@ namespace CallaLio.Tests
 
         public StockTests()
         {
-            var defaults = (IDictionary<string, string>)typeof(StandApi)
-                .GetField("_extraData", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            StandApi.Configure(_server.Url, "key", "secret", "sha1", defaults);
             StoreInfoSetting.StoreCode = "S001";
         }
 

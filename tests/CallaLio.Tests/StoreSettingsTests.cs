@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils.Registry;
 using CallaLio.Client.Commons.Utils.Serializer;
@@ -24,9 +23,6 @@ namespace CallaLio.Tests
 
         public StoreSettingsTests()
         {
-            var defaults = (IDictionary<string, string>)typeof(StandApi)
-                .GetField("_extraData", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            StandApi.Configure(_server.Url, "key", "secret", "sha1", defaults);
             StoreInfoSetting.StoreCode = "S001";
         }
 

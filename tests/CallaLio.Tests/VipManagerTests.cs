@@ -72,9 +72,6 @@ namespace CallaLio.Tests
 
         public VipManagerBackEndTests()
         {
-            var defaults = (IDictionary<string, string>)typeof(StandApi)
-                .GetField("_extraData", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            StandApi.Configure(_server.Url, "key", "secret", "sha1", defaults);
             StoreInfoSetting.StoreCode = "S1";
         }
 
