@@ -9,7 +9,7 @@ fi
 
 dotnet build CallaLio.sln -c Release || { echo "0 passed, 0 failed (build failed)"; exit 1; }
 
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 result=$(mktemp)
 mono "$runner" tests/CallaLio.Tests/bin/Release/net48/CallaLio.Tests.dll -noshadow -xml "$result"
 status=$?
