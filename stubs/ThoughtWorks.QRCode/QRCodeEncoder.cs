@@ -9,17 +9,12 @@ namespace ThoughtWorks.QRCode.Codec
     {
         public enum ENCODE_MODE
         {
-            ALPHA_NUMERIC,
-            NUMERIC,
             BYTE
         }
 
         public enum ERROR_CORRECTION
         {
-            L,
-            M,
-            Q,
-            H
+            M
         }
 
         public ENCODE_MODE QRCodeEncodeMode { get; set; }

@@ -16,9 +16,6 @@ namespace Thrift
         {
             Unknown = 0,
             UnknownMethod = 1,
-            InvalidMessageType = 2,
-            WrongMethodName = 3,
-            BadSequenceID = 4,
             MissingResult = 5,
             InternalError = 6
         }

@@ -17,8 +17,7 @@ namespace Visifire.Charts
 
     public enum AxisTypes
     {
-        Primary,
-        Secondary
+        Primary
     }
 
     public class Chart : Control
