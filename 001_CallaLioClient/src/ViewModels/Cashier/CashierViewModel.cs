@@ -177,7 +177,7 @@ namespace CallaLio.Client.ViewModels.Cashier
 
         /// <summary>
         /// Changing this asks for confirmation and calls the server to grant or revoke discount
-        /// permission. On failure or cancel the value is reverted before it is stored. During
+        /// permission. On failure or cancel the reverted value is stored and notified. During
         /// construction (_isLoaded false) it is stored without prompting.
         /// </summary>
         private bool _isCanDiscount;
@@ -231,9 +231,10 @@ namespace CallaLio.Client.ViewModels.Cashier
                                 {
                                     project.IsCanDiscount = false;
                                     // Revoking the permission resets each line to its full price.
-                                    // DiscountMoney itself is not cleared here.
                                     project.ActualSumCost = project.SumPrice;
+                                    project.DiscountMoney = 0;
                                 }
+                                RefreshSumInfo();
                                 StoreInfoSetting.IsCanDiscount = false;
                             }
                             else
@@ -243,7 +244,8 @@ namespace CallaLio.Client.ViewModels.Cashier
                             value = true;
                     }
                 }
-                SetProperty(ref _isCanDiscount, value);
+                if (!SetProperty(ref _isCanDiscount, value))
+                    OnPropertyChanged();
             }
         }
 
@@ -635,7 +637,8 @@ namespace CallaLio.Client.ViewModels.Cashier
             {
                 if (!SetAutoCleanSate(value))
                     value = !value;
-                SetProperty(ref _isAutoCleanChecked, value);
+                if (!SetProperty(ref _isAutoCleanChecked, value))
+                    OnPropertyChanged();
             }
         }
 
@@ -1322,8 +1325,8 @@ namespace CallaLio.Client.ViewModels.Cashier
         }
 
         /// <summary>
-        /// Marks only the first matching time-card project and stops. The initials match here is
-        /// case-sensitive, unlike the goods and service searches.
+        /// Marks only the first matching time-card project and stops. The initials match here
+        /// ignores case, like the goods and service searches.
         /// </summary>
         private void SearchTimeCard(string searchCondition)
         {
@@ -1335,7 +1338,7 @@ namespace CallaLio.Client.ViewModels.Cashier
                     {
                         if (Regex.IsMatch(searchCondition, "^[0-9A-Za-z]+$"))
                         {
-                            if (FirstLetterHelper.GetFirstPinyin(project.Name).Contains(searchCondition))
+                            if (FirstLetterHelper.GetFirstPinyin(project.Name).ToUpper().Contains(searchCondition.ToUpper()))
                             {
                                 project.IsChecked = true;
                                 return;
@@ -1611,7 +1614,7 @@ namespace CallaLio.Client.ViewModels.Cashier
         /// <summary>
         /// Keeps time-card stock in step with a changed project amount. For a time-card line, the
         /// difference between the old and new TimeCardAmount is moved onto or off the card item it
-        /// was drawn from. If the card has no uses left, the increase is undone on the line itself.
+        /// was drawn from. An increase beyond the uses the card has left is undone on the line itself.
         /// </summary>
         private void OnAmountChanged()
         {
@@ -1637,26 +1640,22 @@ namespace CallaLio.Client.ViewModels.Cashier
                     else if (OrderType == OrderType.TimeCard)
                         TimeCardAmount = VipOrderProjects.Sum(p => p.Amount);
 
-                    // The amount went down, so one use goes back to the card item. The step is
-                    // always 1, which assumes the grid changes an amount one unit at a time.
+                    // The amount went down, so as many uses go back to the card item.
                     if (tOldAmount > TimeCardAmount)
                     {
                         if (orderRecoverTimeCardModel != null)
                         {
-                            orderRecoverTimeCardModel.Amount += 1;
+                            orderRecoverTimeCardModel.Amount += tOldAmount - TimeCardAmount;
                         }
                     }
                     else if (tOldAmount < TimeCardAmount)
                     {
-                        // The amount went up while the card has no uses left, so the increase is
-                        // rolled back on both the total and the line.
-                        if (orderRecoverTimeCardModel.Amount == 0)
-                        {
-                            TimeCardAmount -= 1;
-                            VipSelectedOrderProject.Amount -= 1;
-                        }
-                        else
-                            orderRecoverTimeCardModel.Amount -= 1;
+                        // The part of the increase beyond the uses the card has left is rolled
+                        // back on both the total and the line.
+                        var overAmount = Math.Max(TimeCardAmount - tOldAmount - orderRecoverTimeCardModel.Amount, 0);
+                        TimeCardAmount -= overAmount;
+                        VipSelectedOrderProject.Amount -= overAmount;
+                        orderRecoverTimeCardModel.Amount -= TimeCardAmount - tOldAmount;
                     }
                 }
                 UpdateProjectDatas(VipSelectedOrderProject);
