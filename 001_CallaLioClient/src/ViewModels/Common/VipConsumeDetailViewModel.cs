@@ -82,8 +82,8 @@ namespace CallaLio.Client.ViewModels.Common
             set 
             { 
                 SetProperty(ref _selectedCardItem, value);
-                // Clearing the selection, for example when a search empties the list, does not
-                // clear or reload the card history.
+                // Clearing the selection does not clear or reload the card history; a search that
+                // empties the list clears it in OnTimeCardSearch.
                 if (value != null)
                 {
                     SearchTimeCardOrderDetails(value.Id.ToString());
@@ -320,10 +320,14 @@ namespace CallaLio.Client.ViewModels.Common
                 TimeCardItems = new ObservableCollection<TimeCardItem>(
                     _originalCardItems.Where(c => c.Name.Contains(TimeCardSearchCondition)));
             }
-            // An empty result leaves the previous selection and its history on screen.
+            // An empty result empties the history pane.
             if (TimeCardItems.Any())
             {
                 SelectedCardItem = TimeCardItems.First();
+            }
+            else
+            {
+                TimeCardOrderDetails.Clear();
             }
         }
     }

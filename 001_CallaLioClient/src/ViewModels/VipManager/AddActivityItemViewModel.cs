@@ -248,9 +248,7 @@ namespace CallaLio.Client.ViewModels.VipManager
                 var result = new ConfirmTipWindow("是否移除已删除项目", true).ShowDialog();
                 if (result.HasValue && result.Value)
                 {
-                    // Removal matches on TypeId alone, so a goods entry sharing an id with a
-                    // deleted service is also removed.
-                    Projects = new ObservableCollection<TimeCardTypeProject>(Projects.Where(p => deletedItems.All(i => i.TypeId != p.TypeId)));
+                    Projects = new ObservableCollection<TimeCardTypeProject>(Projects.Where(p => !p.IsDeleted));
                     DialogResult = true;
                 }
                 else

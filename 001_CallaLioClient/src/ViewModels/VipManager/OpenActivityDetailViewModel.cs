@@ -453,7 +453,7 @@ namespace CallaLio.Client.ViewModels.VipManager
             if (EditedActivity != null)
             {
                 // State 3 is written onto the shared list item before the submit. If the submit
-                // fails, the item still shows as ended until the list is reloaded.
+                // fails, the item still shows as ended until the dialog closes and the list reloads.
                 EditedActivity.State = 3;
                 OnSubmit();
             }

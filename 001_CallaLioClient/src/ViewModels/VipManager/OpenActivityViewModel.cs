@@ -184,11 +184,8 @@ namespace CallaLio.Client.ViewModels.VipManager
             if (SelectedActivity != null)
             {
                 var detailWindow = new OpenActivityDetailWindow(SelectedActivity);
-                var res = detailWindow.ShowDialog();
-                if (res != null && res.Value)
-                {
-                    LoadActivities();
-                }
+                detailWindow.ShowDialog();
+                LoadActivities();
             }
         }
 

@@ -281,8 +281,8 @@ namespace CallaLio.Client.ViewModels.VipManager
                     }
                 }
 
-                // This uses the edited activity's own collection, so tier edits change the list's
-                // object even when the dialog is cancelled.
+                // This uses the edited activity's own collection; the list reloads from the server
+                // when the dialog closes, so a cancelled tier edit does not stay.
                 _packages = this.EditedActivity.Packages;
 
                 // The State codes are 1 for not started, 2 for running and 3 for ended, the same
@@ -499,7 +499,7 @@ namespace CallaLio.Client.ViewModels.VipManager
 
         /// <summary>
         /// This sets State to 3 on the shared activity before submitting. If the save fails, the
-        /// in-memory activity still reads as ended.
+        /// in-memory activity still reads as ended until the dialog closes and the list reloads.
         /// </summary>
         void OnForceEnd()
         {

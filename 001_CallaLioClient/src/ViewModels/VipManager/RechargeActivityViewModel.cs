@@ -12,8 +12,8 @@ using System.Windows;
 namespace CallaLio.Client.ViewModels.VipManager
 {
     /// <summary>
-    /// This lists recharge activities and filters them locally by status. Adding or editing an
-    /// activity reloads the whole list from the server on success.
+    /// This lists recharge activities and filters them locally by status. Adding an activity
+    /// reloads the whole list from the server on success, editing one whenever the dialog closes.
     /// </summary>
     public class RechargeActivityViewModel : Bases.BindableBase
     {
@@ -194,11 +194,8 @@ namespace CallaLio.Client.ViewModels.VipManager
             if (SelectedActivity != null)
             {
                 var window = new RechargeActivityDetailWindow(SelectedActivity);
-                var result = window.ShowDialog();
-                if (result.HasValue && result.Value)
-                {
-                    LoadActivities();
-                }
+                window.ShowDialog();
+                LoadActivities();
             }
         }
 

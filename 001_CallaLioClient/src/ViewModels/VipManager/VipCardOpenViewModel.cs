@@ -628,7 +628,7 @@ namespace CallaLio.Client.ViewModels.VipManager
             if (!String.IsNullOrWhiteSpace(SearchCondition))
             {
                 // Input of only letters and digits is matched against the initials; anything else,
-                // such as Chinese text, is matched against the category name. Both compare in
+                // such as Chinese text, is matched against the type name. Both compare in
                 // upper case.
                 if (Regex.IsMatch(SearchCondition.Trim(), "^[0-9A-Za-z]+$"))
                 {
@@ -638,7 +638,7 @@ namespace CallaLio.Client.ViewModels.VipManager
                 else
                 {
                     VipCategories = new ObservableCollection<VipCategory>(_originalVipCategories.
-                    Where(g => g.CategoryName.ToUpper().Contains(SearchCondition.Trim().ToUpper())));
+                    Where(g => g.TypeName.ToUpper().Contains(SearchCondition.Trim().ToUpper())));
                 }
             }
             else

@@ -37,9 +37,8 @@ namespace CallaLio.Client.ViewModels.VipManager
         public int SelectedIndex
         {
             get { return _selectedIndex; }
-            // Switching tabs clears that tab's search box and last-page flag, then reloads from
-            // the first row. The applied condition in the _original field is kept, so the query
-            // still uses the last searched condition.
+            // Switching tabs clears that tab's search box, applied condition and last-page flag,
+            // then reloads from the first row.
             set
             {
                 SetProperty(ref _selectedIndex, value);
@@ -47,11 +46,13 @@ namespace CallaLio.Client.ViewModels.VipManager
                 {
                     _storeCardIsLastPage = false;
                     StoreCardSearchCondition = string.Empty;
+                    _originalStoreCardSearchCondition = string.Empty;
                 }
                 else if (value == 1)
                 {
                     _timeCardIsLastPage = false;
                     TimeCardSearchCondition = string.Empty;
+                    _originalTimeCardSearchCondition = string.Empty;
                 }
                 // Called with startIndex 0, so the target list is cleared rather than appended to.
                 SearchDatas();
@@ -405,8 +406,7 @@ namespace CallaLio.Client.ViewModels.VipManager
         /// </summary>
         private void OnUpdateVType()
         {
-            // This checks the stored-value selection whichever tab is active.
-            if (SelectedStoreCardMember != null)
+            if (SelectedIndex == 0 && SelectedStoreCardMember != null)
             {
                 UpdateVTypeWindow window = new UpdateVTypeWindow(SelectedStoreCardMember);
                 bool? result = window.ShowDialog();
