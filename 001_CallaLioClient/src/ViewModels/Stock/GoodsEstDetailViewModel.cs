@@ -232,7 +232,6 @@ namespace CallaLio.Client.ViewModels.Stock
                 if (dr != null && dr == true)
                 {
                     // Goods flagged as no longer in stock are dropped only when the user confirms.
-                    // If the user declines, they stay in the list and are sent as live rows.
                     SettedGoodses = new ObservableCollection<SGoods>(SettedGoodses.Where(g=>g.IsDeleted == false));
                     // Dropping the flagged goods can empty the list, so the empty check runs again
                     // before anything is posted.
@@ -241,6 +240,11 @@ namespace CallaLio.Client.ViewModels.Stock
                         new MessageTipWindow("未添加任何商品").ShowDialog();
                         return;
                     }
+                }
+                else
+                {
+                    // If the user declines, nothing is sent and the dialog stays open.
+                    return;
                 }
             }
             var serverDoseInfos = new List<Obravan.SServerDoseInfo>();

@@ -23,8 +23,7 @@ namespace CallaLio.Client.ViewModels.Stock
 
     /// <summary>
     /// View model for one product's purchase records; each record toggles between a read-only view
-    /// and an edit view, and only one backup is held, so editing a second row before cancelling the
-    /// first overwrites the first row's backup.
+    /// and an edit view, and each row in edit keeps its own backup.
     /// </summary>
     public class StockDetailsViewModel : BindableBase
     {
@@ -36,7 +35,7 @@ namespace CallaLio.Client.ViewModels.Stock
         /// <summary>
         ///     编辑前的进货详情备份
         /// </summary>
-        private StockDetail _backupStockDetail;
+        private readonly Dictionary<StockDetail, StockDetail> _backupStockDetails = new Dictionary<StockDetail, StockDetail>();
 
         /// <summary>
         ///     加载可见性
@@ -184,7 +183,7 @@ namespace CallaLio.Client.ViewModels.Stock
             {
                 // A deep copy is needed because the row itself is edited in place through
                 // bindings; a plain reference would change along with it.
-                _backupStockDetail = DeepClone.DeepCopy(detail);
+                _backupStockDetails[detail] = DeepClone.DeepCopy(detail);
                 detail.ShowVisibility = Visibility.Collapsed;
                 detail.EditVisibility = Visibility.Visible;
             }
@@ -197,16 +196,17 @@ namespace CallaLio.Client.ViewModels.Stock
         {
             // Without a backup, from a save or cancel with no edit started, nothing is restored
             // and the row stays in its current mode.
-            if (detail != null && _backupStockDetail != null)
+            StockDetail backup;
+            if (detail != null && _backupStockDetails.TryGetValue(detail, out backup))
             {
-                detail.GoodsAmount = _backupStockDetail.GoodsAmount;
-                detail.GoodsCost = _backupStockDetail.GoodsCost;
-                detail.PaidMoney = _backupStockDetail.PaidMoney;
+                detail.GoodsAmount = backup.GoodsAmount;
+                detail.GoodsCost = backup.GoodsCost;
+                detail.PaidMoney = backup.PaidMoney;
                 // SumCost and Arrears are not restored directly; they stay correct only if
                 // StockDetail derives them from the restored fields.
-                detail.SelectedSupplierCat = _backupStockDetail.SelectedSupplierCat;
-                detail.SelectedSupplier = _backupStockDetail.SelectedSupplier;
-                detail.ExpiryTime = _backupStockDetail.ExpiryTime;
+                detail.SelectedSupplierCat = backup.SelectedSupplierCat;
+                detail.SelectedSupplier = backup.SelectedSupplier;
+                detail.ExpiryTime = backup.ExpiryTime;
                 detail.ShowVisibility = Visibility.Visible;
                 detail.EditVisibility = Visibility.Collapsed;
             }

@@ -38,8 +38,8 @@ namespace CallaLio.Client.ViewModels.StoreManager
 
             this.Versions = new ObservableCollection<MYVersion>();
             this.PPhoneWarnVisibility = Visibility.Collapsed;
-            this.AuthorizedVisibility = Visibility.Collapsed;
-            this.UnauthorizedVisibility = Visibility.Visible;
+            this.AuthorizedVisibility = StoreInfoSetting.IsOfficial ? Visibility.Visible : Visibility.Collapsed;
+            this.UnauthorizedVisibility = StoreInfoSetting.IsOfficial ? Visibility.Collapsed : Visibility.Visible;
             this.TrialDays = StoreInfoSetting.RemainDays;
             this.EditPromoterVisibility = Visibility.Visible;
             this.DisplayPromoterVisibility = Visibility.Collapsed;
@@ -202,10 +202,11 @@ namespace CallaLio.Client.ViewModels.StoreManager
         /// </summary>
         private void OnRenew()
         {
-            // Renewing opens the same purchase window as buying. The screen is not reloaded after
+            // Renewing opens the same purchase window as buying. The screen is reloaded after
             // the window closes.
             var ubvModel = new BuyModulesWindow();
             ubvModel.ShowDialog();
+            this.InitDatas();
         }
 
         /// <summary>
@@ -215,6 +216,7 @@ namespace CallaLio.Client.ViewModels.StoreManager
         {
             var ubvModel = new BuyModulesWindow();
             ubvModel.ShowDialog();
+            this.InitDatas();
         }
 
         private Visibility _loadingVisibility;

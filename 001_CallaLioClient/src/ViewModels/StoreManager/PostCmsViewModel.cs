@@ -52,7 +52,7 @@ namespace CallaLio.Client.ViewModels.StoreManager
             set { SetProperty(ref _noPostWarnVisibility, value); }
         }
 
-        private PostCommission _backupPostCms;
+        private readonly Dictionary<PostCommission, PostCommission> _backupPostCmses = new Dictionary<PostCommission, PostCommission>();
 
         private PostCommission _selectedPostCms;
         /// <summary>
@@ -239,16 +239,17 @@ namespace CallaLio.Client.ViewModels.StoreManager
                 {
                     // Values are restored from the snapshot taken when editing began. Without a
                     // snapshot the row stays in edit mode.
-                    if (_backupPostCms != null)
+                    PostCommission backup;
+                    if (_backupPostCmses.TryGetValue(SelectedPostCms, out backup))
                     {
                         // Fields are copied back one by one instead of swapping the object, so the
                         // same row instance stays in the bound list.
-                        SelectedPostCms.Name = _backupPostCms.Name;
-                        SelectedPostCms.ServiceCms = _backupPostCms.ServiceCms;
-                        SelectedPostCms.GoodsCms = _backupPostCms.GoodsCms;
-                        SelectedPostCms.VipOpenCms = _backupPostCms.VipOpenCms;
-                        SelectedPostCms.VipRechargeCms = _backupPostCms.VipRechargeCms;
-                        SelectedPostCms.TimeCardOpenCms = _backupPostCms.TimeCardOpenCms;
+                        SelectedPostCms.Name = backup.Name;
+                        SelectedPostCms.ServiceCms = backup.ServiceCms;
+                        SelectedPostCms.GoodsCms = backup.GoodsCms;
+                        SelectedPostCms.VipOpenCms = backup.VipOpenCms;
+                        SelectedPostCms.VipRechargeCms = backup.VipRechargeCms;
+                        SelectedPostCms.TimeCardOpenCms = backup.TimeCardOpenCms;
                         SelectedPostCms.EditVisibility = Visibility.Collapsed;
                         SelectedPostCms.ShowVisibility = Visibility.Visible;
                     }
@@ -263,7 +264,7 @@ namespace CallaLio.Client.ViewModels.StoreManager
                 // A deep copy is needed because edits bind straight onto SelectedPostCms. A
                 // shallow reference would change along with the edits and so could not restore
                 // anything.
-                _backupPostCms = DeepClone.DeepCopy(SelectedPostCms);
+                _backupPostCmses[SelectedPostCms] = DeepClone.DeepCopy(SelectedPostCms);
                 SelectedPostCms.EditVisibility = Visibility.Visible;
                 SelectedPostCms.ShowVisibility = Visibility.Collapsed;
             }

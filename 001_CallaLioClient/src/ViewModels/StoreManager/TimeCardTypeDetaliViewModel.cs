@@ -540,13 +540,11 @@ namespace CallaLio.Client.ViewModels.StoreManager
                     var result = new ConfirmTipWindow("是否移除已删除项目", true,360,150).ShowDialog();
                     if (result.HasValue && result.Value)
                     {
-                        // Drops every project whose TypeId matches a flagged item, without
-                        // comparing Type, so a service and a product sharing an id are removed
-                        // together. Replacing the collection raises a change notice for the whole
-                        // list.
+                        // Keeps every project not itself flagged deleted. Replacing the collection
+                        // raises a change notice for the whole list.
                         Projects =
                             new ObservableCollection<TimeCardTypeProject>(
-                                Projects.Where(p => deletedItems.All(i => i.TypeId != p.TypeId)));
+                                Projects.Where(p => !p.IsDeleted));
                     }
                     else
                     {
