@@ -127,7 +127,7 @@ namespace CallaLio.Tests
             var choices = DomainDataHelper.GetCashCoupons(1);
 
             Assert.Equal("coupon.pagingCouponOfStore", _server.LastForm["api"]);
-            Assert.Equal(((int)ECouponType.Cash).ToString(), _server.LastForm["couponType"]);
+            Assert.Equal("2", _server.LastForm["couponType"]);
             var paging = _server.LastForm["params"].DeserializeFromJson<SPagingParams>();
             Assert.Equal("1", paging.Opt["state"]);
             Assert.Equal(new[] { 11, 12 }, choices.Select(c => c.Id));

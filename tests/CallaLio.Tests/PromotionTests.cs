@@ -91,7 +91,7 @@ namespace CallaLio.Tests
 
             Assert.Equal("coupon.pagingCouponOfStore", _server.LastForm["api"]);
             Assert.Equal("S1", _server.LastForm["storeCode"]);
-            Assert.Equal(((int)ECouponType.Cash).ToString(), _server.LastForm["couponType"]);
+            Assert.Equal("2", _server.LastForm["couponType"]);
             var paging = JsonConvert.DeserializeObject<SPagingParams>(_server.LastForm["params"]);
             Assert.Equal("1", paging.Opt["state"]);
             Assert.Equal(0, paging.Begin);

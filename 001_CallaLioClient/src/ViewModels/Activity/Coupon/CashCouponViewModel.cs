@@ -593,6 +593,7 @@ namespace CallaLio.Client.ViewModels.Activity.Coupon
                             {
                                 IsAllUseChecked = true;
                                 IsSaleChecked = false;
+                                MinCost = Decimal.Zero;
                             }
                             else
                             {

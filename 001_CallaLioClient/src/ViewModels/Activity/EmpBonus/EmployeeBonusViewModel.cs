@@ -56,7 +56,7 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
         private string _msgTemplate;
         private bool _isMsgTemplateOpened;
         private ObservableCollection<VisitSetting> _visitSettings;
-        private VisitSetting _backupVisitSetting;
+        private Dictionary<VisitSetting, VisitSetting> _backupVisitSettings = new Dictionary<VisitSetting, VisitSetting>();
         private Grid _visitChartGrid;
         private bool _isVisitSevenChecked;
         private bool _isVisitThirtyChecked;
@@ -991,15 +991,15 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
                 }
                 else
                 {
-                    if (_backupVisitSetting != null)
+                    if (_backupVisitSettings.TryGetValue(visitSetting, out VisitSetting backupVisitSetting))
                     {
                         visitSetting.EditVisibility = Visibility.Collapsed;
                         visitSetting.ShowVisibility = Visibility.Visible;
 
-                        visitSetting.SelectedPushMode = _backupVisitSetting.SelectedPushMode;
-                        visitSetting.SelectedRemindCycle = _backupVisitSetting.SelectedRemindCycle;
+                        visitSetting.SelectedPushMode = backupVisitSetting.SelectedPushMode;
+                        visitSetting.SelectedRemindCycle = backupVisitSetting.SelectedRemindCycle;
 
-                        _backupVisitSetting = null;
+                        _backupVisitSettings.Remove(visitSetting);
                     }
                 }
                 NoVisitSettingWarnVisibility = VisitSettings.Any() ? Visibility.Collapsed : Visibility.Visible;
@@ -1015,9 +1015,8 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
                 }
                 else
                 {
-                    // Only one snapshot is held. Starting a second edit before cancelling the
-                    // first replaces it, so cancel restores the latest one only.
-                    _backupVisitSetting = DeepClone.DeepCopy(visitSetting);
+                    // Each row in edit keeps its own snapshot, so cancel restores that row's values.
+                    _backupVisitSettings[visitSetting] = DeepClone.DeepCopy(visitSetting);
 
                     visitSetting.EditVisibility = Visibility.Visible;
                     visitSetting.ShowVisibility = Visibility.Collapsed;

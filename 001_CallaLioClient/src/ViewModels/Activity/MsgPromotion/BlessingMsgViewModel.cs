@@ -278,8 +278,8 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
             get { return _editedMessageContent; }
             set
             {
-                // Counters are recalculated only for non-empty text. Clearing the text leaves the
-                // previous counts displayed.
+                // Counters are recalculated on every change. Empty text counts 0 characters and 0
+                // messages.
                 if (!string.IsNullOrEmpty(value))
                 {
                     var tmpCount = value.Length;
@@ -289,6 +289,12 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
                     // / 67). For example, 71 characters gives ceil(1.06) = 2, and 140 gives
                     // ceil(2.09) = 3.
                     MessageCount = Math.Ceiling(tmpCount > 70 ? (double)tmpCount / 67 : 1d);
+                }
+                else
+                {
+                    WritedCount = 0;
+                    RemainCount = _maxLength;
+                    MessageCount = 0;
                 }
                 this.SetProperty(ref this._editedMessageContent, value);
             }
@@ -821,7 +827,7 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
                             {
                                 useRecords.Add(new MsgUseRecord
                                 {
-                                    OrderNumber = i + 1,
+                                    OrderNumber = startIndex + i + 1,
                                     SendDate =
                                         DateTimeConverer.DateTimeToLongString(
                                             DateTimeConverer.UnixTimeStampToDateTime(tmpData[i].SendingTime)),

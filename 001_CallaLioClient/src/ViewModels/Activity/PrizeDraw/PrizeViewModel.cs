@@ -737,8 +737,7 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
             EditPageVisibility = Visibility.Visible;
             PrizeTitleWarnVisibility = Visibility.Collapsed;
             ErrMsgWarnVisibility = Visibility.Collapsed;
-            // The per-person limit is reset to 1 on every open, including edits, because the edit
-            // load does not read it back from the server.
+            // The per-person limit starts at 1. An edit load then reads the stored limit back.
             Amount = 1;
             AmountWarnVisibility = Visibility.Collapsed;
             if (prize == null)
@@ -797,6 +796,7 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
                             PrizeTitle = result.Data.Subject;
                             StartTime = result.Data.BeginTime.UnixTimeStampToDateTime();
                             EndTime = result.Data.OverTime.UnixTimeStampToDateTime();
+                            Amount = result.Data.MaxTimes;
                             if (result.Data.Prizes != null)
                             {
                                 foreach (var item in result.Data.Prizes)

@@ -61,9 +61,10 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
         private void OnSubmit()
         {
             PercentWarnVisibility = Visibility.Collapsed;
-            // The percents must add up to exactly 100; otherwise only the warning is shown and
-            // nothing is sent. An empty list adds up to 0, so it is also rejected.
-            if (VipPromotions.Sum(p => p.Percent) != 100)
+            // The percents as sent, cut to whole numbers, must add up to exactly 100; otherwise
+            // only the warning is shown and nothing is sent. An empty list adds up to 0, so it is
+            // also rejected.
+            if (VipPromotions.Sum(p => (int)p.Percent) != 100)
             {
                 PercentWarnVisibility = Visibility.Visible;
             }
@@ -72,7 +73,7 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
                 var vipGroupRate = new Dictionary<int, int>();
                 foreach (var m in VipPromotions)
                 {
-                    // Any fractional part of a percent is cut off here, after the total check. Two
+                    // Any fractional part of a percent is cut off here, as in the total check. Two
                     // levels with the same Id make Add throw.
                     vipGroupRate.Add(m.Id, (int)m.Percent);
                 }
