@@ -214,6 +214,14 @@ namespace CallaLio.Service.AutoGen.Obravan {
         Discount = 2,
     }
 
+    /// <summary>
+    /// The store's coupon type: a cash coupon made on the coupon screen is saved with CouponType 2.
+    /// </summary>
+    public enum EShopCouponType
+    {
+        Cash = 2,
+    }
+
     public enum ELotteryState
     {
         Normal = 1,

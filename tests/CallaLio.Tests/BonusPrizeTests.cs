@@ -10,7 +10,6 @@ using CallaLio.Service.AutoGen;
 using CallaLio.Service.AutoGen.Obravan;
 using Newtonsoft.Json;
 using Xunit;
-using ECouponType = CallaLio.Service.AutoGen.Obravan.ECouponType;
 using EItemType = CallaLio.Service.AutoGen.Obravan.EItemType;
 using Result = CallaLio.Service.AutoGen.Obravan.Result;
 using ClientPrizeType = CallaLio.Client.Models.Activity.PrizeDraw.EPrizeType;

@@ -695,7 +695,7 @@ namespace CallaLio.Client.ViewModels.Common
             var datasources = new ObservableCollection<CashCoupon>();
             var dic = new Dictionary<string, string>
                                           {{"storeCode", StoreInfoSetting.StoreCode},
-                                           {"couponType", "2"},//店铺现金券类型，与CashCouponViewModel保存的CouponType一致
+                                           {"couponType", ((int) EShopCouponType.Cash).ToString()},
                                            {"params",JsonSerializerHelper.SerializerToJson(new SPagingParams{Begin =0,Over = Int32.MaxValue,Opt = new Dictionary<string, string>{{"state",state.ToString()},{"keyword",string.Empty}}})}
                                           };
             Response<SPagingResult> result = StandApi.SinglePost<SPagingResult>("coupon.pagingCouponOfStore", dic);
