@@ -1,4 +1,7 @@
 using System.Windows;
+using CallaLio.Client.Commons.Settings;
+using CallaLio.Client.Commons.Utils.Serializer;
+using CallaLio.Client.Models.MainWindow;
 
 namespace CallaLio.Client
 {
@@ -7,5 +10,16 @@ namespace CallaLio.Client
     /// </summary>
     public partial class App : Application
     {
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            // 读取保存的系统设置
+            SystemSetting systemSetting = XmlSerializerHelper.DeserializeFromFile<SystemSetting>(GlobalSetting.SaveSystemSettingFullPath);
+            if (systemSetting != null)
+            {
+                GlobalSetting.IsHiddenTray = systemSetting.IsHiddenTray;
+                GlobalSetting.IsNoticeChange = systemSetting.IsNoticeChange;
+            }
+        }
     }
 }

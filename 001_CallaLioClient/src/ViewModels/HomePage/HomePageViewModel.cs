@@ -137,6 +137,7 @@ namespace CallaLio.Client.ViewModels.HomePage
                     // change notification and the total is recomputed from the new list.
                     AllCommissions = SearchCommissionDatas();
                     TotalMoneyCommission = AllCommissions.Sum(s => s.CommissionMoney);
+                    CommissionVisibility = AllCommissions.Any() ? Visibility.Visible : Visibility.Collapsed;
                 }
             }
         }
@@ -152,6 +153,7 @@ namespace CallaLio.Client.ViewModels.HomePage
                     _dateTypeCommission = ETimeFilterUnit.昨天;
                     AllCommissions = SearchCommissionDatas();
                     TotalMoneyCommission = AllCommissions.Sum(s => s.CommissionMoney);
+                    CommissionVisibility = AllCommissions.Any() ? Visibility.Visible : Visibility.Collapsed;
                 }
             }
         }
@@ -295,12 +297,13 @@ namespace CallaLio.Client.ViewModels.HomePage
         {
             LoadingVisibility = Visibility.Visible;
             CommissionVisibility = Visibility.Collapsed;
-            // Both queries run off the UI thread; everything that touches bound collections or
+            // The queries run off the UI thread; everything that touches bound collections or
             // chart controls is marshalled back through the dispatcher.
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 var cmsDatas = SearchCommissionDatas();
                 var recharges = SearchRecharges();
+                var videos = SearchVideos();
                 Application.Current.Dispatcher.BeginInvoke(new Action((() =>
                 {
                     TotalMoneyCommission = cmsDatas.Sum(v => v.CommissionMoney);
@@ -310,6 +313,10 @@ namespace CallaLio.Client.ViewModels.HomePage
                     // bindings to the original instance stay attached.
                     AllCommissions.Clear();
                     AllCommissions.AddRange(cmsDatas);
+                    AllVideos.Clear();
+                    AllVideos.AddRange(videos);
+                    FirstVideo = videos.FirstOrDefault();
+                    VideoCount = videos.Count;
 
                     // The chart controls are taken from the view here, so until this runs
                     // CreateTurnoverPie and CreateRechargeLine do nothing.
