@@ -63,7 +63,7 @@ namespace CallaLio.Tests
                 foreach (var pair in body.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     var parts = pair.Split('=');
-                    form[Uri.UnescapeDataString(parts[0])] = parts.Length > 1 ? Uri.UnescapeDataString(parts[1]) : "";
+                    form[WebUtility.UrlDecode(parts[0])] = parts.Length > 1 ? WebUtility.UrlDecode(parts[1]) : "";
                 }
                 LastForm = form;
                 var bytes = Encoding.UTF8.GetBytes(Reply ?? "");
