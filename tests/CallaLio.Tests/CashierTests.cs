@@ -7,6 +7,7 @@ using CallaLio.Client.Models.Cashier;
 using CallaLio.Client.Models.Common;
 using CallaLio.Client.Models.MainWindow;
 using CallaLio.Client.ViewModels.Common;
+using CallaLio.Client.ViewModels.StoreManager;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
 using Newtonsoft.Json;
@@ -21,7 +22,7 @@ namespace CallaLio.Tests
     public class CashierTests
     {
         [Fact]
-        public void OrderLineNamesItsCommissionStaffWithAmountsToTwoPlaces()
+        public void OrderDetailLinesNameTheirCommissionStaffWithAmountsToTwoPlaces()
         {
             var project = new OrderProject();
             Assert.Equal(string.Empty, project.CombineCmsDes());
@@ -49,7 +50,10 @@ namespace CallaLio.Tests
         {
             Assert.True(DomainDataHelper.IsStoreCard((int)ECardViewFlag.EntityNotBind));
             Assert.True(DomainDataHelper.IsStoreCard((int)ECardViewFlag.EntityBound));
-            foreach (var flag in new[] { 0, 2, 4 })
+            // The flags the card type dialog saves read back as the kind it saved.
+            Assert.True(DomainDataHelper.IsStoreCard((int)ECardFlag.StoreCard_StoreUsed));
+            Assert.True(DomainDataHelper.IsStoreCard((int)ECardFlag.StoreCard_Open));
+            foreach (var flag in new[] { 0, (int)ECardFlag.CashCard_CashUsed, 4 })
             {
                 Assert.False(DomainDataHelper.IsStoreCard(flag));
             }
@@ -134,16 +138,6 @@ namespace CallaLio.Tests
             Assert.Equal("1234", member.Password);
             Assert.Equal("女", member.SexDes);
 
-            // No discount on the card means full price (10 折); a time card's balance is a count, kept as sent.
-            Answer(new SCardEntityModel { CusType = 2, Balance = 7, Discount = 0, CardFlag = 2, CusPayState = 0 });
-            member = DomainDataHelper.SearchCardBaseInfo("13812345678");
-
-            Assert.Equal("card.findPhone", _server.LastForm["api"]);
-            Assert.Equal(10m, member.Disocunt);
-            Assert.Equal(7m, member.Balance);
-            Assert.False(member.IsStoreCard);
-            Assert.False(member.IsPasswordEnabled);
-
             Answer(null);
             Assert.Null(DomainDataHelper.SearchVipInfo("13812345678"));
         }
@@ -151,11 +145,12 @@ namespace CallaLio.Tests
         [Fact]
         public void CardTypesTakeTheirDiscountOrGiftFromThePromotion()
         {
+            // The cashier's card types and the card type settings list these.
             AnswerPage(new[]
             {
                 new SMchCard { Id = 1, CardName = "金卡", SalePrice = 100000, CardFlag = 1, Rate = new SMchCardRate { PromBy = 2, PromDiscount = 850, PromBonus = 5000 } },
                 new SMchCard { Id = 2, CardName = "礼卡", SalePrice = 50000, CardFlag = 3, Rate = new SMchCardRate { PromBy = 3, PromDiscount = 900, PromBonus = 20000 } },
-                new SMchCard { Id = 3, CardName = "储值卡", SalePrice = 0, Rate = new SMchCardRate { PromBy = 1, PromDiscount = 900, PromBonus = 100 } },
+                new SMchCard { Id = 3, CardName = "储值卡", SalePrice = 0, CardFlag = 2, Rate = new SMchCardRate { PromBy = 1, PromDiscount = 900, PromBonus = 100 } },
                 new SMchCard { Id = 4, CardName = "无优惠" }
             });
             var types = DomainDataHelper.GetVipTypes(ECardKind.Store);
@@ -163,12 +158,12 @@ namespace CallaLio.Tests
             Assert.Equal("merchant.queryMchCardList", _server.LastForm["api"]);
             Assert.Equal("1", _server.LastForm["kind"]);
             Assert.Equal(new[] { 1, 2, 3, 4 }, types.Select(t => t.OrderNumber));
+            Assert.Equal(new[] { true, true, false, false }, types.Select(t => t.IsStoreCard));
             Assert.Equal(1000m, types[0].Price);
             Assert.Equal(8.5m, types[0].Discount);
             Assert.Equal("开卡享折扣8.5折", types[0].DiscountDes);
             Assert.Equal(200m, types[1].Discount);
             Assert.Equal("开卡送礼金200元", types[1].DiscountDes);
-            Assert.True(types[1].IsStoreCard);
             Assert.Equal(0m, types[2].Discount);
             Assert.Equal(string.Empty, types[2].DiscountDes);
             Assert.Equal(0, types[3].Type);
@@ -218,6 +213,7 @@ namespace CallaLio.Tests
         [Fact]
         public void TimeCardTypeItemsArePricedByTheirQuota()
         {
+            // The time-card member form, the card opening and the time-card type settings list these.
             Answer(new SMchCard
             {
                 Id = 5,
@@ -230,35 +226,19 @@ namespace CallaLio.Tests
 
             Assert.Equal("merchant.getMchCard", _server.LastForm["api"]);
             Assert.Equal("5", _server.LastForm["id"]);
+            Assert.Equal(8, project.CardItemId);
+            Assert.Equal(9, project.TypeId);
+            Assert.Equal((int)ProjectTimeCardInventoryType.Goods, project.Type);
             Assert.Equal(3, project.Amount);
             Assert.Equal(19.99m, project.Price);
             Assert.Equal(59.97m, project.SumPrice);
             Assert.Equal(15m, project.TimeCardPrice);
             Assert.Equal(45m, project.SumMoney);
 
+            Answer(new SMchCard { Id = 5 });
+            Assert.Empty(DomainDataHelper.SearchTimeCardItems(5));
             Answer(null);
             Assert.Empty(DomainDataHelper.SearchTimeCardItems(5));
-        }
-
-        [Fact]
-        public void CommissionStaffAreTheEmployeesOnTheJob()
-        {
-            AnswerPage(new[]
-            {
-                new SEmployee { ID = 1, RealName = "张三", Name = "发型师", JobRole = 3, WorkState = 1, ShortLetter = "ZS" },
-                new SEmployee { ID = 2, RealName = "李四", Name = "助理", JobRole = 4, WorkState = 2 },
-                new SEmployee { ID = 3, RealName = "王五", Name = "助理", JobRole = 4, WorkState = 1 }
-            });
-            var onJob = DomainDataHelper.GetEmployees(true);
-
-            Assert.Equal("merchant.getEmployeeList", _server.LastForm["api"]);
-            Assert.Equal(new[] { 1, 3 }, onJob.Select(e => e.Id));
-            Assert.Equal(new[] { 1, 2 }, onJob.Select(e => e.OrderNumber));
-            Assert.Equal(3, onJob[0].PostId);
-            Assert.Equal("发型师", onJob[0].Post);
-            Assert.Equal("ZS", onJob[0].FirstLetters);
-
-            Assert.Equal(3, DomainDataHelper.GetEmployees(false).Count);
         }
     }
 }

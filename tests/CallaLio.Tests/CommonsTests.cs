@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using CallaLio.Client.Commons.Utils;
 using CallaLio.Client.Commons.Utils.Date;
 using CallaLio.Client.Commons.Utils.Serializer;
 using CallaLio.Client.Models.Login;
+using CallaLio.Client.Models.MainWindow;
 using CallaLio.Client.ViewModels.Common;
 using Xunit;
 
@@ -18,16 +20,27 @@ namespace CallaLio.Tests
         }
 
         [Fact]
-        public void DateTypeRangesRunFromTheFirstToTheLastSecondOfTheirDays()
+        public void ReportPeriodsStartOnTodayAndRunFromTheFirstToTheLastSecondOfTheirDays()
         {
+            // The report view models preselect CommonIntervals[0] while they search DateType.Today.
+            var common = DateTypeHelper.InitCommonIntervals();
+            Assert.Equal(new[] { DateType.Today, DateType.Yesterday, DateType.LastWeek }, common.Select(i => i.Type).ToArray());
+            Assert.Equal("今天", common[0].Name);
+            var months = DateTypeHelper.InitMonthes();
+            Assert.Equal(Enumerable.Range(1, 12).ToArray(), months.Select(m => (int)m.Type).ToArray());
+
             var year = DateTime.Now.Year;
-            var february = DateTypeHelper.GetStartEndTime(DateType.February);
+            var february = DateTypeHelper.GetStartEndTime(months[1].Type);
             Assert.Equal(new DateTime(year, 2, 1), Local(february[0]));
             Assert.Equal(new DateTime(year, 3, 1).AddSeconds(-1), Local(february[1]));
 
             var december = DateTypeHelper.GetStartEndTime(DateType.December);
             Assert.Equal(new DateTime(year, 12, 1), Local(december[0]));
             Assert.Equal(new DateTime(year + 1, 1, 1).AddSeconds(-1), Local(december[1]));
+
+            var today = DateTypeHelper.GetStartEndTime(DateType.Today);
+            Assert.Equal(DateTime.Today, Local(today[0]));
+            Assert.Equal(DateTime.Today.AddDays(1).AddSeconds(-1), Local(today[1]));
 
             var yesterday = DateTypeHelper.GetStartEndTime(DateType.Yesterday);
             Assert.Equal(DateTime.Today.AddDays(-1), Local(yesterday[0]));
@@ -77,7 +90,7 @@ namespace CallaLio.Tests
         }
 
         [Fact]
-        public void SavedAccountsRoundTripThroughTheXmlFile()
+        public void SavedAccountsAndSystemSettingsRoundTripThroughTheXmlFile()
         {
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
             try
@@ -100,6 +113,12 @@ namespace CallaLio.Tests
                 Assert.Equal("pw", loaded.Users[0].Password);
                 Assert.True(loaded.Users[0].IsSelected);
                 Assert.False(loaded.Users[1].IsSavePassword);
+
+                XmlSerializerHelper.SerializerToFile(file, new SystemSetting { IsAutoStart = true, IsHiddenTray = false, IsNoticeChange = true });
+                var setting = XmlSerializerHelper.DeserializeFromFile<SystemSetting>(file);
+                Assert.True(setting.IsAutoStart);
+                Assert.False(setting.IsHiddenTray);
+                Assert.True(setting.IsNoticeChange);
             }
             finally
             {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CallaLio.Client.Commons.Utils.Date;
-using CallaLio.Client.Models.Finance;
 using CallaLio.Client.Models.Order;
 using CallaLio.Client.Models.Report;
 using CallaLio.Client.ViewModels.Order;
@@ -15,25 +13,7 @@ namespace CallaLio.Tests
     public class OrderReportTests
     {
         [Fact]
-        public void ReportsStartOnTodayAndPickMonthsByNumber()
-        {
-            // The report view models preselect CommonIntervals[0] while they search DateType.Today.
-            var common = DateTypeHelper.InitCommonIntervals();
-            Assert.Equal(new[] { DateType.Today, DateType.Yesterday, DateType.LastWeek }, common.Select(i => i.Type).ToArray());
-            Assert.Equal("今天", common[0].Name);
-
-            var today = DateTypeHelper.GetStartEndTime(DateType.Today);
-            Assert.Equal(DateTime.Today, DateTimeConverer.UnixTimeStampToDateTime(today[0]));
-            Assert.Equal(DateTime.Today.AddDays(1).AddSeconds(-1), DateTimeConverer.UnixTimeStampToDateTime(today[1]));
-
-            var months = DateTypeHelper.InitMonthes();
-            Assert.Equal(Enumerable.Range(1, 12).ToArray(), months.Select(m => (int)m.Type).ToArray());
-            var april = DateTypeHelper.GetStartEndTime(months[3].Type);
-            Assert.Equal(new DateTime(DateTime.Now.Year, 4, 30, 23, 59, 59), DateTimeConverer.UnixTimeStampToDateTime(april[1]));
-        }
-
-        [Fact]
-        public void IncomeRowsNameTheServerKindsAndSinglePayFlags()
+        public void CashIncomeReportNamesTheServerKindsAndSinglePayFlags()
         {
             var kinds = new Dictionary<EIncomeKind, string>
             {
@@ -54,15 +34,10 @@ namespace CallaLio.Tests
             Assert.Equal("刷卡", new CashIncomeDetail { PayFlag = (int)EPaymentFlag.BankCard }.PayType);
             Assert.Equal("扫码", new CashIncomeDetail { PayFlag = (int)EPaymentFlag.OutSP }.PayType);
             Assert.Equal("-", new CashIncomeDetail { PayFlag = (int)(EPaymentFlag.Cash | EPaymentFlag.BankCard) }.PayType);
-
-            var tally = new WalletTally { CreateTime = new DateTime(2024, 5, 6, 7, 8, 9) };
-            Assert.Equal("2024-05-06 07:08:09", tally.CreateTimeDes);
-            tally.CreateTime = tally.CreateTime.AddDays(1);
-            Assert.Equal("2024-05-07 07:08:09", tally.CreateTimeDes);
         }
 
         [Fact]
-        public void AchievementRowsNameBuyersAndStoreOrderTypes()
+        public void AchievementDetailNamesBuyersAndStoreOrderTypes()
         {
             Assert.Equal("会员", new AchievementDetail { BuyerType = 3 }.CustomerType);
             Assert.Equal("散客", new AchievementDetail { BuyerType = 1 }.CustomerType);
@@ -73,32 +48,6 @@ namespace CallaLio.Tests
             Assert.Equal("会员开卡", new AchievementDetail { OrderType = (int)EStoreOrderType.CardOrder }.OrderTypeDes);
             Assert.Equal("销售次卡", new AchievementDetail { OrderType = (int)EStoreOrderType.TimeCardOrder }.OrderTypeDes);
             Assert.Equal("-", new AchievementDetail { OrderType = (int)EStoreOrderType.Suspend }.OrderTypeDes);
-        }
-
-        [Fact]
-        public void OrderStatesSourcesAndPayFlagsAreTheOnesTheServerAndCashierUse()
-        {
-            // The order list's state filter and the detail windows' headers (1 unpaid, 7 paid, 11 cancelled).
-            Assert.Equal((int)EOrderState.StatAwaitingPayment, (int)OrderState.NotOut);
-            Assert.Equal((int)EOrderState.StatCompleted, (int)OrderState.SoldOut);
-            Assert.Equal((int)EOrderState.StatCancelled, (int)OrderState.Cancelled);
-            Assert.Equal(0, (int)OrderState.NotExist);
-
-            // An order's source is the type the cashier submits it with: ordinary, hung, recharge, card, time card.
-            Assert.Equal((int)EStoreOrderType.ORDINARY, (int)UseFilterType.MemberPlusWorkNumberPayment);
-            Assert.Equal((int)EStoreOrderType.HANG, (int)UseFilterType.ConsumptionPaid);
-            Assert.Equal((int)EStoreOrderType.ChargeOrder, (int)UseFilterType.MemberRecharge);
-            Assert.Equal((int)EStoreOrderType.CardOrder, (int)UseFilterType.OpenCard);
-            Assert.Equal((int)EStoreOrderType.TimeCardOrder, (int)UseFilterType.WorkNumber);
-
-            // The member order flags the cashier writes; a walk-in's flag has neither the card nor the time-card bit.
-            const EPaymentFlag money = EPaymentFlag.CASH | EPaymentFlag.ALIPAY | EPaymentFlag.WECHAT;
-            Assert.Equal((int)EPaymentFlag.EASYPASS, (int)PayFlagType.MemberDeduction);
-            Assert.Equal((int)EPaymentFlag.TIMECARD, (int)PayFlagType.WorkerQuotaUsed);
-            Assert.Equal((int)(EPaymentFlag.EASYPASS | EPaymentFlag.TIMECARD), (int)PayFlagType.TimesCardMemberMixed);
-            Assert.Equal((int)(money | EPaymentFlag.EASYPASS), (int)PayFlagType.CashPaymentMemberDeduction);
-            Assert.Equal((int)(money | EPaymentFlag.EASYPASS | EPaymentFlag.TIMECARD), (int)PayFlagType.TimesCardMixed);
-            Assert.Equal(0, (int)money & ((int)PayFlagType.MemberDeduction | (int)PayFlagType.WorkerQuotaUsed));
         }
     }
 

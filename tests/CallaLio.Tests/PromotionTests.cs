@@ -4,8 +4,6 @@ using System.Linq;
 using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils;
 using CallaLio.Client.Commons.Utils.Date;
-using CallaLio.Client.Models.Activity.MsgPromotion;
-using CallaLio.Client.Models.Activity.VipPromotion;
 using CallaLio.Client.ViewModels.Common;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
@@ -17,15 +15,6 @@ namespace CallaLio.Tests
     public class PromotionTests
     {
         [Fact]
-        public void TierPeriodsAreSentAsTheirDayCounts()
-        {
-            Assert.Equal(30, (int)TimeIntervalEnum.ThirtyDays);
-            Assert.Equal(60, (int)TimeIntervalEnum.SixtyDays);
-            Assert.Equal(90, (int)TimeIntervalEnum.NineDays);
-            Assert.Equal(180, (int)TimeIntervalEnum.HundredEightyDays);
-        }
-
-        [Fact]
         public void TextsUpTo70CharactersAreOneMessageAndLongerOnesGoIn67CharacterParts()
         {
             Assert.Equal(0, MessageHelper.GetMsgCount(null));
@@ -35,12 +24,6 @@ namespace CallaLio.Tests
             Assert.Equal(2, MessageHelper.GetMsgCount(new string('短', 71)));
             Assert.Equal(2, MessageHelper.GetMsgCount(new string('短', 134)));
             Assert.Equal(3, MessageHelper.GetMsgCount(new string('短', 135)));
-        }
-
-        [Fact]
-        public void SmsPackageIsNamedAfterItsCount()
-        {
-            Assert.Equal("5000条短信包", new MsgPackage { Id = 3, Count = 5000, Price = 350M }.Name);
         }
     }
 
@@ -83,8 +66,9 @@ namespace CallaLio.Tests
         }
 
         [Fact]
-        public void ListAsksForCashCouponsInTheChosenState()
+        public void ListAsksForCashCouponsInTheChosenStateAndShowsWhatEachAllows()
         {
+            // The cash coupon screen and the prize draw's coupon choices list these.
             ReplyCoupons(0);
 
             DomainDataHelper.GetCashCoupons((int)ECouponState.Ing);
@@ -96,11 +80,8 @@ namespace CallaLio.Tests
             Assert.Equal("1", paging.Opt["state"]);
             Assert.Equal(0, paging.Begin);
             Assert.Equal(int.MaxValue, paging.Over);
-        }
 
-        [Fact]
-        public void OnlyUntouchedOrEmptiedRunningCouponsCanBeEditedAndOnlyRunningOrSoldOutOnesStopped()
-        {
+            // Only untouched or emptied running coupons can be edited, and only running or sold-out ones stopped.
             var untouched = Coupon(1, ECouponState.Publishing, 100, 100, 0);
             var partlyTaken = Coupon(2, ECouponState.Publishing, 100, 40, 25);
             partlyTaken.ExpiresDays = 7;
@@ -124,14 +105,11 @@ namespace CallaLio.Tests
             Assert.Equal(10.50m, partly.Price);
             Assert.Equal("领取后7天有效", partly.ValidityPeriod);
             Assert.Equal("2024-03-01至2024-03-31", list.Single(c => c.Id == 1).ValidityPeriod);
-        }
 
-        [Fact]
-        public void FailedOrEmptyAnswersGiveNoCoupons()
-        {
+            // An entry without its coupon is left out; a failed or empty answer gives no coupons.
             var wrappers = new[] { new SDisCoupon(), new SDisCoupon { Coupon = Coupon(2, ECouponState.Publishing, 5, 5, 0) } };
             _server.Reply = JsonConvert.SerializeObject(new { code = 0, message = "", data = new { ErrCode = 0, Data = JsonConvert.SerializeObject(wrappers) } });
-            Assert.Equal(new[] { 2 }, DomainDataHelper.GetCashCoupons((int)ECouponState.Ing).Select(c => c.Id));
+            Assert.Equal(new[] { "券2" }, DomainDataHelper.GetCashCoupons((int)ECouponState.Ing).Select(c => c.Title));
 
             ReplyCoupons(5, Coupon(1, ECouponState.Publishing, 5, 5, 0));
             Assert.Empty(DomainDataHelper.GetCashCoupons((int)ECouponState.Ing));

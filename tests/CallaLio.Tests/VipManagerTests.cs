@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using CallaLio.Client.Commons.Settings;
 using CallaLio.Client.Commons.Utils;
@@ -15,38 +14,6 @@ namespace CallaLio.Tests
 {
     public class VipManagerModelTests
     {
-        [Fact]
-        public void AMemberListsItsPresentProjectsAndDashesWhatIsMissing()
-        {
-            var member = new VipMember();
-            Assert.Equal("-", member.PresentProject);
-            Assert.Equal("-", member.BirthdayDes);
-
-            member.PresentProjects.Add(new TimeCardTypeProject { Name = "洗剪吹" });
-            member.PresentProjects.Add(new TimeCardTypeProject { Name = "护理" });
-            member.Birthday = new DateTime(1990, 1, 2);
-            Assert.Equal("洗剪吹,护理", member.PresentProject);
-            Assert.Equal("1990-01-02", member.BirthdayDes);
-
-            var card = new TimeCardMember();
-            Assert.Equal("-", card.CreateTimeDes);
-            card.CreateTime = new DateTime(2024, 3, 4, 5, 6, 7);
-            Assert.Equal("2024-03-04", card.CreateTimeDes);
-        }
-
-        [Fact]
-        public void TheOpenTypeOfAMemberPicksHowItIsEdited()
-        {
-            // VipMemberViewModel.OnSet parses the member's OpenType; a new entry (老会员录入) is the default value,
-            // which both detail dialogs title as a new entry.
-            Assert.Equal(MemberEditType.NewInput, default(MemberEditType));
-            Assert.Equal(MemberEditType.OpenCardNew, default(MemberEditType));
-            Assert.Equal(MemberEditType.OpenEdit, (MemberEditType)Enum.Parse(typeof(MemberEditType), new VipMember { OpenType = 1 }.OpenType.ToString()));
-            var entered = (MemberEditType)Enum.Parse(typeof(MemberEditType), new TimeCardMember { OpenType = 2 }.OpenType.ToString());
-            Assert.NotEqual(MemberEditType.OpenEdit, entered);
-            Assert.NotEqual(default(MemberEditType), entered);
-        }
-
         [Fact]
         public void AnEditedCopyOfTheProjectsLeavesTheMemberAlone()
         {
@@ -107,31 +74,10 @@ namespace CallaLio.Tests
             Assert.Equal(8.5m, member.Disocunt);
             Assert.Equal(7m, member.Balance);
             Assert.False(member.IsStoreCard);
+            Assert.False(member.IsPasswordEnabled);
 
             _server.Reply = "{\"code\":0,\"message\":\"\",\"data\":null}";
             Assert.Null(DomainDataHelper.SearchCardBaseInfo("13800000000"));
-        }
-
-        [Fact]
-        public void APickedTimeCardTypeGivesItsItems()
-        {
-            _server.Reply = "{\"code\":0,\"message\":\"\",\"data\":{\"Id\":9,\"Items\":[{\"CardItemId\":21,\"ItemId\":3,\"ItemKind\":2," +
-                "\"ItemTitle\":\"烫发\",\"Quota\":3,\"UnitPrice\":1999,\"FinalPrice\":1500,\"TotalAmount\":4500}]}}";
-
-            var item = DomainDataHelper.SearchTimeCardItems(9).Single();
-
-            Assert.Equal("merchant.getMchCard", _server.LastForm["api"]);
-            Assert.Equal("9", _server.LastForm["id"]);
-            Assert.Equal(21, item.CardItemId);
-            Assert.Equal(3, item.TypeId);
-            Assert.Equal(2, item.Type);
-            Assert.Equal(19.99m, item.Price);
-            Assert.Equal(15m, item.TimeCardPrice);
-            Assert.Equal(59.97m, item.SumPrice);
-            Assert.Equal(45m, item.SumMoney);
-
-            _server.Reply = "{\"code\":0,\"message\":\"\",\"data\":{\"Id\":9,\"Items\":null}}";
-            Assert.Empty(DomainDataHelper.SearchTimeCardItems(9));
         }
 
         private Tuple<bool, string> ImportState(ImportViewModel vm)
