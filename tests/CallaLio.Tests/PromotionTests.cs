@@ -7,6 +7,7 @@ using CallaLio.Client.Commons.Utils.Date;
 using CallaLio.Client.ViewModels.Common;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
+using SPagingParams = CallaLio.Service.AutoGen.Prod.SPagingParams;
 using Newtonsoft.Json;
 using Xunit;
 

@@ -1,3 +1,4 @@
+using CallaLio.Service.AutoGen.Prod;
 namespace CallaLio.Service.AutoGen.Obravan {
 
   public partial class ChartService {

@@ -1,4 +1,5 @@
 using System;
+using CallaLio.Service.AutoGen.Prod;
 
 namespace CallaLio.Service.AutoGen.Obravan
 {

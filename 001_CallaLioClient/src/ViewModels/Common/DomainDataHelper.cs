@@ -18,6 +18,8 @@ using Com.Line.Api.Sdk;
 using CallaLio.Service.AutoGen.Obravan;
 using SGoods = CallaLio.Client.Models.Stock.SGoods;
 using Supplier = CallaLio.Client.Models.Stock.Supplier;
+using SPagingParams = CallaLio.Service.AutoGen.Prod.SPagingParams;
+using SPagingResult = CallaLio.Service.AutoGen.Prod.SPagingResult;
 
 namespace CallaLio.Client.ViewModels.Common
 {

@@ -15,6 +15,8 @@ using CallaLio.Client.ViewModels.Common;
 using CallaLio.Client.Views.Order;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
+using SPagingParams = CallaLio.Service.AutoGen.Prod.SPagingParams;
+using SPagingResult = CallaLio.Service.AutoGen.Prod.SPagingResult;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Commands;
 

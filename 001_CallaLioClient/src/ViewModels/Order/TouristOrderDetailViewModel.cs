@@ -26,6 +26,8 @@ using CallaLio.Client.Views.MainWindow;
 using CallaLio.Client.ViewModels.MainWindow;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
+using SPagingParams = CallaLio.Service.AutoGen.Prod.SPagingParams;
+using SPagingResult = CallaLio.Service.AutoGen.Prod.SPagingResult;
 using CallaLio.Client.Models.VipManager;
 
 namespace CallaLio.Client.ViewModels.Order

@@ -6,6 +6,7 @@ using CallaLio.Client.Commons.Utils.Serializer;
 using CallaLio.Client.Models.Report;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
+using SPagingParams = CallaLio.Service.AutoGen.Prod.SPagingParams;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Commands;
 using System;
@@ -98,7 +99,7 @@ namespace CallaLio.Client.ViewModels.Report
                                 })
                         }
                     };
-                    var r = StandApi.SinglePost<CallaLio.Service.AutoGen.Obravan.SPagingResult>("chart.employeeAwardDetailsChart", parms);
+                    var r = StandApi.SinglePost<CallaLio.Service.AutoGen.Prod.SPagingResult>("chart.employeeAwardDetailsChart", parms);
                     var details = new ObservableCollection<AchievementDetail>();
                     // A null reply or a non-zero error code marks the list as ended; an empty but
                     // successful page does not.

@@ -13,6 +13,8 @@ using CallaLio.Client.ViewModels.Common;
 using CallaLio.Client.Views.Report;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
+using SPagingParams = CallaLio.Service.AutoGen.Prod.SPagingParams;
+using SPagingResult = CallaLio.Service.AutoGen.Prod.SPagingResult;
 using Microsoft.Practices.Prism.Commands;
 
 namespace CallaLio.Client.ViewModels.Report

@@ -12,6 +12,8 @@ using CallaLio.Client.Models.Report;
 using CallaLio.Client.ViewModels.Common;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
+using SPagingParams = CallaLio.Service.AutoGen.Prod.SPagingParams;
+using SPagingResult = CallaLio.Service.AutoGen.Prod.SPagingResult;
 using Microsoft.Practices.Prism;
 
 namespace CallaLio.Client.ViewModels.Report

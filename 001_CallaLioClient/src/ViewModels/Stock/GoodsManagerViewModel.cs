@@ -22,8 +22,6 @@ using System.Windows;
 namespace CallaLio.Client.ViewModels.Stock
 {
     using Service = CallaLio.Client.Models.StoreManager.Service;
-    using SPagingParams = CallaLio.Service.AutoGen.Obravan.SPagingParams;
-    using SPagingResult = CallaLio.Service.AutoGen.Obravan.SPagingResult;
     using Result = CallaLio.Service.AutoGen.Obravan.Result;
 
     /// <summary>

@@ -15,8 +15,6 @@ using System.Windows;
 
 namespace CallaLio.Client.ViewModels.Stock
 {
-  using SPagingParams = CallaLio.Service.AutoGen.Obravan.SPagingParams;
-  using SPagingResult = CallaLio.Service.AutoGen.Obravan.SPagingResult;
 
   /// <summary>
   /// Shows the per-item lines of one stock-take, loaded once when the view model is created.

@@ -18,8 +18,6 @@ using System.Windows;
 
 namespace CallaLio.Client.ViewModels.Stock
 {
-   using SPagingParams = CallaLio.Service.AutoGen.Obravan.SPagingParams;
-   using SPagingResult = CallaLio.Service.AutoGen.Obravan.SPagingResult;
 
    /// <summary>
    /// Lists stock-takes in a date range, opens a stock-take's details and starts a new stock-take.

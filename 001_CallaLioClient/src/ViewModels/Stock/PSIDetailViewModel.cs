@@ -17,8 +17,6 @@ using System.Windows;
 
 namespace CallaLio.Client.ViewModels.Stock
 {
-    using SPagingParams = CallaLio.Service.AutoGen.Obravan.SPagingParams;
-    using SPagingResult = CallaLio.Service.AutoGen.Obravan.SPagingResult;
 
     public class PSIDetailViewModel : Bases.BindableBase
     {

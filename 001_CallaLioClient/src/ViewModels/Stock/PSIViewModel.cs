@@ -206,7 +206,7 @@ namespace CallaLio.Client.ViewModels.Stock
             {
                 {"storeCode", StoreInfoSetting.StoreCode},
                 {"name", PSICondition},
-                {"params", Commons.Utils.Serializer.JsonSerializerHelper.SerializerToJson(new Service.AutoGen.Obravan.SPagingParams
+                {"params", Commons.Utils.Serializer.JsonSerializerHelper.SerializerToJson(new Service.AutoGen.Prod.SPagingParams
                     {
                         Begin = 0,
                         Over = int.MaxValue,
@@ -217,7 +217,7 @@ namespace CallaLio.Client.ViewModels.Stock
                     })
                 }
             };
-            var result = StandApi.SinglePost<Service.AutoGen.Obravan.SPagingResult>("mod-store-warehouse.purchaseSalesReportList", postDatas);
+            var result = StandApi.SinglePost<Service.AutoGen.Prod.SPagingResult>("mod-store-warehouse.purchaseSalesReportList", postDatas);
             if (result != null)
             {
                 if (result.Data != null)
@@ -615,14 +615,14 @@ namespace CallaLio.Client.ViewModels.Stock
                 {"startDate", StartTime == null ? "0" : StartTime.Value.DateTimeToZero().ToString()},
                 {"endDate", EndTime == null ? "0" : EndTime.Value.DateTimeToMidnight().ToString()},
                 {"goodsName", DetailCondition},
-                {"params", Commons.Utils.Serializer.JsonSerializerHelper.SerializerToJson(new Service.AutoGen.Obravan.SPagingParams
+                {"params", Commons.Utils.Serializer.JsonSerializerHelper.SerializerToJson(new Service.AutoGen.Prod.SPagingParams
                     {
                         Begin = startIndex,
                         Over = startIndex + GlobalSetting.PageAmount
                     })
                 }
                 };
-                var result = StandApi.SinglePost<Service.AutoGen.Obravan.SPagingResult>("mod-store-warehouse.purchaseSalesRecordsList", postDatas);
+                var result = StandApi.SinglePost<Service.AutoGen.Prod.SPagingResult>("mod-store-warehouse.purchaseSalesRecordsList", postDatas);
                 if (result != null)
                 {
                     if (result.Data != null)

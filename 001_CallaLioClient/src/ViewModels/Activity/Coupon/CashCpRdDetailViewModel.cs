@@ -16,8 +16,6 @@ using System.Windows;
 
 namespace CallaLio.Client.ViewModels.Activity.Coupon
 {
-    using SPagingParams = CallaLio.Service.AutoGen.Obravan.SPagingParams;
-    using SPagingResult = CallaLio.Service.AutoGen.Obravan.SPagingResult;
 
     /// <summary>
     /// View model for the redeemed-coupon detail of one cash coupon: the list of uses plus the

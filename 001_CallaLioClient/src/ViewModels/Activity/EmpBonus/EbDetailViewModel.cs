@@ -12,6 +12,8 @@ using CallaLio.Service;
 using CallaLio.Service.AutoGen;
 using CallaLio.Service.AutoGen.AfterMarket;
 using CallaLio.Service.AutoGen.Obravan;
+using SPagingParams = CallaLio.Service.AutoGen.Prod.SPagingParams;
+using SPagingResult = CallaLio.Service.AutoGen.Prod.SPagingResult;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;

@@ -657,9 +657,9 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
                     { "storeCode" ,StoreInfoSetting.StoreCode},
                     { "unit" , summary.Unit.ToString()},
                     { "value", summary.SearchKey},
-                    { "params",new CallaLio.Service.AutoGen.Obravan.SPagingParams{Begin=0,Over=int.MaxValue}.SerializerToJson()}
+                    { "params",new CallaLio.Service.AutoGen.Prod.SPagingParams{Begin=0,Over=int.MaxValue}.SerializerToJson()}
                 };
-                Response<CallaLio.Service.AutoGen.Obravan.SPagingResult> response = StandApi.SinglePost<CallaLio.Service.AutoGen.Obravan.SPagingResult>("mod-eb-store.empBonusSummaryChart", reqDic);
+                Response<CallaLio.Service.AutoGen.Prod.SPagingResult> response = StandApi.SinglePost<CallaLio.Service.AutoGen.Prod.SPagingResult>("mod-eb-store.empBonusSummaryChart", reqDic);
                 if (response.Data != null)
                 {
                     List<SEmpBonusChart> sums = response.Data.Data.DeserializeFromJson<List<SEmpBonusChart>>();

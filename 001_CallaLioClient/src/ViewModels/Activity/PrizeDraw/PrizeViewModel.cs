@@ -14,6 +14,8 @@ using CallaLio.Client.Models.Activity.PrizeDraw;
 using CallaLio.Client.ViewModels.Common;
 using CallaLio.Service;
 using CallaLio.Service.AutoGen.Obravan;
+using SPagingParams = CallaLio.Service.AutoGen.Prod.SPagingParams;
+using SPagingResult = CallaLio.Service.AutoGen.Prod.SPagingResult;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Commands;
 using CallaLio.Client.Commons.Settings;

@@ -18,6 +18,8 @@ using CallaLio.Client.Commons.Settings;
 using CallaLio.Service.AutoGen.Report;
 using CallaLio.Client.Commons.Utils.Date;
 using CallaLio.Service.AutoGen.Obravan;
+using SPagingParams = CallaLio.Service.AutoGen.Prod.SPagingParams;
+using SPagingResult = CallaLio.Service.AutoGen.Prod.SPagingResult;
 using System.Threading.Tasks;
 using CallaLio.Client.ViewModels.Common;
 using System.Windows.Media.Animation;
@@ -531,7 +533,7 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
             // Begin 0 with Over int.MaxValue asks for every row in a single page.
             dic.Add("opt", JsonSerializerHelper.SerializerToJson(new SPagingParams { Begin = 0, Over = int.MaxValue }));
 
-            Response<CallaLio.Service.AutoGen.Obravan.SPagingResult> memRsp = ReportStandApi.SinglePost<CallaLio.Service.AutoGen.Obravan.SPagingResult>("customer.getPagingMktCusInfo", dic);
+            Response<CallaLio.Service.AutoGen.Prod.SPagingResult> memRsp = ReportStandApi.SinglePost<CallaLio.Service.AutoGen.Prod.SPagingResult>("customer.getPagingMktCusInfo", dic);
             if (memRsp.Data != null && memRsp.Data.ErrCode == 0)
             {
                 List<SMktCusInfo> smkInfoList = JsonSerializerHelper.DeserializeFromJson<List<SMktCusInfo>>(memRsp.Data.Data);
