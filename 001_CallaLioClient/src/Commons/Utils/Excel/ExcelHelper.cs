@@ -22,7 +22,7 @@ namespace CallaLio.Client.Commons.Utils.Excel
                 var workSheet = xlWorkbook.Worksheets.FirstOrDefault();
                 if (workSheet != null) {
                     //行数量, 列数量
-                    int rowNum = workSheet.LastRowUsed().RowNumber(); int columnNum = workSheet.LastColumnUsed().ColumnNumber();
+                    int rowNum = workSheet.LastRowUsed()?.RowNumber() ?? 0; int columnNum = workSheet.LastColumnUsed()?.ColumnNumber() ?? 0;
                     // Starts at row 2 to skip the header row; ClosedXML counts rows and columns
                     // from 1.
                     for (int i = 2; i <= rowNum; i++){
