@@ -5,11 +5,15 @@ using System.Windows.Media;
 using System.Windows.Interop;
 using System.Windows;
 using System.Windows.Media.Imaging;
+using System.Runtime.InteropServices;
 
 namespace CallaLio.Client.Commons.Utils
 {
     public class QRCodeHelper
     {
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public static System.Windows.Media.ImageSource CreateQrCodeImage(string qRCode)
         {
             try
@@ -21,10 +25,19 @@ namespace CallaLio.Client.Commons.Utils
                     QRCodeScale = 4,
                     QRCodeVersion = 8
                 };
-                Bitmap bitmap = encoder.Encode(qRCode);
-                // The GDI bitmap handle made here is never freed.
-                IntPtr hBitmap = bitmap.GetHbitmap();
-                return Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                using (Bitmap bitmap = encoder.Encode(qRCode))
+                {
+                    // The GDI bitmap handle made here is freed once copied.
+                    IntPtr hBitmap = bitmap.GetHbitmap();
+                    try
+                    {
+                        return Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    }
+                    finally
+                    {
+                        DeleteObject(hBitmap);
+                    }
+                }
             }
             catch (Exception)
             {
