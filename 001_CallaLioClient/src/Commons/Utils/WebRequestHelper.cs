@@ -28,13 +28,12 @@ namespace CallaLio.Client.Commons.Utils
                 {
                     if (i < dic.Count - 1)
                     {
-                        // Keys and values are sent as they are, with no URL encoding, so '&' or
-                        // '=' inside a value breaks the form body.
-                        jsonStr = string.Format("{0}{1}={2}&", jsonStr, dic.Keys.ToList()[i], dic.Values.ToList()[i]);
+                        // Keys and values are URL encoded before they join the form body.
+                        jsonStr = string.Format("{0}{1}={2}&", jsonStr, WebUtility.UrlEncode(dic.Keys.ToList()[i]), WebUtility.UrlEncode(dic.Values.ToList()[i]));
                     }
                     else
                     {
-                        jsonStr = string.Format("{0}{1}={2}", jsonStr, dic.Keys.ToList()[i], dic.Values.ToList()[i]);
+                        jsonStr = string.Format("{0}{1}={2}", jsonStr, WebUtility.UrlEncode(dic.Keys.ToList()[i]), WebUtility.UrlEncode(dic.Values.ToList()[i]));
                     }
                 }
 
