@@ -135,7 +135,15 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
                             
                             LoadingVisibility = Visibility.Collapsed;
                         }));
-                });
+                }).ContinueWith(t =>
+                    {
+                        var message = t.Exception.GetBaseException().Message;
+                        Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                            {
+                                LoadingVisibility = Visibility.Collapsed;
+                                new MessageTipWindow(message).ShowDialog();
+                            }));
+                    }, TaskContinuationOptions.OnlyOnFaulted);
         }
     }
 }
