@@ -243,9 +243,15 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
                     { "smsType", 24.ToString() }
                 };
 
-                // The result of this call is not examined; the success notice and DialogResult
-                // follow whatever it returns.
-                StandApi.SinglePost<CallaLio.Service.AutoGen.Prod.Result>("sms.smsSending", param);
+                // A missing response, missing result data or a nonzero ErrCode counts as a failed
+                // send and keeps the dialog open.
+                var response = StandApi.SinglePost<CallaLio.Service.AutoGen.Prod.Result>("sms.smsSending", param);
+
+                if (response == null || response.Data == null || response.Data.ErrCode != 0)
+                {
+                    new CountdownWindow("提示", "发送失败", "请稍后重试").ShowDialog();
+                    return;
+                }
 
                 new CountdownWindow("提示", "短信开始发送", "详细情况至“使用记录”查看").ShowDialog();
                 DialogResult = true;
