@@ -170,6 +170,12 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
         #endregion
 
         /// <summary>
+        /// The sex of the last search. Chosen groups that a new search does not return stay chosen
+        /// only while it is unchanged, since their phones were picked for that sex.
+        /// </summary>
+        private int _searchedSex;
+
+        /// <summary>
         /// The incoming chosen list is kept until the first search finishes and is used to restore
         /// earlier choices; null is read as an empty list.
         /// </summary>
@@ -183,6 +189,7 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
             _isSexChecked = selectedSex == 0;
             _isManChecked = selectedSex == 1;
             _isWomanChecked = selectedSex == 2;
+            _searchedSex = selectedSex;
             SearchCustomers(selectedSex);//搜索卡类型信息
             SubmitCommand = new DelegateCommand(OnSubmit);
             SearchCommand = new DelegateCommand(OnSearch);
@@ -218,6 +225,8 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
             // running.
             LoadingVisibility = Visibility.Visible;
             UnSelectedCustomers.Clear();
+            var isSameSex = sex == _searchedSex;
+            _searchedSex = sex;
             // The request runs on a worker thread; both lists are replaced only on the UI thread,
             // since bound collections must be changed there.
             Task.Factory.StartNew(() =>
@@ -268,6 +277,10 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
                     {
                         tempSelectedCustomers.Add(item);
                         unSelectedCuses.Remove(item);
+                    }
+                    else if (isSameSex)
+                    {
+                        tempSelectedCustomers.Add(cus);
                     }
                 }
 
