@@ -519,14 +519,14 @@ namespace CallaLio.Client.ViewModels.Common
             //将后台返回的类型集合转化为前台界面需要显示的类型集合
             if (result.Data != null && result.Data.ListSActivityPlanView != null && result.Data.ListSActivityPlanView.Any())
             {
-                // Only the first plan is used. ListSActivityItemView is not null-checked here,
-                // unlike in the activity loaders.
+                // Only the first plan is used. A null ListSActivityItemView leaves the package
+                // with no gift projects, as in the activity loaders.
                 var plan = result.Data.ListSActivityPlanView.First();
                 var vipTypeActivity = new ActivityPackage
                 {
                     PresentMoney = DbDecimalConverter.ToDecimalData(plan.PresentAmount)
                 };
-                foreach (var item in plan.ListSActivityItemView)
+                foreach (var item in plan.ListSActivityItemView ?? new List<SActivityItemView>())
                 {
                     vipTypeActivity.PresentProjects.Add(new TimeCardTypeProject
                     {
