@@ -160,14 +160,14 @@ namespace CallaLio.Client.ViewModels.Common {
                     { "code", VerificationCode }
                 };
                 var result = StandApi.SinglePost<Service.AutoGen.Result>("account.verifyCheck", parameter);
-                // result.Data is read without a null check.
-                if (result.Data.ErrCode == 0) {
+                // A missing result or result.Data is treated as a failed verification.
+                if (result != null && result.Data != null && result.Data.ErrCode == 0) {
                     DialogResult = true;
                 }
                 else {
                     // A rejected code ends the countdown so a new code can be requested at once.
                     StopTimer();
-                    ErrorMsg = result.Data.ErrMsg;
+                    ErrorMsg = (result != null && result.Data != null) ? result.Data.ErrMsg : "验证失败，请重试";
                     ErrorMsgVisibility = Visibility.Visible;
                 }
             }
