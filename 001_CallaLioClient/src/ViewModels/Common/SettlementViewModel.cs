@@ -62,7 +62,7 @@ namespace CallaLio.Client.ViewModels.Common {
                         var result = StandApi.SinglePost<Service.AutoGen.Obravan.Result>("payment.getScanPaymentUrl", parameter);
                         // On failure the image stays null, so the next switch to index 0 asks
                         // again.
-                        if (result.Data.ErrCode == 0) {
+                        if (result.Data != null && result.Data.ErrCode == 0) {
                             QrCodeSource = QRCodeHelper.CreateQrCodeImage(result.Data.Data);
                         }
                     }
