@@ -18,9 +18,9 @@ namespace CallaLio.Client.ViewModels.HomePage
 
         private void OnRemote()
         {
-            // The path is resolved from the process's current directory, not the executable's
-            // folder, so a changed working directory makes the tool look missing.
-            string path = Path.Combine(Environment.CurrentDirectory, "Remote", "Remote.exe");
+            // The path is resolved from the application's base folder, so a changed working
+            // directory does not affect where the tool is looked for.
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Remote", "Remote.exe");
             if (File.Exists(path))
             {
                 // DialogResult is set before the process starts so the hosting dialog closes. If
