@@ -184,9 +184,8 @@ namespace CallaLio.Client.ViewModels.MainWindow
                 {
                     // The tray icon is created in the constructor, before OnLoaded assigns
                     // _mainWindow, so a double-click that arrives early must find it null and do
-                    // nothing.
-                    if (_mainWindow != null)
-                        _mainWindow.Show();
+                    // nothing; otherwise it acts as the "open" item.
+                    InitNotifyShow(o, e);
                 }
             };
         }
@@ -536,8 +535,10 @@ namespace CallaLio.Client.ViewModels.MainWindow
         {
             if (_mainWindow != null)
             {
-                // The tray "open" item changes the window only when it is minimized. A window in
-                // any other state is left alone.
+                // The tray "open" item shows a hidden window again, puts it back in the taskbar
+                // and restores it when it is minimized.
+                _mainWindow.ShowInTaskbar = true;
+                _mainWindow.Show();
                 if (_mainWindow.WindowState == WindowState.Minimized)
                 {
                     _mainWindow.WindowState = WindowState.Normal;
