@@ -211,7 +211,7 @@ namespace CallaLio.Client.ViewModels.Order
             //开卡赠送
             orderDetail.PresentMoney = isVip ? DbDecimalConverter.ToDecimalData(cardRecord.PresentAmount) : DbDecimalConverter.ToDecimalData(cardRecord.TotalAmount);
             //到账余额
-            orderDetail.Balance = isVip ? DbDecimalConverter.ToDecimalData(cardRecord.ChargeBalance) : (decimal)cardRecord.InitialValue;
+            orderDetail.Balance = isVip ? DbDecimalConverter.ToDecimalData(cardRecord.ChargeBalance) : DbDecimalConverter.ToDecimalData(cardRecord.InitialValue);
             //实付金额
             orderDetail.ActualCost = DbDecimalConverter.ToDecimalData(cardRecord.FinalFee);
             //服务人员
