@@ -57,6 +57,10 @@ namespace CallaLio.Client.ViewModels.Order
         /// 客店 接口参数
         /// </summary>
         private Dictionary<string, string> _storeOrderParameters;
+        /// <summary>
+        /// 当前搜索的序号, 每次从第一页开始搜索时递增
+        /// </summary>
+        private int _storeSearchVersion;
 
         #endregion
 
@@ -409,7 +413,9 @@ namespace CallaLio.Client.ViewModels.Order
                     // Clearing happens on the UI thread before the request starts. The results are
                     // appended later on the UI thread, after the request returns.
                     StoreOrders.Clear();
+                    _storeSearchVersion++;
                 }
+                var requestVersion = _storeSearchVersion;
                 Task.Factory.StartNew(() =>
                 {
                     var tempStoreOrders = new List<StoreOrder>();
@@ -551,7 +557,8 @@ namespace CallaLio.Client.ViewModels.Order
                             // An empty page marks the end of the list. A page that is shorter than
                             // a full page does not, so one extra request is made before the list
                             // stops loading.
-                            _isStoreOrderLast = true;
+                            if (requestVersion == _storeSearchVersion)
+                                _isStoreOrderLast = true;
                         }
                     }
 
@@ -560,6 +567,8 @@ namespace CallaLio.Client.ViewModels.Order
                     // page alone.
                     Application.Current.Dispatcher.BeginInvoke((Action)(() =>
                     {
+                        if (requestVersion != _storeSearchVersion)
+                            return;
                         StoreOrders.AddRange(tempStoreOrders);
                         LoadingVisibility = Visibility.Collapsed;
                         NoOrderWarnVisibility = StoreOrders.Any() ? Visibility.Collapsed : Visibility.Visible;
