@@ -286,7 +286,7 @@ namespace CallaLio.Client.ViewModels.Order
         /// </summary>
         private void OnVMemberScrollChanged()
         {
-            if (string.IsNullOrWhiteSpace(SearchCondition) || _isVMemberLast)
+            if (string.IsNullOrWhiteSpace(SearchCondition) || _isVMemberLast || LoadingVisibility == Visibility.Visible)
                 return;
             SearchVMembers(VipMembers.Count);
         }
