@@ -36,6 +36,11 @@ namespace CallaLio.Client.ViewModels.Report
         /// </summary>
         private List<int> _searchTimes;
 
+        /// <summary>
+        /// Counts searches on the UI thread; a reply is applied only if no newer search has started.
+        /// </summary>
+        private int _searchVersion;
+
         public ObservableCollection<DateTimeInterval> Monthes { get; set; }
         public ObservableCollection<DateTimeInterval> CommonIntervals { get; set; }
 
@@ -192,6 +197,7 @@ namespace CallaLio.Client.ViewModels.Report
         {
             // The old rows are cleared right away, before the background query returns.
             CashIncomes.Clear();
+            int searchVersion = ++_searchVersion;
 
             _searchTimes = isManualSearch ? new List<int>() 
             { 
@@ -239,6 +245,8 @@ namespace CallaLio.Client.ViewModels.Report
                     // null reply shows the no-data marker.
                     Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
+                        if (searchVersion != _searchVersion)
+                            return;
                         CashIncomes = incomes;
                         SumMoney = CashIncomes.Sum(i => i.SumIncome);
                         SumAmount = CashIncomes.Sum(i => i.Amount);
