@@ -95,8 +95,8 @@ namespace CallaLio.Client.ViewModels.Report
         #region Methodes
 
         /// <summary>
-        /// _vipCards is filled on the worker thread and never cleared, so each load adds its rows
-        /// to the ones already there and the chart repeats card types.
+        /// _vipCards is filled on the worker thread and cleared first, so each load replaces the
+        /// rows of the one before.
         /// </summary>
         private void LoadDatas(Chart chart)
         {
@@ -108,6 +108,7 @@ namespace CallaLio.Client.ViewModels.Report
 
                 if (r.Data != null)
                 {
+                    _vipCards.Clear();
                     if (r.Data.Items != null)
                     {
                         foreach (var i in r.Data.Items)
@@ -124,7 +125,7 @@ namespace CallaLio.Client.ViewModels.Report
                     }
 
                     // The totals and the chart are updated only when the reply has data; with a
-                    // null reply the loading indicator stays visible.
+                    // null reply only the loading indicator is collapsed.
                     Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
                         VipMemberAmount = r.Data.TotalCustomer;
@@ -139,7 +140,19 @@ namespace CallaLio.Client.ViewModels.Report
                         LoadingVisibility = Visibility.Collapsed;
                     }));
                 }
-            });
+                else
+                {
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => LoadingVisibility = Visibility.Collapsed));
+                }
+            }).ContinueWith(t =>
+            {
+                var message = t.Exception.GetBaseException().Message;
+                Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    LoadingVisibility = Visibility.Collapsed;
+                    new Controls.Windows.MessageTipWindow(message).ShowDialog();
+                }));
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
