@@ -100,6 +100,7 @@ namespace CallaLio.Client.ViewModels.Stock
             get { return _noDataWarnVisibility; }
             set { SetProperty(ref _noDataWarnVisibility, value); }
         }
+        private int _searchVersion;
 
         public AddInventoryViewModel()
         {
@@ -219,11 +220,16 @@ namespace CallaLio.Client.ViewModels.Stock
         {
             LoadingVisibility = Visibility.Visible;
             InventoryDetails.Clear();
+            int version = ++_searchVersion;
             Task.Factory.StartNew(() =>
             {
                 var result = SearchInventories();
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _searchVersion)
+                    {
+                        return;
+                    }
                     LoadingVisibility = Visibility.Collapsed;
                     if (string.IsNullOrWhiteSpace(result.Item1))
                     {
