@@ -37,6 +37,7 @@ namespace CallaLio.Client.ViewModels.Stock
 
         private bool _isSelectAllChecked;
         private Visibility _scrapVisibility;
+        private int _expirySearchVersion;
 
 
         public int SelectedTabIndex
@@ -170,6 +171,7 @@ namespace CallaLio.Client.ViewModels.Stock
         private void SearchExpiryGoodses(int state)
         {
             LoadingVisibility = Visibility.Visible;
+            var searchVersion = ++_expirySearchVersion;
             // The request runs on a background task; the collection is built there and handed to
             // bound properties only through the dispatcher.
             Task.Factory.StartNew(
@@ -221,6 +223,10 @@ namespace CallaLio.Client.ViewModels.Stock
                             new Action(
                                 () =>
                                     {
+                                        if (searchVersion != _expirySearchVersion)
+                                        {
+                                            return;
+                                        }
                                         ExpiryGoodses = goodes;
                                         NoExpiryGoodsWarnVisibility = ExpiryGoodses.Any()
                                                                           ? Visibility.Collapsed
