@@ -585,7 +585,7 @@ namespace CallaLio.Client.ViewModels.Stock
             if (response != null && response.Data != null && response.Data.ErrCode == 0)
             {
                 var models = JsonSerializerHelper.DeserializeFromJson<List<SServerDoseVo>>(response.Data.Data);
-                foreach (var item in models)
+                foreach (var item in models ?? new List<SServerDoseVo>())
                 {
                     ServiceSetting ss = new ServiceSetting
                         {
@@ -846,7 +846,7 @@ namespace CallaLio.Client.ViewModels.Stock
             if (response != null && response.Data != null && response.Data.ErrCode == 0)
             {
                 var models = JsonSerializerHelper.DeserializeFromJson<List<SRequisitionVo>>(response.Data.Data);
-                foreach (var item in models)
+                foreach (var item in models ?? new List<SRequisitionVo>())
                 {
                     GoodsRec gr = new GoodsRec
                     {
