@@ -83,6 +83,11 @@ namespace CallaLio.Client.ViewModels.Stock
         /// </summary>
         private bool _isLastDetail;
 
+        /// <summary>
+        /// Raised on every fresh search so that pages from an earlier search are discarded.
+        /// </summary>
+        private int _searchVersion;
+
         public PSIDetailViewModel(PSI psi)
         {
             _searchPSI = psi;
@@ -121,10 +126,13 @@ namespace CallaLio.Client.ViewModels.Stock
                     // This runs on the calling thread before the background task starts, so old
                     // rows are gone before any new page arrives.
                     PSIDetails.Clear();
+                    _searchVersion++;
                 }
+                var version = _searchVersion;
                 Task.Factory.StartNew(() =>
                 {
                     var details = new ObservableCollection<PSIDetail>();
+                    var reachedEnd = false;
                     // Begin and Over bound the requested window. For example, startIndex 20 with
                     // PageAmount 20 gives Begin 20 and Over 40.
                     var param = new Dictionary<string, string>
@@ -163,7 +171,7 @@ namespace CallaLio.Client.ViewModels.Stock
                             }
                             else
                             {
-                                _isLastDetail = true;
+                                reachedEnd = true;
                             }
                         }
                     }
@@ -172,6 +180,14 @@ namespace CallaLio.Client.ViewModels.Stock
                     // UI thread and not on the task thread.
                     Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
+                        if (version != _searchVersion)
+                        {
+                            return;
+                        }
+                        if (reachedEnd)
+                        {
+                            _isLastDetail = true;
+                        }
                         if (details.Any())
                         {
                             PSIDetails.AddRange(details);
