@@ -129,13 +129,13 @@ namespace CallaLio.Client.ViewModels.Stock
                 //供应商
                 var allSuppliers = DomainDataHelper.GetSuppliers(0, string.Empty);
                 #region 根据Id获取进货某商品信息
-                // getStock is dereferenced without a null check below, so a null return would
-                // throw inside the dispatcher callback.
+                // getStock may be null, so it is checked before use inside the dispatcher
+                // callback.
                 var getStock = StandApi.SinglePost<List<SStorageModel>>("mod-store-warehouse.getStorageList", dic);
                 #endregion
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    if (getStock.Data != null)
+                    if (getStock != null && getStock.Data != null)
                     {
                         foreach (var model in getStock.Data)
                         {
