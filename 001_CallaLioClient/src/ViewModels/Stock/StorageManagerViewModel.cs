@@ -753,7 +753,8 @@ namespace CallaLio.Client.ViewModels.Stock
 						this.SelectedUnitCat = ((this._editGoods == null) ? units.FirstOrDefault<UnitCat>() : units.FirstOrDefault((UnitCat c) => c.Id == this._editGoods.UnitId));
 						// VPayType 1/2/3 matches the PriceBasis values written on save: list
 						// price, member price and custom price. Only the matching box is set true
-						// here, and the others keep the values InitGoods gave them.
+						// here. For custom price the member-price box is also cleared, and the
+						// others keep the values InitGoods gave them.
 						if (this._editGoods.VPayType == 1)
 						{
 							this.IsPriceChecked = true;
@@ -768,6 +769,7 @@ namespace CallaLio.Client.ViewModels.Stock
 							{
 								if (this._editGoods.VPayType == 3)
 								{
+									this.IsVipPriceChecked = false;
 									this.IsCustomPriceChecked = true;
 								}
 							}
