@@ -66,7 +66,20 @@ namespace CallaLio.Client.ViewModels.Stock
             // through the dispatcher because bound properties must change on the UI thread.
             Task.Factory.StartNew(() =>
             {
-                var categories = LoadSupplierCategories();
+                ObservableCollection<SupplierCat> categories;
+                try
+                {
+                    categories = LoadSupplierCategories();
+                }
+                catch (Exception)
+                {
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        this.LoadingVisibility = Visibility.Collapsed;
+                        new MessageTipWindow("加载供应商类型失败").ShowDialog();
+                    }));
+                    return;
+                }
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
                     this.SupplierCats = categories;
