@@ -97,7 +97,7 @@ namespace CallaLio.Client.ViewModels.StoreManager
                 {
                     // Areas are shown in the server's SortingNumber order. Seats keep the order in
                     // which they were returned.
-                    var list = JsonSerializerHelper.DeserializeFromJson<List<SAreaVo>>(res.Data.Data).OrderBy(m => m.SortingNumber);
+                    var list = (JsonSerializerHelper.DeserializeFromJson<List<SAreaVo>>(res.Data.Data) ?? new List<SAreaVo>()).OrderBy(m => m.SortingNumber);
                     foreach (var item in list)
                     {
                         var area = new Area { Id = item.AreaId, Name = item.AreaName };
@@ -278,6 +278,12 @@ namespace CallaLio.Client.ViewModels.StoreManager
         /// </summary>
         private void SortAreas(ObservableCollection<Area> areas)
         {
+            // The displayed areas keep flags for their current order until the reload replaces them.
+            for (var i = 0; i < this.AllAreas.Count; i++)
+            {
+                this.AllAreas[i].IsFirst = i == 0;
+                this.AllAreas[i].IsLast = i == this.AllAreas.Count - 1;
+            }
             var list = new List<SConsumeAreaSortingVo>();
             for (var i = 0; i < areas.Count; i++)
             {
