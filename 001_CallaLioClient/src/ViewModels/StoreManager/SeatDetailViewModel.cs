@@ -149,9 +149,9 @@ namespace CallaLio.Client.ViewModels.StoreManager
                 if (result != null && result.Data != null)
                 {
                     var datas = JsonSerializerHelper.DeserializeFromJson<List<AutoGen.SAreaVo>>(result.Data.Data);
-                    // A null result from deserialization would throw inside the task and leave the
-                    // loading overlay visible.
-                    foreach (var d in datas)
+                    // A null result from deserialization is treated as an empty list so the
+                    // loading overlay is still hidden.
+                    foreach (var d in datas ?? new List<AutoGen.SAreaVo>())
                     {
                         var areaModel = new Models.StoreManager.Area
                         {
