@@ -466,17 +466,18 @@ namespace CallaLio.Client.ViewModels.StoreManager
 						storeCard.CardFlag = (int) ECardFlag.StoreCard_Open;
 					}
 
+					var discountType = SelectedDiscountType ?? new VipDiscountType { Value = EditedStoreCardType.Type };
 					storeCard.Rate = new SMchCardRate
 					                 	{
-					                 		PromBy = SelectedDiscountType.Value,
+					                 		PromBy = discountType.Value,
 					                 	};
 					// The bonus type still sends a discount of 10 alongside the bonus amount. All
 					// amounts go through DbDecimalConverter before being sent.
-					if (SelectedDiscountType.Value == 2)
+					if (discountType.Value == 2)
 					{
 						storeCard.Rate.PromDiscount = DbDecimalConverter.ToDbData(DiscountValue);
 					}
-					else if(SelectedDiscountType.Value == 3)
+					else if(discountType.Value == 3)
 					{
 						storeCard.Rate.PromBonus = DbDecimalConverter.ToDbData(PresentMoney);
 						storeCard.Rate.PromDiscount = DbDecimalConverter.ToDbData(10M);
