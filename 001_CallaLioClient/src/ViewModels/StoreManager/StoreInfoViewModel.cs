@@ -467,8 +467,12 @@ namespace CallaLio.Client.ViewModels.StoreManager
                         {"store", JsonSerializerHelper.SerializerToJson(store)},
                         {"storeCode", StoreInfoSetting.StoreCode}
                     });
-                // response.Data is read without a null check here, unlike the load paths.
-                if (response.Data.ErrCode != 0)
+                // response.Data is checked for null here, as on the load paths.
+                if (response == null || response.Data == null)
+                {
+                    new MessageTipWindow("保存失败").ShowDialog();
+                }
+                else if (response.Data.ErrCode != 0)
                 {
                     new MessageTipWindow(response.Data.ErrMsg).ShowDialog();
                 }
