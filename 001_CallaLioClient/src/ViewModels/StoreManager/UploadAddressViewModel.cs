@@ -79,13 +79,13 @@ namespace CallaLio.Client.ViewModels.StoreManager
                     { "storeCode", Settings.StoreInfoSetting.StoreCode },
                     { "pullKey",_addressKey}
                 };
-                // A slow call can overlap the next tick, and then both replies may try to Add the
-                // same keys, which throws an ArgumentException for duplicates.
+                // A slow call can overlap the next tick, so a reply is only applied while the
+                // timer is still running.
                 var result = Service.StandApi.SinglePost<AutoGen.SStore>("shop.listenPostedStorePosition", param);
                 Application.Current.Dispatcher.BeginInvoke(new Action(()=>
                 {
-                    // result and result.Data are dereferenced without null checks.
-                    if(result.Data.ErrCode == 0)
+                    // result and result.Data are checked before use.
+                    if(result != null && result.Data != null && result.Data.ErrCode == 0 && _timer.Enabled)
                     {
                         Addresses.Add("province", result.Data.Province.ToString());
                         Addresses.Add("city", result.Data.City.ToString());
@@ -114,7 +114,7 @@ namespace CallaLio.Client.ViewModels.StoreManager
                 var result = Service.StandApi.SinglePost<AutoGen.SPullReqResult>("shop.requestStorePosition", param);
                 Application.Current.Dispatcher.BeginInvoke(new Action(()=>
                 {
-                    if (result.Data.ErrCode == 0)
+                    if (result != null && result.Data != null && result.Data.ErrCode == 0)
                     {
                         _addressKey = result.Data.PullKey;
                         // The QR payload is the map URL followed by a JSON object holding the pull
