@@ -441,8 +441,8 @@ namespace CallaLio.Client.ViewModels.VipManager
                 else
                 {
                     // This branch is also reached when response.Data is null, and in that case
-                    // reading ErrMsg throws.
-                    var mes = new MessageTipWindow(response.Data.ErrMsg);
+                    // a general failure message is shown.
+                    var mes = new MessageTipWindow(response.Data != null ? response.Data.ErrMsg : "保存失败");
                     mes.ShowDialog();
                 }
             }
