@@ -116,7 +116,19 @@ namespace CallaLio.Client.ViewModels.VipManager
             // thread.
             Task.Factory.StartNew(() =>
             {
-                _originalActivities = DomainDataHelper.GetOpenActivities();
+                try
+                {
+                    _originalActivities = DomainDataHelper.GetOpenActivities();
+                }
+                catch (Exception ex)
+                {
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        LoadingVisibility = Visibility.Collapsed;
+                        new Controls.Windows.MessageTipWindow(ex.Message).ShowDialog();
+                    }));
+                    return;
+                }
 
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
