@@ -264,16 +264,17 @@ namespace CallaLio.Client.ViewModels.VipManager
             LoadingVisibility = Visibility.Visible;
             _originalActivityDetails = new ObservableCollection<RechargeActivityDetail>();
             _activityDetails = new ObservableCollection<RechargeActivityDetail>();
-            // Loads on a background thread and fills the original list there; the visible list is
+            // Loads on a background thread into a local list; the original and visible lists are
             // only assigned afterwards on the UI thread, since bound collections must be changed
             // on the dispatcher thread.
             Task.Factory.StartNew(() =>
                 {
                     var activities = DomainDataHelper.GetRechargeActivities();
+                    var loaded = new ObservableCollection<RechargeActivityDetail>();
                     // Only activities whose State is 2 are kept.
                     foreach (RechargeActivity activity in activities.Where(a=>a.State==2))
                     {
-                        _originalActivityDetails.Add(new RechargeActivityDetail
+                        loaded.Add(new RechargeActivityDetail
                         {
                             Name = activity.Name,
                             FitVipTypes = activity.FitVipTypes.ToList(),
@@ -287,6 +288,7 @@ namespace CallaLio.Client.ViewModels.VipManager
                         {
                             // The visible list is a new collection over the same detail objects,
                             // so the originals can be shown again later without reloading.
+                            _originalActivityDetails = loaded;
                             ActivityDetails = new ObservableCollection<RechargeActivityDetail>(_originalActivityDetails);
                             LoadingVisibility = Visibility.Collapsed;
                         }));
