@@ -16,6 +16,8 @@ namespace CallaLio.Client.Views.Common
     /// </summary>
     public partial class VipConsumeDetailWindow : ModalWindow
     {
+        private bool _isLoadingPage;
+
         public VipConsumeDetailWindow(string phone, bool isVipChecked, int vTypeId)
         {
             InitializeComponent();
@@ -39,8 +41,9 @@ namespace CallaLio.Client.Views.Common
             {
                 VipConsumeDetailViewModel viewModel = this.DataContext as VipConsumeDetailViewModel;
 
-                if (viewModel != null)
+                if (viewModel != null && !_isLoadingPage)
                 {
+                    _isLoadingPage = true;
                     viewModel.LoadingVisibility = Visibility.Visible;
 
                     Task.Factory.StartNew(() =>
@@ -59,6 +62,7 @@ namespace CallaLio.Client.Views.Common
                             }
 
                             viewModel.LoadingVisibility = Visibility.Collapsed;
+                            _isLoadingPage = false;
                         }));
                     });
                 }
