@@ -77,6 +77,10 @@ namespace CallaLio.Update
             {
                 this.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (e.Error != null || e.Cancelled)
+                    {
+                        return;
+                    }
                     string fileLocation = Settings.UpdateSetting.TempObravanZipName;
                     BinaryWriter writer = new BinaryWriter(new FileStream(fileLocation, FileMode.OpenOrCreate));
                     writer.Write(e.Result);
