@@ -616,10 +616,15 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
                 opt.Add("content", MsgTemplateContent);
                 opt.Add("sendObject", SendPhones);
                 opt.Add("smsType", 24.ToString());
-                // The send result is not inspected. The "sending started" notice and the form
-                // reset always follow the call, and the actual outcome appears in the send
+                // A missing response, missing result data or a nonzero ErrCode counts as a failed
+                // send and keeps the form; otherwise the actual outcome appears in the send
                 // records.
-                StandApi.SinglePost<CallaLio.Service.AutoGen.Prod.Result>("sms.smsSending", opt);
+                var response = StandApi.SinglePost<CallaLio.Service.AutoGen.Prod.Result>("sms.smsSending", opt);
+                if (response == null || response.Data == null || response.Data.ErrCode != 0)
+                {
+                    new CountdownWindow("提示", "发送失败", "请稍后重试").ShowDialog();
+                    return;
+                }
                 new CountdownWindow("提示", "短信开始发送", "详细情况至“使用记录”查看").ShowDialog();
                 MsgTemplateContent = string.Empty;
                 SendPhones = string.Empty;
