@@ -621,9 +621,9 @@ namespace CallaLio.Client.ViewModels.HomePage
             var saveFileName = FileDialogHelper.SaveFile("下载二维码", "图片|*.jpg", "CallaLioSP.jpg");
             if (!string.IsNullOrWhiteSpace(saveFileName))
             {
-                // The image is read relative to the current working directory, and an existing
-                // file at the chosen path is overwritten.
-                File.Copy(Path.Combine(Environment.CurrentDirectory, @"Resources\Images\HomePage\CallaLioSP.jpg"),
+                // The image is read from the application's base folder, and an existing file at
+                // the chosen path is overwritten.
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Resources\Images\HomePage\CallaLioSP.jpg"),
                     saveFileName, true);
                 new MessageTipWindow("下载成功").ShowDialog();
             }
