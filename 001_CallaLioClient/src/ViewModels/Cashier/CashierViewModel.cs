@@ -1030,7 +1030,7 @@ namespace CallaLio.Client.ViewModels.Cashier
 
         private void OnVMemberScrollChanged()
         {
-            if (string.IsNullOrWhiteSpace(SearchPhone) || _isVMemberLast)
+            if (string.IsNullOrWhiteSpace(SearchPhone) || _isVMemberLast || LoadingVisibility == Visibility.Visible)
                 return;
             SearchVMembers(VipMembers.Count);
         }
