@@ -296,7 +296,7 @@ namespace CallaLio.Client.ViewModels.VipManager
 
         private void OnVMemberScrollChanged()
         {
-            if (string.IsNullOrWhiteSpace(Phone) || _isVMemberLast)
+            if (string.IsNullOrWhiteSpace(Phone) || _isVMemberLast || LoadingVisibility == Visibility.Visible)
             {
                 return;
             }
