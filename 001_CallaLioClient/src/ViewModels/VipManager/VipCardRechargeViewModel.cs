@@ -348,7 +348,7 @@ namespace CallaLio.Client.ViewModels.VipManager
         {
             // Scrolling does nothing with an empty phone or once the last page has been reached,
             // which prevents repeated requests for empty pages.
-            if (string.IsNullOrWhiteSpace(Phone)||_isVMemberLast)
+            if (string.IsNullOrWhiteSpace(Phone)||_isVMemberLast || LoadingVisibility == Visibility.Visible)
             { 
                 return;
             }
