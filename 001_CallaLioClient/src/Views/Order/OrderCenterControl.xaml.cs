@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 using CallaLio.Client.ViewModels.Order;
 
@@ -21,6 +22,9 @@ namespace CallaLio.Client.Views.Order
             if (e.VerticalOffset + e.ViewportHeight >= e.ExtentHeight)
             {
                 var ad = DataContext as OrderCenterViewModel;
+                // Nothing more is asked for while a page is still loading.
+                if (ad?.LoadingVisibility == Visibility.Visible)
+                    return;
                 // The loaded count is the next offset, so 50 orders requests from 50.
                 ad?.SearchStoreOrders(ad.StoreOrders.Count);
             }

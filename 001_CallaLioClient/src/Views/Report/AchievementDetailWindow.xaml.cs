@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Windows;
 using System.Windows.Controls;
 using CallaLio.Client.Models.Report;
 using CallaLio.Client.ViewModels.Report;
@@ -24,6 +25,9 @@ namespace CallaLio.Client.Views.Report
             if (e.VerticalOffset + e.ViewportHeight >= e.ExtentHeight)
             {
                 var ad = DataContext as AchievementDetailViewModel;
+                // Nothing more is asked for while a page is still loading.
+                if (ad?.LoadingVisibility == Visibility.Visible)
+                    return;
                 ad?.SearchDatas(ad.AchievementDetails.Count);
             }
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Windows;
 using System.Windows.Controls;
 using CallaLio.Client.Models.Report;
 using CallaLio.Client.ViewModels.Report;
@@ -27,6 +28,9 @@ namespace CallaLio.Client.Views.Report
             if (e.VerticalOffset + e.ViewportHeight >= e.ExtentHeight)
             {
                 var ad = DataContext as CashIncomeDetailViewModel;
+                // Nothing more is asked for while a page is still loading.
+                if (ad?.LoadingVisibility == Visibility.Visible)
+                    return;
                 // The offset is the number of card rows loaded so far, so 30 rows requests from
                 // 30.
                 ad?.SearchCardDetails(ad.CardCashIncomeDetails.Count);
@@ -40,6 +44,9 @@ namespace CallaLio.Client.Views.Report
             if (e.VerticalOffset + e.ViewportHeight >= e.ExtentHeight)
             {
                 var ad = DataContext as CashIncomeDetailViewModel;
+                // Nothing more is asked for while a page is still loading.
+                if (ad?.LoadingVisibility == Visibility.Visible)
+                    return;
                 // The product grid pages by its own count, separate from the cards.
                 ad?.SearchProductDetails(ad.ProductCashIncomeDetails.Count);
             }

@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 using CallaLio.Client.ViewModels.Stock;
 
@@ -21,7 +22,8 @@ namespace CallaLio.Client.Views.Stock
                 // At the bottom edge, the view model is asked for more details.
                 if (e.VerticalOffset + e.ViewportHeight >= e.ExtentHeight)
                 {
-                    if (DataContext is PSIViewModel)
+                    // Nothing more is asked for while a page is still loading.
+                    if (DataContext is PSIViewModel && ((PSIViewModel)DataContext).LoadingVisibility != Visibility.Visible)
                     {
                         ((PSIViewModel)DataContext).PageSearchPSIsDetails();
                     }

@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 using CallaLio.Client.ViewModels.Stock;
 using CallaLio.Client.Models.Stock;
@@ -26,7 +27,8 @@ namespace CallaLio.Client.Views.Stock
             {
                 if (e.VerticalOffset + e.ViewportHeight >= e.ExtentHeight)
                 {
-                    if (DataContext is PSIDetailViewModel)
+                    // Nothing more is asked for while a page is still loading.
+                    if (DataContext is PSIDetailViewModel && ((PSIDetailViewModel)DataContext).LoadingVisibility != Visibility.Visible)
                     {
                         ((PSIDetailViewModel)DataContext).SearchDetails(((PSIDetailViewModel)DataContext).PSIDetails.Count);
                     }

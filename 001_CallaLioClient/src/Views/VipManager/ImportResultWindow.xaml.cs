@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 using CallaLio.Client.ViewModels.VipManager;
 
@@ -23,6 +24,9 @@ namespace CallaLio.Client.Views.VipManager
             if (e.VerticalOffset + e.ViewportHeight >= e.ExtentHeight)
             {
                 var ad = DataContext as ImportResultViewModel;
+                // Nothing more is asked for while a page is still loading.
+                if (ad?.LoadingVisibility == Visibility.Visible)
+                    return;
                 // The offset is the number of failed items already shown, so 10 gives
                 // SearchItems(10).
                 ad?.SearchItems(ad.FailedItems.Count);

@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 using CallaLio.Client.ViewModels.VipManager;
 
@@ -28,7 +29,8 @@ namespace CallaLio.Client.Views.VipManager
             {
                 VipMemberViewModel vmm = DataContext as VipMemberViewModel;
 
-                if (vmm != null)
+                // Nothing more is asked for while a page is still loading.
+                if (vmm != null && vmm.LoadingVisibility != Visibility.Visible)
                 {
                     // Passes the count of rows already loaded, e.g. 50.
                     vmm.SearchDatas(vmm.StoreCardMembers.Count);
@@ -48,7 +50,8 @@ namespace CallaLio.Client.Views.VipManager
             {
                 VipMemberViewModel vmm = DataContext as VipMemberViewModel;
 
-                if (vmm != null)
+                // Nothing more is asked for while a page is still loading.
+                if (vmm != null && vmm.LoadingVisibility != Visibility.Visible)
                 {
                     vmm.SearchDatas(vmm.TimeCardMembers.Count);
                 }//if
