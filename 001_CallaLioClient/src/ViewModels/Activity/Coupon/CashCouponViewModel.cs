@@ -26,6 +26,16 @@ namespace CallaLio.Client.ViewModels.Activity.Coupon
     {
         private CashCoupon _editCoupon;
 
+        /// <summary>
+        /// Raised on every fresh coupon search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _couponSearchVersion;
+
+        /// <summary>
+        /// Raised on every fresh coupon record search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _couponRecordSearchVersion;
+
         private Visibility _loadingVisibility;        
         public Visibility LoadingVisibility
         {
@@ -482,6 +492,7 @@ namespace CallaLio.Client.ViewModels.Activity.Coupon
         private void SearchCoupons()
         {
             LoadingVisibility = Visibility.Visible;
+            var version = ++_couponSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 // The filter is read on the worker thread when the task runs, not when
@@ -490,6 +501,10 @@ namespace CallaLio.Client.ViewModels.Activity.Coupon
                 var coupons = DomainDataHelper.GetCashCoupons((Int32)CouponSelectedState.State);
                     Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _couponSearchVersion)
+                    {
+                        return;
+                    }
                     Coupons = coupons;
                     LoadingVisibility = Visibility.Collapsed;
                     NoCouponWarnVisibility = Coupons.Any() ? Visibility.Collapsed : Visibility.Visible;
@@ -792,6 +807,7 @@ namespace CallaLio.Client.ViewModels.Activity.Coupon
         private void SearchCouponRecords()
         {
             LoadingVisibility = Visibility.Visible;
+            var version = ++_couponRecordSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 // This uses the same data source as SearchCoupons, filtered by the records tab's
@@ -799,6 +815,10 @@ namespace CallaLio.Client.ViewModels.Activity.Coupon
                 var couponRecords = DomainDataHelper.GetCashCoupons((Int32)CouponRecordSelectedState.State);
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _couponRecordSearchVersion)
+                    {
+                        return;
+                    }
                     CouponRecords = couponRecords;
                     LoadingVisibility = Visibility.Collapsed;
                     NoCouponRecordWarnVisibility = CouponRecords.Any() ? Visibility.Collapsed : Visibility.Visible;
