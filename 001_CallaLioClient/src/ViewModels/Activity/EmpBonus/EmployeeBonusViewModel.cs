@@ -63,6 +63,18 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
         private Visibility _noVisitWarnVisibility;
         private ObservableCollection<EmpVisitSummary> _empVisitSummaries;
         private List<VisitSummary> _backupVisitSummaries;
+        /// <summary>
+        /// Raised on every fresh customer-assignment search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _vAssignmentSearchVersion;
+        /// <summary>
+        /// Raised on every fresh bonus-analysis or bonus-point search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _bonusSearchVersion;
+        /// <summary>
+        /// Raised on every fresh visit-analysis or visit-point search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _visitSearchVersion;
         #endregion
 
         #region 属性
@@ -468,11 +480,13 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
         {
             LoadingVisibility = Visibility.Visible;
             IsSelectAllVAgtChecked = false;
+            var version = ++_vAssignmentSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 ObservableCollection<VAssignment> vAssignments = SearchVAssignments(SelectedBonusEmp);
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _vAssignmentSearchVersion) { return; }
                     VAssignments = vAssignments;
                     NoVAssignmentWarnVisibility = VAssignments.Any() ? Visibility.Collapsed : Visibility.Visible;
                     LoadingVisibility = Visibility.Collapsed;
@@ -601,6 +615,7 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
         private void LoadBonusAnalysisDatas(int startTime, int unit, int num)
         {
             LoadingVisibility = Visibility.Visible;
+            var version = ++_bonusSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 List<BonusSummary> sums = SearchBonusAnalysises(startTime, unit, num);
@@ -609,10 +624,14 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
                 ObservableCollection<EmpBonusSummary> empSums = SearchEmpBonusSummaries(sums.FirstOrDefault());
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _bonusSearchVersion) { return; }
                     EmpBonusSummaries = empSums;
                     NoEbAnalysisWarnVisibility = EmpBonusSummaries.Any() ? Visibility.Collapsed : Visibility.Visible;
 
                     LoadingVisibility = Visibility.Collapsed;
+                    // This is kept so that OnSizeChanged can rebuild the chart without calling the server
+                    // again.
+                    _backupBonusSummaries = sums;
                     CreateBonusLine(sums);
                 }));
             });
@@ -642,9 +661,6 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
                     });
                 }
             }
-            // This is kept so that OnSizeChanged can rebuild the chart without calling the server
-            // again. It is written on the worker thread.
-            _backupBonusSummaries = bonusSummaries;
             return bonusSummaries;
         }
         private ObservableCollection<EmpBonusSummary> SearchEmpBonusSummaries(BonusSummary summary)
@@ -792,11 +808,13 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
                 if (tag is BonusSummary)
                 {
                     LoadingVisibility = Visibility.Visible;
+                    var version = ++_bonusSearchVersion;
                     Task.Factory.StartNew(() =>
                     {
                         ObservableCollection<EmpBonusSummary> empSums = SearchEmpBonusSummaries(tag as BonusSummary);
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
+                            if (version != _bonusSearchVersion) { return; }
                             EmpBonusSummaries = empSums;
                             NoEbAnalysisWarnVisibility = EmpBonusSummaries.Any() ? Visibility.Collapsed : Visibility.Visible;
                             LoadingVisibility = Visibility.Collapsed;
@@ -1084,6 +1102,7 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
         private void LoadVisitDatas(int type)
         {
             LoadingVisibility = Visibility.Visible;
+            var version = ++_visitSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 List<VisitSummary> chartRecords = SearchVisitRecords(type);
@@ -1099,6 +1118,8 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
 
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _visitSearchVersion) { return; }
+                    _backupVisitSummaries = chartRecords;
                     CreateVisitColumn(chartRecords);
 
                     EmpVisitSummaries = empRecords;
@@ -1131,7 +1152,6 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
                     });
                 }
             }
-            _backupVisitSummaries = returnDatas;
             return returnDatas;
         }
         private ObservableCollection<EmpVisitSummary> SearchEmpVisitSummaries(int visitTime)
@@ -1296,11 +1316,13 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
                 int visitTime = (int)dataPoint.Tag;
 
                 LoadingVisibility = Visibility.Visible;
+                var version = ++_visitSearchVersion;
                 Task.Factory.StartNew(() =>
                 {
                     ObservableCollection<EmpVisitSummary> empRecords = SearchEmpVisitSummaries(visitTime);
                     Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
+                        if (version != _visitSearchVersion) { return; }
                         EmpVisitSummaries = empRecords;
                         NoVisitWarnVisibility = EmpVisitSummaries.Any() ? Visibility.Collapsed : Visibility.Visible;
 
