@@ -341,6 +341,11 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
         /// </summary>
         private bool _isUseLast;
 
+        /// <summary>
+        /// Raised on every fresh send-record search so that pages of an earlier search are dropped.
+        /// </summary>
+        private int _useSearchVersion;
+
         private Visibility _noUseRecordWarnVisibility;
         /// <summary>
         /// 暂无使用记录性
@@ -809,9 +814,12 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
                 if (startIndex == 0)
                 {
                     UseRecords.Clear();
+                    _useSearchVersion++;
                 }
+                var version = _useSearchVersion;
                 Task.Factory.StartNew(() =>
                 {
+                    var reachedEnd = false;
                     var opt = new Dictionary<string, string>();
                     opt.Add("storeCode", StoreInfoSetting.StoreCode);
                     opt.Add("opt", JsonSerializerHelper.SerializerToJson(new CallaLio.Service.AutoGen.Prod.SPagingParams()
@@ -848,11 +856,19 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
                         {
                             // An empty page marks the end of the records, and further calls return
                             // at once.
-                            _isUseLast = true;
+                            reachedEnd = true;
                         }
                     }
                     Application.Current.Dispatcher.BeginInvoke((Action)(() =>
                         {
+                            if (version != _useSearchVersion)
+                            {
+                                return;
+                            }
+                            if (reachedEnd)
+                            {
+                                _isUseLast = true;
+                            }
                             UseRecords.AddRange(useRecords);
                             NoUseRecordWarnVisibility = UseRecords.Any() ? Visibility.Collapsed : Visibility.Visible;
                             LoadingVisibility = System.Windows.Visibility.Collapsed;
