@@ -31,6 +31,11 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
 
         private MsgTemplate _selectedMsgTemplate;
 
+        /// <summary>
+        /// Raised on every search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _searchVersion;
+
         public Visibility LoadingVisibility
         {
             get { return _loadingVisibility; }
@@ -141,12 +146,13 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
         }
 
         /// <summary>
-        /// The request runs on a worker task. Overlapping searches are not cancelled, so whichever
-        /// finishes last fills the list.
+        /// The request runs on a worker task. Overlapping searches are not cancelled; only the
+        /// newest one fills the list.
         /// </summary>
         private void SearchTemplates(int templateType)
         {
             LoadingVisibility = Visibility.Visible;
+            var version = ++_searchVersion;
 
             Task.Factory.StartNew(() =>
             {
@@ -178,6 +184,10 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
                 // LoadingVisibility are bound to the view.
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _searchVersion)
+                    {
+                        return;
+                    }
                     MsgTemplates = msgTeps;
                     LoadingVisibility = Visibility.Collapsed;
                 }));
