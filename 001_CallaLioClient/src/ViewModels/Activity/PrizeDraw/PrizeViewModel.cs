@@ -50,6 +50,14 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
         private string _searchCondition;
         private Visibility _noPrizeRecordWarnVisibility;
         private bool _isLastRecord;
+        /// <summary>
+        /// Raised on every fresh campaign search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _prizeSearchVersion;
+        /// <summary>
+        /// Raised on every fresh record search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _prizeRecordSearchVersion;
 
         #endregion
 
@@ -573,6 +581,7 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
             // The filter list is emptied on the UI thread before the request and is refilled only
             // in the dispatcher callback. Until then it stays empty.
             StatePrizes.Clear();
+            var version = ++_prizeSearchVersion;
 
             // The request and parsing run off the UI thread. The bound collections are replaced or
             // changed only inside the dispatcher callback.
@@ -617,6 +626,10 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
                 //提交UI线程
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _prizeSearchVersion)
+                    {
+                        return;
+                    }
                     PrizeActivities = prizes;
                     StatePrizes.AddRange(prizes);
                     // A "全部" (all) entry is placed first. It has no server id, so choosing it is
@@ -640,6 +653,7 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
         private void SearchPrizeRecords()
         {
             LoadingVisibility = Visibility.Visible;
+            var version = ++_prizeRecordSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 ObservableCollection<PrizeRecord> prizeRecords = new ObservableCollection<PrizeRecord>();
@@ -679,6 +693,10 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
                 //提交UI线程
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _prizeRecordSearchVersion)
+                    {
+                        return;
+                    }
                     PrizeRecords = prizeRecords;
                     LoadingVisibility = Visibility.Collapsed;
                     NoPrizeRecordWarnVisibility = PrizeRecords.Any() ? Visibility.Collapsed : Visibility.Visible;
