@@ -32,6 +32,10 @@ namespace CallaLio.Client.ViewModels.Activity.TouristsPromotion
         private BonusEmp _selectedEmp;
         private Visibility _noPotentialCusWarnVisibility;
         private bool _isSelectAllChecked;
+        /// <summary>
+        /// Raised on every fresh prospect load or search so that a reply of an earlier one is dropped.
+        /// </summary>
+        private int _potentialCusSearchVersion;
 
         public Visibility LoadingVisibility
         {
@@ -70,14 +74,19 @@ namespace CallaLio.Client.ViewModels.Activity.TouristsPromotion
                     // select-all state carries over.
                     IsSelectAllChecked = false;                    
                     LoadingVisibility = Visibility.Visible;
-                    // Overlapping loads are not cancelled; whichever finishes last sets
+                    // Overlapping loads are not cancelled; only the newest one sets
                     // PotentialCuses.
+                    var version = ++_potentialCusSearchVersion;
                     Task.Factory.StartNew(() =>
                     {
                         // 查询单个员工下的潜在顾客
                         var cuses = SearchPotentialCuses(value);   
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
+                            if (version != _potentialCusSearchVersion)
+                            {
+                                return;
+                            }
                             PotentialCuses = cuses;
                             SetWarnVisibility();
                             LoadingVisibility = Visibility.Collapsed;
@@ -298,6 +307,7 @@ namespace CallaLio.Client.ViewModels.Activity.TouristsPromotion
             // This clears every current tick before the old list is replaced by the search
             // results.
             IsSelectAllChecked = false;
+            var version = ++_potentialCusSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 // Searches within the currently selected staff member, using whatever search text
@@ -305,6 +315,10 @@ namespace CallaLio.Client.ViewModels.Activity.TouristsPromotion
                 var cuses = SearchPotentialCuses(SelectedEmp);
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _potentialCusSearchVersion)
+                    {
+                        return;
+                    }
                     PotentialCuses = cuses;
                     LoadingVisibility = Visibility.Collapsed;
                     SetWarnVisibility();
