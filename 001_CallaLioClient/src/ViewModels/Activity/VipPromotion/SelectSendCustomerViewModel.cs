@@ -176,6 +176,11 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
         private int _searchedSex;
 
         /// <summary>
+        /// Raised on every search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _searchVersion;
+
+        /// <summary>
         /// The incoming chosen list is kept until the first search finishes and is used to restore
         /// earlier choices; null is read as an empty list.
         /// </summary>
@@ -227,6 +232,7 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
             UnSelectedCustomers.Clear();
             var isSameSex = sex == _searchedSex;
             _searchedSex = sex;
+            var version = ++_searchVersion;
             // The request runs on a worker thread; both lists are replaced only on the UI thread,
             // since bound collections must be changed there.
             Task.Factory.StartNew(() =>
@@ -286,6 +292,10 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
 
                 Application.Current.Dispatcher.BeginInvoke((Action)delegate
                 {
+                    if (version != _searchVersion)
+                    {
+                        return;
+                    }
                     // Both collections are replaced rather than filled, so the view is notified
                     // through the property setters.
                     UnSelectedCustomers = unSelectedCuses;
