@@ -37,6 +37,21 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
         private Grid _moneyChartGrid;
         private Grid _freChartGrid;
 
+        /// <summary>
+        /// Raised on every money tier search so that a reply of an earlier one is dropped.
+        /// </summary>
+        private int _moneySearchVersion;
+
+        /// <summary>
+        /// Raised on every frequency tier search so that a reply of an earlier one is dropped.
+        /// </summary>
+        private int _frequencySearchVersion;
+
+        /// <summary>
+        /// Raised on every idle member search so that a reply of an earlier one is dropped.
+        /// </summary>
+        private int _corpseSearchVersion;
+
         private int _selectedIndex;
         /// <summary>
         /// Switching tabs reloads the data for the tab being entered. On tab 0 it reloads whichever
@@ -432,6 +447,7 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
         private void SearchPromotions(bool isMoney)
         {
             LoadingVisibility = Visibility.Visible;
+            var version = isMoney ? ++_moneySearchVersion : ++_frequencySearchVersion;
             Task.Factory.StartNew(() =>
             {
                 Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -496,6 +512,10 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
                 // thread, in this order, because the chart reads the collection just assigned.
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != (isMoney ? _moneySearchVersion : _frequencySearchVersion))
+                    {
+                        return;
+                    }
                     if (isMoney)
                         MoneyPromotions = tempDatas;
                     else
@@ -669,6 +689,7 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
             var endTime = DateTimeConverer.DateTimeToZero(DateTime.Today) - ((int)CorpseSelectedInterval.Interval) * 24 * 3600;
 
             LoadingVisibility = Visibility.Visible;
+            var version = ++_corpseSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -721,6 +742,10 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
                 // bound is modified from the background task.
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _corpseSearchVersion)
+                    {
+                        return;
+                    }
                     this.CorpseVipAmount = corpseVipAmount;
                     this.AllVipAmount = allAmount;
                     this.CorpseCustomers = corpseMembers;
