@@ -89,6 +89,10 @@ namespace CallaLio.Client.ViewModels.Cashier
 
         private VipMember _vipMember;
         private bool _isVMemberLast = false;
+        /// <summary>
+        /// Raised on every fresh member search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _vMemberSearchVersion;
 
         public VipMember VipMember
         {
@@ -1043,6 +1047,11 @@ namespace CallaLio.Client.ViewModels.Cashier
         private void SearchVMembers(int startIndex)
         {
             LoadingVisibility = Visibility.Visible;
+            if (startIndex == 0)
+            {
+                _vMemberSearchVersion++;
+            }
+            var version = _vMemberSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 var parameters = new Dictionary<string, string>
@@ -1060,6 +1069,10 @@ namespace CallaLio.Client.ViewModels.Cashier
                 var result = StandApi.SinglePost<SPagingResult>("customer.searchCustomer", parameters);
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _vMemberSearchVersion)
+                    {
+                        return;
+                    }
                     if (result != null && result.Data.ErrCode == 0)
                     {
                         if (startIndex == 0)
