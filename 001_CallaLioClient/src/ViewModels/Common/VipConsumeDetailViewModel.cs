@@ -33,6 +33,10 @@ namespace CallaLio.Client.ViewModels.Common
         private ObservableCollection<TimeCardItem> _originalCardItems;
         private ObservableCollection<TimeCardItem> _timeCardItems;
         private ObservableCollection<VipOrderDetail> _timeCarOrderDetails;
+        /// <summary>
+        /// Raised on every fresh time-card history load or clear so that a reply of an earlier load is dropped.
+        /// </summary>
+        private int _timeCardSearchVersion;
         private TimeCardItem _selectedCardItem;
         private String _timeCardSearchCondition;
         private String _discountDes;
@@ -270,6 +274,7 @@ namespace CallaLio.Client.ViewModels.Common
             // new ones load.
             TimeCardOrderDetails.Clear();
             LoadingVisibility = Visibility.Visible;
+            var version = ++_timeCardSearchVersion;
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 var details = new ObservableCollection<VipOrderDetail>();
@@ -298,9 +303,13 @@ namespace CallaLio.Client.ViewModels.Common
                     }
                 }
                 // The results replace the collection on the UI thread. If two cards are selected
-                // quickly, the one whose request finishes last wins.
+                // quickly, only the reply for the last one is shown.
                 System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _timeCardSearchVersion)
+                    {
+                        return;
+                    }
                     TimeCardOrderDetails = details;
                     LoadingVisibility = Visibility.Collapsed;
                 }));
@@ -328,6 +337,8 @@ namespace CallaLio.Client.ViewModels.Common
             else
             {
                 TimeCardOrderDetails.Clear();
+                _timeCardSearchVersion++;
+                LoadingVisibility = Visibility.Collapsed;
             }
         }
     }
