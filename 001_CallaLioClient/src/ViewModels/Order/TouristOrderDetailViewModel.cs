@@ -299,6 +299,11 @@ namespace CallaLio.Client.ViewModels.Order
         private void SearchVMembers(int startIndex)
         {
             LoadingVisibility = Visibility.Visible;
+            if (startIndex == 0)
+            {
+                _vMemberSearchVersion++;
+            }
+            var version = _vMemberSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 // 会员卡（会籍卡）的列表查询
@@ -317,6 +322,10 @@ namespace CallaLio.Client.ViewModels.Order
                 var result = StandApi.SinglePost<SPagingResult>("card.findMemberCardList", parameters);
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _vMemberSearchVersion)
+                    {
+                        return;
+                    }
                     if (startIndex == 0)
                     {
                         // A search from index 0 replaces the list, so a fresh search does not
@@ -355,6 +364,10 @@ namespace CallaLio.Client.ViewModels.Order
             });
         }
         private bool _isVMemberLast;
+        /// <summary>
+        /// Raised on every fresh member search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _vMemberSearchVersion;
 
         /// <summary>
         /// This does nothing until a member has been chosen from the search popup. The chosen phone
