@@ -37,6 +37,10 @@ namespace CallaLio.Client.ViewModels.Report
 
         private List<int> _searchTimes;
         private Visibility _noDataVisibility;
+        /// <summary>
+        /// Raised on every search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _searchVersion;
         #endregion
 
         #region 属性
@@ -244,6 +248,7 @@ namespace CallaLio.Client.ViewModels.Report
             if (_searchTimes.Count != 2) return;
 
             LoadingVisibility = Visibility.Visible;
+            var searchVersion = ++_searchVersion;
             // The post blocks, so it runs off the UI thread. Results are built into a fresh
             // collection and handed back through the dispatcher, because bound collections must
             // only change on the UI thread.
@@ -288,6 +293,7 @@ namespace CallaLio.Client.ViewModels.Report
                 }
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (searchVersion != _searchVersion) return;
                     // The whole collection is replaced, not filled in place. The sum and the
                     // empty-state flag are computed afterwards from the new list.
                     Achievements = achievements;
