@@ -33,6 +33,14 @@ namespace CallaLio.Client.ViewModels.Report
 
         private bool _isCardLast;
         private bool _isProductLast;
+        /// <summary>
+        /// Raised on every fresh card search so that pages of an earlier card search are dropped.
+        /// </summary>
+        private int _cardSearchVersion;
+        /// <summary>
+        /// Raised on every fresh product search so that pages of an earlier product search are dropped.
+        /// </summary>
+        private int _productSearchVersion;
 
         private PayType _selectedPayType;
         private decimal _sumMoney;
@@ -191,9 +199,12 @@ namespace CallaLio.Client.ViewModels.Report
             if (startIndex == 0)
             {
                 CardCashIncomeDetails.Clear();
+                _cardSearchVersion++;
             }
+            var version = _cardSearchVersion;
             Task.Factory.StartNew(() =>
             {
+                var reachedEnd = false;
                 var requestParam = new Dictionary<string, string>
                 {
                     {"storeCode", StoreInfoSetting.StoreCode},
@@ -241,11 +252,16 @@ namespace CallaLio.Client.ViewModels.Report
                     {
                         // An empty page marks the end of the data. A failed or missing response
                         // does not, so paging may be tried again.
-                        _isCardLast = true;
+                        reachedEnd = true;
                     }
                 }
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _cardSearchVersion) return;
+                    if (reachedEnd)
+                    {
+                        _isCardLast = true;
+                    }
                     // Rows are appended on the UI thread, then all rows are renumbered so
                     // SortNumber stays continuous across pages.
                     CardCashIncomeDetails.AddRange(details);
@@ -272,9 +288,12 @@ namespace CallaLio.Client.ViewModels.Report
                 // The same paging rules as the card search apply here, on their own end-of-data
                 // flag and list.
                 ProductCashIncomeDetails.Clear();
+                _productSearchVersion++;
             }
+            var version = _productSearchVersion;
             Task.Factory.StartNew(() =>
             {
+                var reachedEnd = false;
                 var requestParam = new Dictionary<string, string>
                 {
                     {"storeCode", StoreInfoSetting.StoreCode},
@@ -323,11 +342,16 @@ namespace CallaLio.Client.ViewModels.Report
                     else
                     {
                         // An empty page stops further product paging until the filter changes.
-                        _isProductLast = true;
+                        reachedEnd = true;
                     }
                 }
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _productSearchVersion) return;
+                    if (reachedEnd)
+                    {
+                        _isProductLast = true;
+                    }
                     ProductCashIncomeDetails.AddRange(details);
                     for (var i = 0; i < ProductCashIncomeDetails.Count; i++)
                     {
