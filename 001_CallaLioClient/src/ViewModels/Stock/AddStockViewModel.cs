@@ -117,6 +117,10 @@ namespace CallaLio.Client.ViewModels.Stock
             get { return _supplierCats; }
             set { SetProperty(ref _supplierCats, value); }
         }
+        /// <summary>
+        /// Raised on every supplier reload so that a reply for an earlier category is dropped.
+        /// </summary>
+        private int _searchVersion;
         private SupplierCat _selectedSupplierCat;
         public SupplierCat SelectedSupplierCat
         {
@@ -130,6 +134,7 @@ namespace CallaLio.Client.ViewModels.Stock
                 {
                     //获取Suppliers
                     LoadingVisibility = Visibility.Visible;
+                    var version = ++_searchVersion;
                     Task.Factory.StartNew(() =>
                     {
                         ObservableCollection<Supplier> suppliers = DomainDataHelper.GetSuppliers(value.Id, string.Empty);
@@ -138,6 +143,10 @@ namespace CallaLio.Client.ViewModels.Stock
                         suppliers.Add(new Supplier { SupplierName = "＋新增供应商", IsAdd = true });
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
+                            if (version != _searchVersion)
+                            {
+                                return;
+                            }
                             Suppliers = suppliers;
                             // With only the add entry present, no supplier is picked, so the add
                             // dialog does not open by itself.
