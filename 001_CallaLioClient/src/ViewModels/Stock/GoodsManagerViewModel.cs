@@ -368,6 +368,11 @@ namespace CallaLio.Client.ViewModels.Stock
         }
 
         /// <summary>
+        /// Raised on every fresh request search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _recSearchVersion;
+
+        /// <summary>
         /// 获取或设置 领用申请提示框显示状态
         /// </summary>
         private Visibility _noRecGoodsWarnVisibility;
@@ -457,6 +462,11 @@ namespace CallaLio.Client.ViewModels.Stock
                 SetProperty(ref _goodsEsts, value);
             }
         }
+
+        /// <summary>
+        /// Raised on every fresh evaluation search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _estSearchVersion;
 
         /// <summary>
         /// 获取或设置 耗材评估提示框显示状态
@@ -929,13 +939,17 @@ namespace CallaLio.Client.ViewModels.Stock
         private void OnSearchGoodsRecs()
         {
             LoadingVisibility = Visibility.Visible;
-            // Each filter change starts a new search. Overlapping searches can finish in any
-            // order, and whichever finishes last is the one shown.
+            // Each filter change starts a new search; only the newest one's reply is shown.
+            var version = ++_recSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 var details = SearchGoodsRecs();
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
+                        if (version != _recSearchVersion)
+                        {
+                            return;
+                        }
                         GoodsRecs = details;
                         // The warning shows only when the query returned no rows, including after
                         // a failed call.
@@ -1074,6 +1088,7 @@ namespace CallaLio.Client.ViewModels.Stock
         private void SearchGoodsEsts()
         {
             LoadingVisibility = Visibility.Visible;
+            var version = ++_estSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 Dictionary<string, string> dic = new Dictionary<string, string>
@@ -1110,6 +1125,10 @@ namespace CallaLio.Client.ViewModels.Stock
 
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                    {
+                       if (version != _estSearchVersion)
+                       {
+                           return;
+                       }
                        GoodsEsts = details;
                        // The loading overlay is hidden only after the details are bound, whether
                        // the query succeeded or not.
