@@ -29,6 +29,10 @@ namespace CallaLio.Client.ViewModels.Stock
         private DateTime _endTime;
         private ObservableCollection<Inventory> _inventories;
         private Visibility _noDataWarnVisibility;
+        /// <summary>
+        /// Raised on every fresh search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _searchVersion;
         public Visibility LoadingVisibility
         {
             get { return _loadingVisibility; }
@@ -98,6 +102,7 @@ namespace CallaLio.Client.ViewModels.Stock
         {
             LoadingVisibility = Visibility.Visible;
             var inventories = new ObservableCollection<Inventory>();
+            var version = ++_searchVersion;
             Task.Factory.StartNew(
                 () =>
                     {
@@ -141,6 +146,10 @@ namespace CallaLio.Client.ViewModels.Stock
                             new Action(
                                 () =>
                                     {
+                                        if (version != _searchVersion)
+                                        {
+                                            return;
+                                        }
                                         Inventories = inventories;
                                         NoDataWarnVisibility = Inventories.Any()
                                                                    ? Visibility.Collapsed
