@@ -110,6 +110,11 @@ namespace CallaLio.Client.ViewModels.Stock
             set { SetProperty<ObservableCollection<PSI>>(ref _pSIs, value); }
         }
 
+        /// <summary>
+        /// Raised on every load or search of PSIs so that a reply of an earlier one is dropped.
+        /// </summary>
+        private int _psiSearchVersion;
+
         private Visibility _noPSIWarnVisibility;
         /// <summary>
         /// 未查询到数据
@@ -150,12 +155,17 @@ namespace CallaLio.Client.ViewModels.Stock
             PSICondition = string.Empty;
             // The category list and the first report query both run off the UI thread. Only the
             // dispatcher callback touches bound properties.
+            var version = ++_psiSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 ObservableCollection<GoodsCat> categories = InitGoodsCats();
                 ObservableCollection<PSI> psis = SearchPSIs();
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _psiSearchVersion)
+                    {
+                        return;
+                    }
                     PSIGdCats = categories;
                     // The backing field is set directly so "全部" (Id 0) becomes selected without
                     // running the setter. The setter would clear the condition and start a
@@ -174,6 +184,7 @@ namespace CallaLio.Client.ViewModels.Stock
         private void SearchPSIsDatas()
         {
             LoadingVisibility = Visibility.Visible;
+            var version = ++_psiSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 
@@ -182,6 +193,10 @@ namespace CallaLio.Client.ViewModels.Stock
                 ObservableCollection<PSI> psis = SearchPSIs();
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _psiSearchVersion)
+                    {
+                        return;
+                    }
                     PSIs = psis;
                     NoPSIWarnVisibility = PSIs.Any() ? Visibility.Collapsed : Visibility.Visible;
                     LoadingVisibility = Visibility.Collapsed;
@@ -486,6 +501,11 @@ namespace CallaLio.Client.ViewModels.Stock
         private bool _isLastDetail = false;
 
         /// <summary>
+        /// Raised on every fresh load or search so that pages of an earlier one are dropped.
+        /// </summary>
+        private int _detailSearchVersion;
+
+        /// <summary>
         /// The Ids 0–5 are sent as "typeValue". Their order and values must match what the server
         /// expects for the movement type.
         /// </summary>
@@ -514,13 +534,23 @@ namespace CallaLio.Client.ViewModels.Stock
             StartTime = null;
             EndTime = null;
             DetailCondition = string.Empty;
+            var version = ++_detailSearchVersion;
             Task.Factory.StartNew(() =>
             {
+                bool reachedEnd;
                 ObservableCollection<GoodsCat> categories = InitGoodsCats();
-                ObservableCollection<PSIDetail> details = SearchPSIsDetails();
+                ObservableCollection<PSIDetail> details = SearchPSIsDetails(out reachedEnd);
                 Service.AutoGen.Obravan.SRecordSummaryVo sumDatas = SearchDetailSumDatas();
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _detailSearchVersion)
+                    {
+                        return;
+                    }
+                    if (reachedEnd)
+                    {
+                        _isLastDetail = true;
+                    }
                     DetailGdCats = categories;
                     _detailSelectedCategory = DetailGdCats.FirstOrDefault();
                     OnPropertyChanged("DetailSelectedCategory");
@@ -566,13 +596,23 @@ namespace CallaLio.Client.ViewModels.Stock
             // Any new filtered search must clear the end-of-data flag, or paging would stay stuck
             // after a previous exhausted query.
             _isLastDetail = false;
+            var version = ++_detailSearchVersion;
             Task.Factory.StartNew(() =>
             {
-                ObservableCollection<PSIDetail> details = SearchPSIsDetails();
+                bool reachedEnd;
+                ObservableCollection<PSIDetail> details = SearchPSIsDetails(out reachedEnd);
                 Service.AutoGen.Obravan.SRecordSummaryVo sumDatas = SearchDetailSumDatas();
 
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _detailSearchVersion)
+                    {
+                        return;
+                    }
+                    if (reachedEnd)
+                    {
+                        _isLastDetail = true;
+                    }
                     PSIDetails = details;
                     NoDetailWarnVisibility = PSIDetails.Any() ? Visibility.Collapsed : Visibility.Visible;
                     if (sumDatas != null)
@@ -602,8 +642,9 @@ namespace CallaLio.Client.ViewModels.Stock
         /// startIndex is the number of rows already shown. The request asks for rows startIndex up
         /// to startIndex + PageAmount.
         /// </summary>
-        private ObservableCollection<PSIDetail> SearchPSIsDetails(int startIndex = 0)
+        private ObservableCollection<PSIDetail> SearchPSIsDetails(out bool reachedEnd, int startIndex = 0)
         {
+            reachedEnd = false;
             ObservableCollection<PSIDetail> resDatas = new ObservableCollection<PSIDetail>();//返回结果
             if (!_isLastDetail)
             {
@@ -648,7 +689,7 @@ namespace CallaLio.Client.ViewModels.Stock
                             // allows one more request, which then returns empty.
                             if (!details.Any())
                             {
-                                _isLastDetail = true;
+                                reachedEnd = true;
                             }
                         }
                     }
@@ -665,12 +706,22 @@ namespace CallaLio.Client.ViewModels.Stock
         public void PageSearchPSIsDetails()
         {
             LoadingVisibility = Visibility.Visible;
+            var version = _detailSearchVersion;
             Task.Factory.StartNew(() =>
             {
-                ObservableCollection<PSIDetail> details = SearchPSIsDetails(PSIDetails.Count);
+                bool reachedEnd;
+                ObservableCollection<PSIDetail> details = SearchPSIsDetails(out reachedEnd, PSIDetails.Count);
 
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _detailSearchVersion)
+                    {
+                        return;
+                    }
+                    if (reachedEnd)
+                    {
+                        _isLastDetail = true;
+                    }
                     if (details.Any())
                     {
                         // New rows are appended in place, and the existing collection instance is
