@@ -30,6 +30,11 @@ namespace CallaLio.Client.ViewModels.Stock
 
 		private ObservableCollection<SGoods> _goodses;
 
+		/// <summary>
+		/// Raised on every fresh load of Goodses so that a reply of an earlier load is dropped.
+		/// </summary>
+		private int _searchVersion;
+
 		private Visibility _noGoodsWarnVisibility;
 
 		private SGoods _editGoods;
@@ -126,11 +131,16 @@ namespace CallaLio.Client.ViewModels.Stock
 				if (value != null)
 				{
 					this.SearchCondition = string.Empty;
+					int version = ++this._searchVersion;
 					System.Threading.Tasks.Task.Factory.StartNew(delegate
 					{
 						ObservableCollection<SGoods> sGoodses = DomainDataHelper.GetSGoodses(value.Id, this.SearchCondition);
 						System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(delegate
 						{
+							if (version != this._searchVersion)
+							{
+								return;
+							}
 							this.Goodses = sGoodses;
 							this.NoGoodsWarnVisibility = (this.Goodses.Any<SGoods>() ? Visibility.Collapsed : Visibility.Visible);
 							this.LoadingVisibility = Visibility.Collapsed;
@@ -526,12 +536,17 @@ namespace CallaLio.Client.ViewModels.Stock
 			this.SearchPageVisibility = Visibility.Visible;
 			this.EditPageVisibility = Visibility.Collapsed;
 			this.SearchCondition = string.Empty;
+			int version = ++this._searchVersion;
 			System.Threading.Tasks.Task.Factory.StartNew(delegate
 			{
 				ObservableCollection<CallaLio.Client.Models.Stock.Category> categories = DomainDataHelper.GetCategories(CallaLio.Service.AutoGen.Obravan.ESpecType.Goods);
 				ObservableCollection<SGoods> goods = DomainDataHelper.GetSGoodses(0, this.SearchCondition);
 				System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(delegate
 				{
+					if (version != this._searchVersion)
+					{
+						return;
+					}
 					this.Goodses = goods;
 					this.SGoodsCats = new ObservableCollection<GoodsCat>(from c in categories
 					select new GoodsCat
@@ -579,6 +594,7 @@ namespace CallaLio.Client.ViewModels.Stock
 		private void OnSearchGoods()
 		{
 			this.LoadingVisibility = Visibility.Visible;
+			int version = ++this._searchVersion;
 			System.Threading.Tasks.Task.Factory.StartNew(delegate
 			{
 				// Uses the current category and search text. SSelectedGoodsCat is only set after
@@ -586,6 +602,10 @@ namespace CallaLio.Client.ViewModels.Stock
 				ObservableCollection<SGoods> sGoodses = DomainDataHelper.GetSGoodses(this.SSelectedGoodsCat.Id, this.SearchCondition);
 				System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(delegate
 				{
+					if (version != this._searchVersion)
+					{
+						return;
+					}
 					this.Goodses = sGoodses;
 					this.LoadingVisibility = Visibility.Collapsed;
 					this.NoGoodsWarnVisibility = (this.Goodses.Any<SGoods>() ? Visibility.Collapsed : Visibility.Visible);
