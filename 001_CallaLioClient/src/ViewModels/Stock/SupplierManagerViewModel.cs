@@ -39,6 +39,7 @@ namespace CallaLio.Client.ViewModels.Stock
             // Category 0 with empty text loads every supplier, matching the "全部" entry inserted
             // below.
             this.SearchCondition = string.Empty;
+            var version = ++_searchVersion;
             Task.Factory.StartNew(() =>
             {
                 var suppliers = DomainDataHelper.GetSuppliers(0, string.Empty);
@@ -49,6 +50,10 @@ namespace CallaLio.Client.ViewModels.Stock
                 sCategories.Insert(0, new SupplierCat { Name = "全部" });
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _searchVersion)
+                    {
+                        return;
+                    }
                     this.Suppliers = suppliers;
                     this.SupplierCats = sCategories;
                     // Setting the backing field and raising the change event directly avoids the
@@ -100,6 +105,10 @@ namespace CallaLio.Client.ViewModels.Stock
             get { return this._suppliers; }
             set { this.SetProperty(ref this._suppliers, value); }
         }
+        /// <summary>
+        /// Raised on every load or search of Suppliers so that a reply of an earlier one is dropped.
+        /// </summary>
+        private int _searchVersion;
         /// <summary>
         /// 供应商类型
         /// </summary>
@@ -257,12 +266,17 @@ namespace CallaLio.Client.ViewModels.Stock
             // SelectedSupplierCat must be non-null here; it is read on the worker thread when the
             // task runs, not when the search is requested.
             this.LoadingVisibility = Visibility.Visible;
+            var version = ++_searchVersion;
             Task.Factory.StartNew(() =>
             {
                 var suppliers = DomainDataHelper.GetSuppliers(this.SelectedSupplierCat.Id, SearchCondition);
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    // Overlapping searches can finish in any order; the last one to complete wins.
+                    if (version != _searchVersion)
+                    {
+                        return;
+                    }
+                    // Overlapping searches can finish in any order; only the newest one is shown.
                     this.Suppliers = suppliers;
                     this.NoSupplierWarnVisibility = this.Suppliers.Any() ? Visibility.Collapsed : Visibility.Visible;
                     this.LoadingVisibility = Visibility.Collapsed;
