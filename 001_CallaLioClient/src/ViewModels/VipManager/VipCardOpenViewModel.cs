@@ -34,6 +34,10 @@ namespace CallaLio.Client.ViewModels.VipManager
         private VipMember _selectedMember;
         private VipMember _vipMember;
         private bool _isVMemberLast;
+        /// <summary>
+        /// Raised on every fresh member search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _vMemberSearchVersion;
         private SelectedOpenType _selectedOpenType;
         private string _phone;
         private Visibility _phoneWarnVisibility;
@@ -55,6 +59,10 @@ namespace CallaLio.Client.ViewModels.VipManager
         private ObservableCollection<VipCategory> _originalVipCategories;
         private ObservableCollection<VipCategory> _vipCategories;
         private VipCategory _selectedVipCategory;
+        /// <summary>
+        /// Raised on every card type change so that a reply for an earlier type is dropped.
+        /// </summary>
+        private int _vipTypeSearchVersion;
         private bool _isVipTypeChecked;
         private Visibility _vipProjectsVisibility;
         private Visibility _timeCardProjectsVisibility;
@@ -308,6 +316,11 @@ namespace CallaLio.Client.ViewModels.VipManager
         private void SearchVMembers(int startIndex)
         {
             LoadingVisibility = Visibility.Visible;
+            if (startIndex == 0)
+            {
+                _vMemberSearchVersion++;
+            }
+            var version = _vMemberSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 Dictionary<string, string> map = new Dictionary<string, string>(){
@@ -317,10 +330,14 @@ namespace CallaLio.Client.ViewModels.VipManager
                 };
                 // Runs on a worker thread, so Phone is read when the task runs, not when the
                 // search was started; fast typing can start several overlapping searches, and
-                // their results land in whatever order they finish.
+                // only the newest one's results are applied.
                 Response<SPagingResult> response = StandApi.SinglePost<SPagingResult>("customer.searchCustomer", map);
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _vMemberSearchVersion)
+                    {
+                        return;
+                    }
                     // A first page replaces the list and later pages append to it; this clear runs
                     // on the UI thread after the reply, so it also removes rows that an earlier
                     // overlapping search added.
@@ -437,6 +454,7 @@ namespace CallaLio.Client.ViewModels.VipManager
             // the new package loads.
             PresentProjects.Clear();
             PresentMoney = decimal.Zero;
+            var version = ++_vipTypeSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 ActivityPackage package = null;
@@ -452,6 +470,10 @@ namespace CallaLio.Client.ViewModels.VipManager
                 ObservableCollection<PostCommission> postCmses = DomainDataHelper.GetPostCommissions();
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _vipTypeSearchVersion)
+                    {
+                        return;
+                    }
                     // If a membership type has no package, the bonus money and items stay empty
                     // from the reset above.
                     if (value.Category == 0 && package != null)
