@@ -76,6 +76,10 @@ namespace CallaLio.Client.ViewModels.VipManager
         private bool _isVMemberLast;
         private List<VipMember> _allMembers;
         /// <summary>
+        /// Raised on every fresh member search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _vMemberSearchVersion;
+        /// <summary>
         /// 用户输入的手机号、是否显示警告信息、是否显示手机提示信息
         /// </summary>
         private string _phone;
@@ -363,6 +367,11 @@ namespace CallaLio.Client.ViewModels.VipManager
         private void SearchVMembers(int startIndex)
         {
             LoadingVisibility = Visibility.Visible;
+            if (startIndex == 0)
+            {
+                _vMemberSearchVersion++;
+            }
+            var version = _vMemberSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 // The typed text is sent under the "name" key while "phone" stays empty.
@@ -384,6 +393,10 @@ namespace CallaLio.Client.ViewModels.VipManager
                 var result = StandApi.SinglePost<SPagingResult>("card.findMemberCardList",dic);
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _vMemberSearchVersion)
+                    {
+                        return;
+                    }
                     // The list is only cleared when the results arrive, so a first page clears
                     // whatever was shown before; later pages append.
                     if (startIndex == 0)
