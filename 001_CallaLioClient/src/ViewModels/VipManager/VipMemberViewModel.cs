@@ -70,6 +70,10 @@ namespace CallaLio.Client.ViewModels.VipManager
             get { return _loadingVisibility; }
             set { SetProperty(ref _loadingVisibility, value); }
         }
+        /// <summary>
+        /// Raised on every fresh search of either tab so that pages of an earlier search are dropped.
+        /// </summary>
+        private int _searchVersion;
 
         #region 储值卡
 
@@ -218,6 +222,11 @@ namespace CallaLio.Client.ViewModels.VipManager
         public void SearchDatas(int startIndex = 0)
         {
             LoadingVisibility = Visibility.Visible;
+            if (startIndex == 0)
+            {
+                _searchVersion++;
+            }
+            var version = _searchVersion;
             Task.Factory.StartNew(() =>
             {
                 ObservableCollection<VipMember> sMembers = new ObservableCollection<VipMember>();
@@ -236,6 +245,10 @@ namespace CallaLio.Client.ViewModels.VipManager
                 // marshalled back with Send priority.
                 Application.Current.Dispatcher.BeginInvoke((System.Action)(() =>
                 {
+                    if (version != _searchVersion)
+                    {
+                        return;
+                    }
                     //加载
                     if (SelectedIndex == 0)
                     {
