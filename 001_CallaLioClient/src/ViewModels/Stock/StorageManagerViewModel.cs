@@ -30,6 +30,11 @@ namespace CallaLio.Client.ViewModels.Stock
 
 		private ObservableCollection<SGoods> _goodses;
 
+		/// <summary>
+		/// Raised on every fresh load of Goodses so that a reply of an earlier load is dropped.
+		/// </summary>
+		private int _searchVersion;
+
 		private Visibility _noGoodsWarnVisibility;
 
 		private SGoods _editGoods;
@@ -126,11 +131,16 @@ namespace CallaLio.Client.ViewModels.Stock
 				if (value != null)
 				{
 					this.SearchCondition = string.Empty;
+					int version = ++this._searchVersion;
 					System.Threading.Tasks.Task.Factory.StartNew(delegate
 					{
 						ObservableCollection<SGoods> sGoodses = DomainDataHelper.GetSGoodses(value.Id, this.SearchCondition);
 						System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(delegate
 						{
+							if (version != this._searchVersion)
+							{
+								return;
+							}
 							this.Goodses = sGoodses;
 							this.NoGoodsWarnVisibility = (this.Goodses.Any<SGoods>() ? Visibility.Collapsed : Visibility.Visible);
 							this.LoadingVisibility = Visibility.Collapsed;
@@ -526,12 +536,17 @@ namespace CallaLio.Client.ViewModels.Stock
 			this.SearchPageVisibility = Visibility.Visible;
 			this.EditPageVisibility = Visibility.Collapsed;
 			this.SearchCondition = string.Empty;
+			int version = ++this._searchVersion;
 			System.Threading.Tasks.Task.Factory.StartNew(delegate
 			{
 				ObservableCollection<CallaLio.Client.Models.Stock.Category> categories = DomainDataHelper.GetCategories(CallaLio.Service.AutoGen.Obravan.ESpecType.Goods);
 				ObservableCollection<SGoods> goods = DomainDataHelper.GetSGoodses(0, this.SearchCondition);
 				System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(delegate
 				{
+					if (version != this._searchVersion)
+					{
+						return;
+					}
 					this.Goodses = goods;
 					this.SGoodsCats = new ObservableCollection<GoodsCat>(from c in categories
 					select new GoodsCat
@@ -579,6 +594,7 @@ namespace CallaLio.Client.ViewModels.Stock
 		private void OnSearchGoods()
 		{
 			this.LoadingVisibility = Visibility.Visible;
+			int version = ++this._searchVersion;
 			System.Threading.Tasks.Task.Factory.StartNew(delegate
 			{
 				// Uses the current category and search text. SSelectedGoodsCat is only set after
@@ -586,6 +602,10 @@ namespace CallaLio.Client.ViewModels.Stock
 				ObservableCollection<SGoods> sGoodses = DomainDataHelper.GetSGoodses(this.SSelectedGoodsCat.Id, this.SearchCondition);
 				System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(delegate
 				{
+					if (version != this._searchVersion)
+					{
+						return;
+					}
 					this.Goodses = sGoodses;
 					this.LoadingVisibility = Visibility.Collapsed;
 					this.NoGoodsWarnVisibility = (this.Goodses.Any<SGoods>() ? Visibility.Collapsed : Visibility.Visible);
@@ -753,7 +773,8 @@ namespace CallaLio.Client.ViewModels.Stock
 						this.SelectedUnitCat = ((this._editGoods == null) ? units.FirstOrDefault<UnitCat>() : units.FirstOrDefault((UnitCat c) => c.Id == this._editGoods.UnitId));
 						// VPayType 1/2/3 matches the PriceBasis values written on save: list
 						// price, member price and custom price. Only the matching box is set true
-						// here, and the others keep the values InitGoods gave them.
+						// here. For custom price the member-price box is also cleared, and the
+						// others keep the values InitGoods gave them.
 						if (this._editGoods.VPayType == 1)
 						{
 							this.IsPriceChecked = true;
@@ -768,6 +789,7 @@ namespace CallaLio.Client.ViewModels.Stock
 							{
 								if (this._editGoods.VPayType == 3)
 								{
+									this.IsVipPriceChecked = false;
 									this.IsCustomPriceChecked = true;
 								}
 							}

@@ -76,6 +76,10 @@ namespace CallaLio.Client.ViewModels.VipManager
         private bool _isVMemberLast;
         private List<VipMember> _allMembers;
         /// <summary>
+        /// Raised on every fresh member search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _vMemberSearchVersion;
+        /// <summary>
         /// 用户输入的手机号、是否显示警告信息、是否显示手机提示信息
         /// </summary>
         private string _phone;
@@ -264,16 +268,17 @@ namespace CallaLio.Client.ViewModels.VipManager
             LoadingVisibility = Visibility.Visible;
             _originalActivityDetails = new ObservableCollection<RechargeActivityDetail>();
             _activityDetails = new ObservableCollection<RechargeActivityDetail>();
-            // Loads on a background thread and fills the original list there; the visible list is
+            // Loads on a background thread into a local list; the original and visible lists are
             // only assigned afterwards on the UI thread, since bound collections must be changed
             // on the dispatcher thread.
             Task.Factory.StartNew(() =>
                 {
                     var activities = DomainDataHelper.GetRechargeActivities();
+                    var loaded = new ObservableCollection<RechargeActivityDetail>();
                     // Only activities whose State is 2 are kept.
                     foreach (RechargeActivity activity in activities.Where(a=>a.State==2))
                     {
-                        _originalActivityDetails.Add(new RechargeActivityDetail
+                        loaded.Add(new RechargeActivityDetail
                         {
                             Name = activity.Name,
                             FitVipTypes = activity.FitVipTypes.ToList(),
@@ -287,6 +292,7 @@ namespace CallaLio.Client.ViewModels.VipManager
                         {
                             // The visible list is a new collection over the same detail objects,
                             // so the originals can be shown again later without reloading.
+                            _originalActivityDetails = loaded;
                             ActivityDetails = new ObservableCollection<RechargeActivityDetail>(_originalActivityDetails);
                             LoadingVisibility = Visibility.Collapsed;
                         }));
@@ -346,7 +352,7 @@ namespace CallaLio.Client.ViewModels.VipManager
         {
             // Scrolling does nothing with an empty phone or once the last page has been reached,
             // which prevents repeated requests for empty pages.
-            if (string.IsNullOrWhiteSpace(Phone)||_isVMemberLast)
+            if (string.IsNullOrWhiteSpace(Phone)||_isVMemberLast || LoadingVisibility == Visibility.Visible)
             { 
                 return;
             }
@@ -361,6 +367,11 @@ namespace CallaLio.Client.ViewModels.VipManager
         private void SearchVMembers(int startIndex)
         {
             LoadingVisibility = Visibility.Visible;
+            if (startIndex == 0)
+            {
+                _vMemberSearchVersion++;
+            }
+            var version = _vMemberSearchVersion;
             Task.Factory.StartNew(() =>
             {
                 // The typed text is sent under the "name" key while "phone" stays empty.
@@ -382,6 +393,10 @@ namespace CallaLio.Client.ViewModels.VipManager
                 var result = StandApi.SinglePost<SPagingResult>("card.findMemberCardList",dic);
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
+                    if (version != _vMemberSearchVersion)
+                    {
+                        return;
+                    }
                     // The list is only cleared when the results arrive, so a first page clears
                     // whatever was shown before; later pages append.
                     if (startIndex == 0)

@@ -341,6 +341,11 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
         /// </summary>
         private bool _isUseLast;
 
+        /// <summary>
+        /// Raised on every fresh send-record search so that pages of an earlier search are dropped.
+        /// </summary>
+        private int _useSearchVersion;
+
         private Visibility _noUseRecordWarnVisibility;
         /// <summary>
         /// 暂无使用记录性
@@ -616,10 +621,15 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
                 opt.Add("content", MsgTemplateContent);
                 opt.Add("sendObject", SendPhones);
                 opt.Add("smsType", 24.ToString());
-                // The send result is not inspected. The "sending started" notice and the form
-                // reset always follow the call, and the actual outcome appears in the send
+                // A missing response, missing result data or a nonzero ErrCode counts as a failed
+                // send and keeps the form; otherwise the actual outcome appears in the send
                 // records.
-                StandApi.SinglePost<CallaLio.Service.AutoGen.Prod.Result>("sms.smsSending", opt);
+                var response = StandApi.SinglePost<CallaLio.Service.AutoGen.Prod.Result>("sms.smsSending", opt);
+                if (response == null || response.Data == null || response.Data.ErrCode != 0)
+                {
+                    new CountdownWindow("提示", "发送失败", "请稍后重试").ShowDialog();
+                    return;
+                }
                 new CountdownWindow("提示", "短信开始发送", "详细情况至“使用记录”查看").ShowDialog();
                 MsgTemplateContent = string.Empty;
                 SendPhones = string.Empty;
@@ -804,9 +814,12 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
                 if (startIndex == 0)
                 {
                     UseRecords.Clear();
+                    _useSearchVersion++;
                 }
+                var version = _useSearchVersion;
                 Task.Factory.StartNew(() =>
                 {
+                    var reachedEnd = false;
                     var opt = new Dictionary<string, string>();
                     opt.Add("storeCode", StoreInfoSetting.StoreCode);
                     opt.Add("opt", JsonSerializerHelper.SerializerToJson(new CallaLio.Service.AutoGen.Prod.SPagingParams()
@@ -843,11 +856,19 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
                         {
                             // An empty page marks the end of the records, and further calls return
                             // at once.
-                            _isUseLast = true;
+                            reachedEnd = true;
                         }
                     }
                     Application.Current.Dispatcher.BeginInvoke((Action)(() =>
                         {
+                            if (version != _useSearchVersion)
+                            {
+                                return;
+                            }
+                            if (reachedEnd)
+                            {
+                                _isUseLast = true;
+                            }
                             UseRecords.AddRange(useRecords);
                             NoUseRecordWarnVisibility = UseRecords.Any() ? Visibility.Collapsed : Visibility.Visible;
                             LoadingVisibility = System.Windows.Visibility.Collapsed;

@@ -170,6 +170,17 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
         #endregion
 
         /// <summary>
+        /// The sex of the last search. Chosen groups that a new search does not return stay chosen
+        /// only while it is unchanged, since their phones were picked for that sex.
+        /// </summary>
+        private int _searchedSex;
+
+        /// <summary>
+        /// Raised on every search so that a reply of an earlier search is dropped.
+        /// </summary>
+        private int _searchVersion;
+
+        /// <summary>
         /// The incoming chosen list is kept until the first search finishes and is used to restore
         /// earlier choices; null is read as an empty list.
         /// </summary>
@@ -183,6 +194,7 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
             _isSexChecked = selectedSex == 0;
             _isManChecked = selectedSex == 1;
             _isWomanChecked = selectedSex == 2;
+            _searchedSex = selectedSex;
             SearchCustomers(selectedSex);//搜索卡类型信息
             SubmitCommand = new DelegateCommand(OnSubmit);
             SearchCommand = new DelegateCommand(OnSearch);
@@ -218,6 +230,9 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
             // running.
             LoadingVisibility = Visibility.Visible;
             UnSelectedCustomers.Clear();
+            var isSameSex = sex == _searchedSex;
+            _searchedSex = sex;
+            var version = ++_searchVersion;
             // The request runs on a worker thread; both lists are replaced only on the UI thread,
             // since bound collections must be changed there.
             Task.Factory.StartNew(() =>
@@ -269,10 +284,18 @@ namespace CallaLio.Client.ViewModels.Activity.VipPromotion
                         tempSelectedCustomers.Add(item);
                         unSelectedCuses.Remove(item);
                     }
+                    else if (isSameSex)
+                    {
+                        tempSelectedCustomers.Add(cus);
+                    }
                 }
 
                 Application.Current.Dispatcher.BeginInvoke((Action)delegate
                 {
+                    if (version != _searchVersion)
+                    {
+                        return;
+                    }
                     // Both collections are replaced rather than filled, so the view is notified
                     // through the property setters.
                     UnSelectedCustomers = unSelectedCuses;
