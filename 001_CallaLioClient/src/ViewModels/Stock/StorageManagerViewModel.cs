@@ -667,25 +667,25 @@ namespace CallaLio.Client.ViewModels.Stock
 		{
 			ObservableCollection<CallaLio.Client.Models.StoreManager.SGVipPrice> result = new ObservableCollection<CallaLio.Client.Models.StoreManager.SGVipPrice>();
 			ObservableCollection<CallaLio.Client.Models.StoreManager.VipType> vipTypes = DomainDataHelper.GetVipTypes(CallaLio.Service.AutoGen.Obravan.ECardKind.Entity);
-			decimal num = (this._editGoods == null) ? System.Decimal.Zero : this._editGoods.Price;
-			foreach (CallaLio.Client.Models.StoreManager.VipType current in vipTypes)
+			decimal goodsPrice = (this._editGoods == null) ? System.Decimal.Zero : this._editGoods.Price;
+			foreach (CallaLio.Client.Models.StoreManager.VipType vipType in vipTypes)
 			{
 				CallaLio.Client.Models.StoreManager.SGVipPrice sGVipPrice = new CallaLio.Client.Models.StoreManager.SGVipPrice
 				{
-					VipTypeId = current.Id,
-					VipTypeName = current.Name,
-					CustomPrice = num
+					VipTypeId = vipType.Id,
+					VipTypeName = vipType.Name,
+					CustomPrice = goodsPrice
 				};
-				if (current.Type == 2)
+				if (vipType.Type == 2)
 				{
-					sGVipPrice.VipPrice = System.Math.Round(num * current.Discount / 10m, 2);
-					sGVipPrice.Discount = current.Discount / 10m;
+					sGVipPrice.VipPrice = System.Math.Round(goodsPrice * vipType.Discount / 10m, 2);
+					sGVipPrice.Discount = vipType.Discount / 10m;
 				}
 				else
 				{
-					if (current.Type == 3)
+					if (vipType.Type == 3)
 					{
-						sGVipPrice.VipPrice = num;
+						sGVipPrice.VipPrice = goodsPrice;
 						sGVipPrice.Discount = System.Decimal.One;
 					}
 				}
@@ -703,14 +703,14 @@ namespace CallaLio.Client.ViewModels.Stock
 		{
 			ObservableCollection<CallaLio.Client.Models.StoreManager.SGPostCms> result = new ObservableCollection<CallaLio.Client.Models.StoreManager.SGPostCms>();
 			ObservableCollection<CallaLio.Client.Models.StoreManager.PostCommission> postCommissions = DomainDataHelper.GetPostCommissions();
-			foreach (CallaLio.Client.Models.StoreManager.PostCommission current in postCommissions)
+			foreach (CallaLio.Client.Models.StoreManager.PostCommission postCommission in postCommissions)
 			{
 				result.Add(new CallaLio.Client.Models.StoreManager.SGPostCms
 				{
 					IsCustom = false,
-					PostName = current.Name,
-					PostId = current.PostId,
-					ComCmsPercent = current.GoodsCms,
+					PostName = postCommission.Name,
+					PostId = postCommission.PostId,
+					ComCmsPercent = postCommission.GoodsCms,
 					CmsPercent = System.Decimal.Zero,
 					CmsMoney = System.Decimal.Zero,
 					IsCmsPercent = true,
@@ -800,49 +800,49 @@ namespace CallaLio.Client.ViewModels.Stock
 						System.Collections.Generic.List<CallaLio.Service.AutoGen.Obravan.SCashierReferenceModel> sCashierReference = response.Data.SCashierReference;
 						if (sCashierReference != null)
 						{
-							foreach (CallaLio.Client.Models.StoreManager.SGVipPrice current in this.VipPrices)
+							foreach (CallaLio.Client.Models.StoreManager.SGVipPrice vipPrice in this.VipPrices)
 							{
 								// Card types that have no saved reference keep the default custom
 								// price, which is the goods price.
-								CallaLio.Service.AutoGen.Obravan.SCashierReferenceModel sCashierReferenceModel = sCashierReference.FirstOrDefault((CallaLio.Service.AutoGen.Obravan.SCashierReferenceModel p) => p.CardTid == current.VipTypeId);
+								CallaLio.Service.AutoGen.Obravan.SCashierReferenceModel sCashierReferenceModel = sCashierReference.FirstOrDefault((CallaLio.Service.AutoGen.Obravan.SCashierReferenceModel p) => p.CardTid == vipPrice.VipTypeId);
 								if (sCashierReferenceModel != null)
 								{
-									current.CustomPrice = DbDecimalConverter.ToDecimalData(sCashierReferenceModel.CustomizedPrice);
+									vipPrice.CustomPrice = DbDecimalConverter.ToDecimalData(sCashierReferenceModel.CustomizedPrice);
 								}
 							}
 						}
 						System.Collections.Generic.List<CallaLio.Service.AutoGen.Obravan.SAwardSetModel> sAwardSet = response.Data.SAwardSet;
 						if (sAwardSet != null)
 						{
-							foreach (CallaLio.Client.Models.StoreManager.SGPostCms current2 in this.PostCmses)
+							foreach (CallaLio.Client.Models.StoreManager.SGPostCms postCms in this.PostCmses)
 							{
-								CallaLio.Service.AutoGen.Obravan.SAwardSetModel sAwardSetModel = sAwardSet.FirstOrDefault((CallaLio.Service.AutoGen.Obravan.SAwardSetModel p) => p.PositionId == current2.PostId);
+								CallaLio.Service.AutoGen.Obravan.SAwardSetModel sAwardSetModel = sAwardSet.FirstOrDefault((CallaLio.Service.AutoGen.Obravan.SAwardSetModel p) => p.PositionId == postCms.PostId);
 								if (sAwardSetModel != null)
 								{
 									// SettingsBasis 2 means the post default is followed, and any
 									// other value is treated as custom. This mirrors the 2/3
 									// written on save.
-									current2.IsCustom = (sAwardSetModel.SettingsBasis != 2);
-									if (current2.IsCustom)
+									postCms.IsCustom = (sAwardSetModel.SettingsBasis != 2);
+									if (postCms.IsCustom)
 									{
 										// Type 3 means a percent commission and type 2 a fixed
 										// amount. Any other type leaves the row at its
 										// percent-based default.
 										if (sAwardSetModel.Type == 3)
 										{
-											current2.IsCmsPercent = true;
-											current2.IsCmsMoney = false;
-											current2.CmsPercent = DbDecimalConverter.ToDecimalData(sAwardSetModel.RatePrice);
-											current2.CmsMoney = System.Decimal.Zero;
+											postCms.IsCmsPercent = true;
+											postCms.IsCmsMoney = false;
+											postCms.CmsPercent = DbDecimalConverter.ToDecimalData(sAwardSetModel.RatePrice);
+											postCms.CmsMoney = System.Decimal.Zero;
 										}
 										else
 										{
 											if (sAwardSetModel.Type == 2)
 											{
-												current2.IsCmsPercent = false;
-												current2.IsCmsMoney = true;
-												current2.CmsMoney = DbDecimalConverter.ToDecimalData(sAwardSetModel.RatePrice);
-												current2.CmsPercent = System.Decimal.Zero;
+												postCms.IsCmsPercent = false;
+												postCms.IsCmsMoney = true;
+												postCms.CmsMoney = DbDecimalConverter.ToDecimalData(sAwardSetModel.RatePrice);
+												postCms.CmsPercent = System.Decimal.Zero;
 											}
 										}
 									}
@@ -930,8 +930,8 @@ namespace CallaLio.Client.ViewModels.Stock
 			{
 				// Asks for confirmation first. The list reloads only after the service reports
 				// ErrCode 0, and a null response or null data is shown as a delete failure.
-				bool? flag = new ConfirmTipWindow(string.Format("确定要删除商品：{0}", goods.Name), true, 360.0, 150.0).ShowDialog();
-				if (flag.HasValue && flag.Value)
+				bool? isConfirmed = new ConfirmTipWindow(string.Format("确定要删除商品：{0}", goods.Name), true, 360.0, 150.0).ShowDialog();
+				if (isConfirmed.HasValue && isConfirmed.Value)
 				{
 					System.Collections.Generic.Dictionary<string, string> dictionary = new System.Collections.Generic.Dictionary<string, string>
 					{
@@ -973,8 +973,8 @@ namespace CallaLio.Client.ViewModels.Stock
 			{
 				// Reloads only when the stock-in dialog returns true, because a cancelled dialog
 				// changes nothing.
-				bool? flag = new CallaLio.Client.Views.Stock.AddStockWindow(goods).ShowDialog();
-				if (flag.HasValue && flag.Value)
+				bool? isSaved = new CallaLio.Client.Views.Stock.AddStockWindow(goods).ShowDialog();
+				if (isSaved.HasValue && isSaved.Value)
 				{
 					this.LoadDatas();
 				}
@@ -1034,26 +1034,26 @@ namespace CallaLio.Client.ViewModels.Stock
 						}
 					}
 				}
-				foreach (CallaLio.Client.Models.StoreManager.SGVipPrice current in this.VipPrices)
+				foreach (CallaLio.Client.Models.StoreManager.SGVipPrice vipPrice in this.VipPrices)
 				{
 					sCommodityModel.SCashierReference.Add(new CallaLio.Service.AutoGen.Obravan.SCashierReferenceModel
 					{
 						GoodsId = ((this._editGoods == null) ? 0 : this._editGoods.Id),
-						CardTid = current.VipTypeId,
-						CustomizedPrice = DbDecimalConverter.ToDbData(current.CustomPrice)
+						CardTid = vipPrice.VipTypeId,
+						CustomizedPrice = DbDecimalConverter.ToDbData(vipPrice.CustomPrice)
 					});
 				}
-				foreach (CallaLio.Client.Models.StoreManager.SGPostCms current2 in this.PostCmses)
+				foreach (CallaLio.Client.Models.StoreManager.SGPostCms postCms in this.PostCmses)
 				{
 					CallaLio.Service.AutoGen.Obravan.SAwardSetModel sAwardSetModel = new CallaLio.Service.AutoGen.Obravan.SAwardSetModel
 					{
 						GoodsId = ((this._editGoods == null) ? 0 : this._editGoods.Id),
-						PositionId = current2.PostId
+						PositionId = postCms.PostId
 					};
 					// Non-custom posts are saved as basis 2, type 3 with rate 0 so the post
 					// default applies. Custom posts are saved as basis 3 with either the money or
 					// the percent value.
-					if (!current2.IsCustom)
+					if (!postCms.IsCustom)
 					{
 						sAwardSetModel.SettingsBasis = 2;
 						sAwardSetModel.Type = 3;
@@ -1062,8 +1062,8 @@ namespace CallaLio.Client.ViewModels.Stock
 					else
 					{
 						sAwardSetModel.SettingsBasis = 3;
-						sAwardSetModel.Type = (current2.IsCmsMoney ? 2 : 3);
-						sAwardSetModel.RatePrice = DbDecimalConverter.ToDbData(current2.IsCmsMoney ? current2.CmsMoney : current2.CmsPercent);
+						sAwardSetModel.Type = (postCms.IsCmsMoney ? 2 : 3);
+						sAwardSetModel.RatePrice = DbDecimalConverter.ToDbData(postCms.IsCmsMoney ? postCms.CmsMoney : postCms.CmsPercent);
 					}
 					sCommodityModel.SAwardSet.Add(sAwardSetModel);
 				}
@@ -1168,8 +1168,8 @@ namespace CallaLio.Client.ViewModels.Stock
 		{
 			if (category != null)
 			{
-				bool? flag = new ConfirmTipWindow(string.Format("确定要删除商品类型：{0}", category.Name), true, 360.0, 150.0).ShowDialog();
-				if (flag.HasValue && flag.Value)
+				bool? isConfirmed = new ConfirmTipWindow(string.Format("确定要删除商品类型：{0}", category.Name), true, 360.0, 150.0).ShowDialog();
+				if (isConfirmed.HasValue && isConfirmed.Value)
 				{
 					this.LoadingVisibility = Visibility.Visible;
 					System.Threading.Tasks.Task.Factory.StartNew(delegate
@@ -1199,7 +1199,7 @@ namespace CallaLio.Client.ViewModels.Stock
 		{
 			if (category != null && category.IsAdd)
 			{
-				bool? flag = new CallaLio.Client.Views.Stock.AddCategoryWindow(CallaLio.Service.AutoGen.Obravan.ESpecType.Goods).ShowDialog();
+				new CallaLio.Client.Views.Stock.AddCategoryWindow(CallaLio.Service.AutoGen.Obravan.ESpecType.Goods).ShowDialog();
 				this.LoadingVisibility = Visibility.Visible;
 				System.Threading.Tasks.Task.Factory.StartNew(delegate
 				{
@@ -1222,8 +1222,8 @@ namespace CallaLio.Client.ViewModels.Stock
 		{
 			if (category != null)
 			{
-				bool? flag = new ConfirmTipWindow(string.Format("确定要删除单位：{0}", category.Name), true, 360.0, 150.0).ShowDialog();
-				if (flag.HasValue && flag.Value)
+				bool? isConfirmed = new ConfirmTipWindow(string.Format("确定要删除单位：{0}", category.Name), true, 360.0, 150.0).ShowDialog();
+				if (isConfirmed.HasValue && isConfirmed.Value)
 				{
 					this.LoadingVisibility = Visibility.Visible;
 					System.Threading.Tasks.Task.Factory.StartNew(delegate
@@ -1254,7 +1254,7 @@ namespace CallaLio.Client.ViewModels.Stock
 		{
 			if (category != null && category.IsAdd)
 			{
-				bool? flag = new CallaLio.Client.Views.Stock.AddCategoryWindow(CallaLio.Service.AutoGen.Obravan.ESpecType.Unit).ShowDialog();
+				new CallaLio.Client.Views.Stock.AddCategoryWindow(CallaLio.Service.AutoGen.Obravan.ESpecType.Unit).ShowDialog();
 				this.LoadingVisibility = Visibility.Visible;
 				System.Threading.Tasks.Task.Factory.StartNew(delegate
 				{
@@ -1275,9 +1275,9 @@ namespace CallaLio.Client.ViewModels.Stock
 		/// </summary>
 		private void OnPriceChanged(decimal price)
 		{
-			foreach (CallaLio.Client.Models.StoreManager.SGVipPrice current in this.VipPrices)
+			foreach (CallaLio.Client.Models.StoreManager.SGVipPrice vipPrice in this.VipPrices)
 			{
-				current.VipPrice = System.Math.Round(price * current.Discount, 2);
+				vipPrice.VipPrice = System.Math.Round(price * vipPrice.Discount, 2);
 			}
 		}
 
@@ -1287,18 +1287,18 @@ namespace CallaLio.Client.ViewModels.Stock
 		/// </summary>
 		private void OnPriceLostFocus()
 		{
-			foreach (CallaLio.Client.Models.StoreManager.SGVipPrice current in this.VipPrices)
+			foreach (CallaLio.Client.Models.StoreManager.SGVipPrice vipPrice in this.VipPrices)
 			{
-				if (current.CustomPrice > this.Price)
+				if (vipPrice.CustomPrice > this.Price)
 				{
-					current.CustomPrice = this.Price;
+					vipPrice.CustomPrice = this.Price;
 				}
 			}
-			foreach (CallaLio.Client.Models.StoreManager.SGPostCms current2 in this.PostCmses)
+			foreach (CallaLio.Client.Models.StoreManager.SGPostCms postCms in this.PostCmses)
 			{
-				if (current2.IsCmsMoney && current2.CmsMoney > this.Price)
+				if (postCms.IsCmsMoney && postCms.CmsMoney > this.Price)
 				{
-					current2.CmsMoney = this.Price;
+					postCms.CmsMoney = this.Price;
 				}
 			}
 		}
