@@ -716,10 +716,10 @@ namespace CallaLio.Client.ViewModels.Activity.MsgPromotion
                 var sendObjs = template.Sending_object.Split(',');
                 foreach (var id in sendObjs)
                 {
-                    var flag = VipTypes.FirstOrDefault(t => t.Id.ToString() == id);
-                    if (flag != null)
+                    var vipType = VipTypes.FirstOrDefault(t => t.Id.ToString() == id);
+                    if (vipType != null)
                     {
-                        flag.IsChecked = true;
+                        vipType.IsChecked = true;
                     }
                 }
             }
