@@ -81,7 +81,7 @@ namespace CallaLio.Update
                     {
                         return;
                     }
-                    string fileLocation = Settings.UpdateSetting.TempObravanZipName;
+                    string fileLocation = Settings.UpdateSetting.TempObravanPackageName;
                     BinaryWriter writer = new BinaryWriter(new FileStream(fileLocation, FileMode.OpenOrCreate));
                     writer.Write(e.Result);
                     writer.Flush();

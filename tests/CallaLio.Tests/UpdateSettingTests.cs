@@ -19,7 +19,7 @@ namespace CallaLio.Tests
 
                 Assert.Equal(expected, UpdateSetting.UpdateTempFolder);
                 Assert.True(Directory.Exists(expected));
-                Assert.Equal(Path.Combine(expected, "CallaLio.exe"), UpdateSetting.TempObravanZipName);
+                Assert.Equal(Path.Combine(expected, "CallaLio.exe"), UpdateSetting.TempObravanPackageName);
 
                 Environment.SetEnvironmentVariable("TEMP", null);
                 Assert.Equal(string.Empty, UpdateSetting.UpdateTempFolder);

@@ -23,7 +23,7 @@ namespace CallaLio.Update.Settings
             }
         }
 
-        public static string TempObravanZipName
+        public static string TempObravanPackageName
         {
             get { return Path.Combine(UpdateTempFolder, "CallaLio.exe"); }
         }
