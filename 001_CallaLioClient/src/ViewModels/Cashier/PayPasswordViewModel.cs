@@ -83,7 +83,7 @@ namespace CallaLio.Client.ViewModels.Cashier
 
             // A zero money cost or zero time-card amount hides that line, so a payment using only
             // one of them shows just that part.
-            PayMoneyVisibility = costMoney > (decimal) 0 ? Visibility.Visible : Visibility.Collapsed;
+            PayMoneyVisibility = costMoney > 0 ? Visibility.Visible : Visibility.Collapsed;
             PayAmountVisibility = timeCardAmount > 0 ? Visibility.Visible : Visibility.Collapsed;
 
             if (isPwdEnabled)

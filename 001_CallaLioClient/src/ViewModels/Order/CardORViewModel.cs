@@ -217,7 +217,7 @@ namespace CallaLio.Client.ViewModels.Order
             //服务人员
             orderDetail.ComEmpDes = cardRecord.OpNmae;
             //有效期
-            orderDetail.EffectiveDaysDes = cardRecord.ExpiresTime == Convert.ToInt32(-1) ? "永久有效" : string.Format(@"{0}天", cardRecord.ExpiresTime);
+            orderDetail.EffectiveDaysDes = cardRecord.ExpiresTime == -1 ? "永久有效" : string.Format(@"{0}天", cardRecord.ExpiresTime);
 
         }
 
