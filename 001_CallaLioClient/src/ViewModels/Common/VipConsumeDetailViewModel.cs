@@ -34,7 +34,8 @@ namespace CallaLio.Client.ViewModels.Common
         private ObservableCollection<TimeCardItem> _timeCardItems;
         private ObservableCollection<VipOrderDetail> _timeCarOrderDetails;
         /// <summary>
-        /// Raised on every fresh time-card history load or clear so that a reply of an earlier load is dropped.
+        /// Raised on every fresh time-card history load or clear so that a reply of an earlier load
+        /// is dropped.
         /// </summary>
         private int _timeCardSearchVersion;
         private TimeCardItem _selectedCardItem;

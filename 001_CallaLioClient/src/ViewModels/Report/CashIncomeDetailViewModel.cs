@@ -38,7 +38,8 @@ namespace CallaLio.Client.ViewModels.Report
         /// </summary>
         private int _cardSearchVersion;
         /// <summary>
-        /// Raised on every fresh product search so that pages of an earlier product search are dropped.
+        /// Raised on every fresh product search so that pages of an earlier product search are
+        /// dropped.
         /// </summary>
         private int _productSearchVersion;
 

@@ -37,7 +37,8 @@ namespace CallaLio.Client.ViewModels.Report
         private List<int> _searchTimes;
 
         /// <summary>
-        /// Counts searches on the UI thread; a reply is applied only if no newer search has started.
+        /// Counts searches on the UI thread; a reply is applied only if no newer search has
+        /// started.
         /// </summary>
         private int _searchVersion;
 

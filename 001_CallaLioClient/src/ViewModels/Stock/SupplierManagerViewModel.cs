@@ -106,7 +106,8 @@ namespace CallaLio.Client.ViewModels.Stock
             set { this.SetProperty(ref this._suppliers, value); }
         }
         /// <summary>
-        /// Raised on every load or search of Suppliers so that a reply of an earlier one is dropped.
+        /// Raised on every load or search of Suppliers so that a reply of an earlier one is
+        /// dropped.
         /// </summary>
         private int _searchVersion;
         /// <summary>

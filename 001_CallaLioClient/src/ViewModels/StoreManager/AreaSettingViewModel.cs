@@ -278,7 +278,8 @@ namespace CallaLio.Client.ViewModels.StoreManager
         /// </summary>
         private void SortAreas(ObservableCollection<Area> areas)
         {
-            // The displayed areas keep flags for their current order until the reload replaces them.
+            // The displayed areas keep flags for their current order until the reload replaces
+            // them.
             for (var i = 0; i < this.AllAreas.Count; i++)
             {
                 this.AllAreas[i].IsFirst = i == 0;

@@ -71,7 +71,8 @@ namespace CallaLio.Client.ViewModels.VipManager
             set { SetProperty(ref _loadingVisibility, value); }
         }
         /// <summary>
-        /// Raised on every fresh search of either tab so that pages of an earlier search are dropped.
+        /// Raised on every fresh search of either tab so that pages of an earlier search are
+        /// dropped.
         /// </summary>
         private int _searchVersion;
 

@@ -32,7 +32,8 @@ namespace CallaLio.Client.ViewModels.Activity.Coupon
         private int _couponSearchVersion;
 
         /// <summary>
-        /// Raised on every fresh coupon record search so that a reply of an earlier search is dropped.
+        /// Raised on every fresh coupon record search so that a reply of an earlier search is
+        /// dropped.
         /// </summary>
         private int _couponRecordSearchVersion;
 

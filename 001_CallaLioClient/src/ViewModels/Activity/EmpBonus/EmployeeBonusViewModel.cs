@@ -64,15 +64,18 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
         private ObservableCollection<EmpVisitSummary> _empVisitSummaries;
         private List<VisitSummary> _backupVisitSummaries;
         /// <summary>
-        /// Raised on every fresh customer-assignment search so that a reply of an earlier search is dropped.
+        /// Raised on every fresh customer-assignment search so that a reply of an earlier search is
+        /// dropped.
         /// </summary>
         private int _vAssignmentSearchVersion;
         /// <summary>
-        /// Raised on every fresh bonus-analysis or bonus-point search so that a reply of an earlier search is dropped.
+        /// Raised on every fresh bonus-analysis or bonus-point search so that a reply of an earlier
+        /// search is dropped.
         /// </summary>
         private int _bonusSearchVersion;
         /// <summary>
-        /// Raised on every fresh visit-analysis or visit-point search so that a reply of an earlier search is dropped.
+        /// Raised on every fresh visit-analysis or visit-point search so that a reply of an earlier
+        /// search is dropped.
         /// </summary>
         private int _visitSearchVersion;
         #endregion
@@ -629,8 +632,8 @@ namespace CallaLio.Client.ViewModels.Activity.EmpBonus
                     NoEbAnalysisWarnVisibility = EmpBonusSummaries.Any() ? Visibility.Collapsed : Visibility.Visible;
 
                     LoadingVisibility = Visibility.Collapsed;
-                    // This is kept so that OnSizeChanged can rebuild the chart without calling the server
-                    // again.
+                    // This is kept so that OnSizeChanged can rebuild the chart without calling the
+                    // server again.
                     _backupBonusSummaries = sums;
                     CreateBonusLine(sums);
                 }));

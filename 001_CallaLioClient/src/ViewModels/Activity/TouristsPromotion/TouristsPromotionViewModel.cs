@@ -33,7 +33,8 @@ namespace CallaLio.Client.ViewModels.Activity.TouristsPromotion
         private Visibility _noPotentialCusWarnVisibility;
         private bool _isSelectAllChecked;
         /// <summary>
-        /// Raised on every fresh prospect load or search so that a reply of an earlier one is dropped.
+        /// Raised on every fresh prospect load or search so that a reply of an earlier one is
+        /// dropped.
         /// </summary>
         private int _potentialCusSearchVersion;
 
