@@ -235,14 +235,6 @@ namespace CallaLio.Client.ViewModels.StoreManager
                 var index = list.IndexOf(area);
                 list.Move(index, index - 1);
 
-                // The flags are recomputed for the new positions. After moving the last of three
-                // areas up, the area now at index 2 becomes last.
-                for (var i = 0; i < list.Count; i++)
-                {
-                    list[i].IsFirst = i == 0;
-                    list[i].IsLast = i == list.Count - 1;
-                }
-
                 //先同步到服务器
                 this.SortAreas(list);
             }
@@ -260,12 +252,6 @@ namespace CallaLio.Client.ViewModels.StoreManager
                 var index = list.IndexOf(area);
                 list.Move(index, index + 1);
 
-                for (var i = 0; i < list.Count; i++)
-                {
-                    list[i].IsFirst = i == 0;
-                    list[i].IsLast = i == list.Count - 1;
-                }
-
                 //先同步到服务器
                 this.SortAreas(list);
             }
@@ -278,13 +264,8 @@ namespace CallaLio.Client.ViewModels.StoreManager
         /// </summary>
         private void SortAreas(ObservableCollection<Area> areas)
         {
-            // The displayed areas keep flags for their current order until the reload replaces
-            // them.
-            for (var i = 0; i < this.AllAreas.Count; i++)
-            {
-                this.AllAreas[i].IsFirst = i == 0;
-                this.AllAreas[i].IsLast = i == this.AllAreas.Count - 1;
-            }
+            // The copy shares its areas with AllAreas, so their IsFirst and IsLast flags keep the
+            // displayed order until the reload after a successful sort recomputes them.
             var list = new List<SConsumeAreaSortingVo>();
             for (var i = 0; i < areas.Count; i++)
             {
