@@ -835,10 +835,10 @@ namespace CallaLio.Client.ViewModels.Cashier
             {
                 {"storeCode", StoreInfoSetting.StoreCode}
             };
-            // Maps a place id to the order number currently bound to it. The response's Data may
-            // be null, which later lookups would not tolerate.
+            // Maps a place id to the order number currently bound to it. A reply with no Data
+            // leaves the map empty.
             var response = StandApi.SinglePost<Dictionary<int, string>>("mod-consume-place.placeSales", parameters);
-            if (response != null)
+            if (response != null && response.Data != null)
             {
                 orderDics = response.Data;
             }
@@ -1073,7 +1073,7 @@ namespace CallaLio.Client.ViewModels.Cashier
                     {
                         return;
                     }
-                    if (result != null && result.Data.ErrCode == 0)
+                    if (result != null && result.Data != null && result.Data.ErrCode == 0)
                     {
                         if (startIndex == 0)
                         {
@@ -2488,9 +2488,10 @@ namespace CallaLio.Client.ViewModels.Cashier
 
         /// <summary>
         /// Loads a parked or seat-bound order into the screen, as a member order when isVip is
-        /// true. Both screens are cleared first, then the suspend number and seat are put back,
-        /// because the clears reset them. Prices are worked out again from the current catalogue
-        /// and member, so lines whose goods or service is no longer in the catalogue are dropped.
+        /// true and the phone has a member or card record. Both screens are cleared first, then
+        /// the suspend number and seat are put back, because the clears reset them. Prices are
+        /// worked out again from the current catalogue and member, so lines whose goods or service
+        /// is no longer in the catalogue are dropped.
         /// </summary>
         public void LoadHangOrder(ObservableCollection<OrderProject> orderProjects, string orderNumber, bool isVip, string vipPhone, string remarks, int seatId)
         {
@@ -2554,6 +2555,16 @@ namespace CallaLio.Client.ViewModels.Cashier
                                 VipOrderProjects = new ObservableCollection<OrderProject>();
                                 VEditCouponVisibility = Visibility.Collapsed;
                                 VDisCouponVisibility = Visibility.Collapsed;
+                            }
+                            else
+                            {
+                                // Neither record was found, so the order is put back as a tourist
+                                // order instead of losing its lines.
+                                OrderType = OrderType.Tourist;
+                                TouristGoodses = new ObservableCollection<Goods>(_originalGoodses);
+                                TouristServices = new ObservableCollection<Service>(_originalServices);
+                                TouristRemarks = remarks;
+                                TouristOrderProjects = RefreshHandOrderProjects(orderProjects, false);
                             }
                         }
                         if (StoreInfoSetting.IsAdmin && OrderType == OrderType.Vip)

@@ -185,7 +185,8 @@ namespace CallaLio.Client.ViewModels.VipManager
                             Name = SelectedService.Name,
                             Price = SelectedService.Price,
                             TimeCardPrice = SelectedService.Price,
-                            Amount = 1
+                            Amount = 1,
+                            SumMoney = SelectedService.Price
                         });
                     }
                     else
@@ -193,8 +194,6 @@ namespace CallaLio.Client.ViewModels.VipManager
                         existItem.Name = SelectedService.Name;
                         existItem.Price = SelectedService.Price;
                         existItem.Amount += 1;
-                        // SumMoney is set only when an amount is increased; a new entry at amount
-                        // 1 keeps its default SumMoney.
                         existItem.SumMoney = Math.Round(existItem.Amount * existItem.TimeCardPrice, 2);
                     }
 
@@ -222,7 +221,8 @@ namespace CallaLio.Client.ViewModels.VipManager
                             Name = SelectedGoods.Name,
                             Price = SelectedGoods.Price,
                             TimeCardPrice = SelectedGoods.Price,
-                            Amount = 1
+                            Amount = 1,
+                            SumMoney = SelectedGoods.Price
                         });
                     }
                     else

@@ -348,7 +348,7 @@ namespace CallaLio.Client.ViewModels.VipManager
                     ObservableCollection<VipMember> vipMembers = new ObservableCollection<VipMember>();
                     // On a failed reply _isVMemberLast stays false, so the next scroll event tries
                     // the same page again.
-                    if (response != null && response.Data.ErrCode == 0)
+                    if (response != null && response.Data != null && response.Data.ErrCode == 0)
                     {
                         var items = JsonSerializerHelper.DeserializeFromJson<List<SCustomModel>>(response.Data.Data);
                         foreach (var item in items)
@@ -553,17 +553,20 @@ namespace CallaLio.Client.ViewModels.VipManager
                 if (PhoneCheckHelper.IsPhone(Phone))
                 {
                     LoadingVisibility = Visibility.Visible;
+                    var phone = Phone;
                     Task.Factory.StartNew(() =>
                     {
-                        // _vipMember is assigned on the worker thread, and ClearBaseProperties has
-                        // already nulled it on the UI thread, so until the dispatcher callback
-                        // runs, a submit sees no member and sends Cusid 0.
-                        _vipMember = DomainDataHelper.SearchCardBaseInfo(Phone);
-                        var storeCardMember = DomainDataHelper.SearchVipInfo(Phone);
+                        // ClearBaseProperties has already nulled _vipMember, so until the
+                        // dispatcher callback runs, a submit sees no member and sends Cusid 0.
+                        var vipMember = DomainDataHelper.SearchCardBaseInfo(phone);
+                        var storeCardMember = DomainDataHelper.SearchVipInfo(phone);
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
-                            if (_vipMember != null)
+                            // A phone edited meanwhile has cleared the form for another number, so
+                            // this reply is then dropped.
+                            if (phone == Phone && vipMember != null)
                             {
+                                _vipMember = vipMember;
                                 Name = _vipMember.Name;
                                 Birthday = _vipMember.Birthday;
                                 IsManChecked = _vipMember.Sex == 1;

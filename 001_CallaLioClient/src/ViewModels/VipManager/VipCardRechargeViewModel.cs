@@ -404,7 +404,7 @@ namespace CallaLio.Client.ViewModels.VipManager
                         _allMembers.Clear();
                         VipMembers.Clear();
                     }
-                    if (result != null && result.Data.ErrCode == 0)
+                    if (result != null && result.Data != null && result.Data.ErrCode == 0)
                     {
                         var members = JsonSerializerHelper.DeserializeFromJson<List<SCardEntityModel>>(result.Data.Data);
                         foreach (var member in members)

@@ -875,6 +875,15 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
                                 SetPrizes.Add(prizeAdd);
                             }
                         }
+                        else
+                        {
+                            // Nothing was loaded, so the campaign is not opened: the page would
+                            // still hold the previous campaign's title, dates and slots.
+                            LoadingVisibility = Visibility.Collapsed;
+                            new MessageTipWindow("加载失败").ShowDialog();
+                            OnCallback();
+                            return;
+                        }
                     }
                     else
                     {
@@ -886,9 +895,8 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
                     }
                     ShowPrizes = new ObservableCollection<Prize>();
                     ShowPrizes.AddRange(SetPrizes);
-                    // Only the branches above fill SetPrizes with eight slots. If an edit load
-                    // returns no data, SetPrizes keeps its earlier contents and the draw cell is
-                    // added only when there are more than four.
+                    // The branches above fill SetPrizes with at least eight slots, so the draw
+                    // cell is added.
                     if (ShowPrizes.Count > 4)
                     {
                         // This only affects the display grid. With eight prizes, inserting the
@@ -936,7 +944,7 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
                     // The delete call runs synchronously on the UI thread, unlike the other
                     // requests.
                     var rsp = StandApi.SinglePost<Result>("lottery.deleteStoreLottery", param);
-                    if (rsp.Data.ErrCode == 0)
+                    if (rsp.Data != null && rsp.Data.ErrCode == 0)
                     {
                         new MessageTipWindow("删除成功").ShowDialog();
                         // After a successful delete the campaign list, and through it the record
@@ -945,7 +953,7 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
                     }
                     else
                     {
-                        new MessageTipWindow(rsp.Data.ErrMsg).ShowDialog();
+                        new MessageTipWindow(rsp.Data == null ? "删除失败" : rsp.Data.ErrMsg).ShowDialog();
                     }
                 }
             }
@@ -1041,7 +1049,7 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
                     Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
                         LoadingVisibility = Visibility.Collapsed;
-                        if (result.Data.ErrCode == 0)
+                        if (result.Data != null && result.Data.ErrCode == 0)
                         {
                             new MessageTipWindow("保存成功").ShowDialog();
                             // On success the screen returns to the list page, which reloads the
@@ -1050,7 +1058,7 @@ namespace CallaLio.Client.ViewModels.Activity.PrizeDraw
                         }
                         else
                         {
-                            new MessageTipWindow(result.Data.ErrMsg).ShowDialog();
+                            new MessageTipWindow(result.Data == null ? "保存失败" : result.Data.ErrMsg).ShowDialog();
                         }
                     }));
                 });
